@@ -1,0 +1,14 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Security;
+
+namespace Fentato.Storage.Delegates
+{
+    /// <summary>
+    /// Takes an unsigned 32-bit argument, and the bool return is one byte wide.
+    /// </summary>
+    [SuppressUnmanagedCodeSecurity]
+    [UnmanagedFunctionPointer(global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [return: MarshalAsAttribute(UnmanagedType.I1)]
+    internal unsafe delegate bool Func_bool___IntPtr_uint(global::System.IntPtr __instance, uint arg1);
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Security;
+
+namespace Fentato.Storage.Delegates
+{
+    /// <summary>
+    /// The long argument must be 64-bit on the native side.
+    /// </summary>
+    [SuppressUnmanagedCodeSecurity]
+    [UnmanagedFunctionPointer(global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    internal unsafe delegate int Func_int___IntPtr___IntPtr_long(global::System.IntPtr __instance, global::System.IntPtr arg1, long arg2);
+}

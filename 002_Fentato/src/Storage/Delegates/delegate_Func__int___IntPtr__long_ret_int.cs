@@ -1,0 +1,13 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Security;
+
+namespace Fentato.Storage.Delegates
+{
+    /// <summary>
+    /// Takes a 64-bit value after the instance.
+    /// </summary>
+    [SuppressUnmanagedCodeSecurity]
+    [UnmanagedFunctionPointer(global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    internal unsafe delegate int Func_int___IntPtr_long(global::System.IntPtr __instance, long arg1);
+}

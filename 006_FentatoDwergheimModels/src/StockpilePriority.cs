@@ -1,0 +1,18 @@
+using ProtoBuf;
+
+namespace Fentato.Dwergheim.Models
+{
+	[ProtoContract]
+	public enum StockpilePriority
+	{
+		/// <summary>
+		/// Ordered from lowest to highest, so a larger number means higher priority.
+		/// </summary>
+		Low,
+		BelowNormal,
+		Normal,
+		AboveNormal,
+		High,
+		Critical
+	}
+}

@@ -1,0 +1,12 @@
+namespace Fentato.Dwergheim.Models
+{
+	/// <summary>
+	/// Backed by a byte. Empty is 0, so zeroed memory reads as Empty.
+	/// </summary>
+	public enum TerrainId : byte
+	{
+		Empty,
+		Floor,
+		Rock
+	}
+}

@@ -1,0 +1,14 @@
+namespace Fentato.Dwergheim.Models;
+
+/// <summary>
+/// A viewport rendering mode (axis). "Plan" is akin to top-down orthogonal, while "elevation" is akin to looking through a vertical cutaway in the world.
+/// </summary>
+public enum ViewAxis : byte {
+	Plan,
+	Elevation,
+
+	/// <summary>
+	/// Count is not a mode; it equals the number of real axes, two here.
+	/// </summary>
+	Count
+}

@@ -1,0 +1,10 @@
+namespace Fentato.Dwergheim.Models;
+
+/// <summary>
+/// Values follow declaration order, Small being zero.
+/// </summary>
+public enum WorldSize {
+	Small,
+	Medium,
+	Large
+}

@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+using System.Linq;
+using Fentato.Dwergheim.Models;
+using Fentato.MathExtensions;
+
+namespace Fentato.Dwergheim.Simulation.Activities
+{
+  /// <summary>
+  /// Asks actors at a location to move away, one at a time, up to maxActors. Each actor is asked
+  /// only once.
+  /// </summary>
+  internal class AskActorsToMoveAway : BaseActivity
+  {
+    /// <summary>
+    /// Base waiting time for actors to move; Reset sets the wait timer to it.
+    /// </summary>
+    internal static readonly FixedPoint BaseTimeToWaitForActorsToMoveAway = FixedPoint.FromFloat(2.5f);
+
+    private static readonly FixedPoint QuotientForRandomTime = FixedPoint.FromInt(64);
+
+    private readonly Location from;
+    private readonly int maxActors;
+
+    private AnyActorsAt anyOtherActorsAt;
+    private Activity requestingMoveAway;
+
+    private HashSet<string> actorsAskedToMoveAway = new HashSet<string>();
+
+    private FixedPoint waitTimer;
+
+    public override bool IsIdle => false;
+
+    public AskActorsToMoveAway(Location from, int maxActors)
+    {
+      this.from = from;
+      this.maxActors = maxActors;
+    }
+
+    public override void Reset()
+    {
+      waitTimer = BaseTimeToWaitForActorsToMoveAway;
+      requestingMoveAway = null;
+      anyOtherActorsAt = null;
+      actorsAskedToMoveAway.Clear();
+      base.Reset();
+    }
+
+    public override int EstimatedUpdatesRemaining(Acting performer, ActivityInteractable inWorld)
+    {
+      return 3;
+    }
+
+    private void CheckForActorsProgress(ActivityInteractable world)
+    {
+      if (anyOtherActorsAt.IsComplete)
+      {
+        if (anyOtherActorsAt.OtherActor != null)
+        {
+          Acting ask = anyOtherActorsAt.OtherActor;
+          actorsAskedToMoveAway.Add(ask.UniqueId);
+
+          // A sleeping actor has its need jobs cancelled before being asked to move.
+          if (ask.IsSleeping)
+          {
+            ask.CancelNeedSatisfactionJobs(world);
+          }
+
+          requestingMoveAway = ask.DirectedToMoveAway(from, world);
+        }
+
+        anyOtherActorsAt = null;
+      }
+    }
+
+    private void CheckRequestingMoveAwayProgress()
+    {
+      if (requestingMoveAway.IsComplete)
+      {
+        if (!requestingMoveAway.DidSucceed)
+        {
+          // If any asked actor fails to move, the whole request fails with that reason.
+          Failed(requestingMoveAway.FailReason);
+        }
+
+        requestingMoveAway = null;
+      }
+    }
+  }
+}
