@@ -168,7 +168,7 @@ namespace Fentato
                 if (__Instance == IntPtr.Zero)
                     return;
                 NativeToManagedMap.TryRemove(__Instance, out _);
-                var __slot = 0;
+                short __slot = 0;
                 *(IntPtr*) __Instance = __VTables.Tables[__slot];
 
                 if (callNativeDtor)

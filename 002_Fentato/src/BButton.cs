@@ -1490,6 +1490,18 @@ namespace Fentato
                 }
             }
 
+            private static unsafe void _GetPreferredSizeDelegateHook(global::System.IntPtr __instance, float* _width, float* _height)
+            {
+                var __target = BButton.__GetInstance(__instance);
+                __target.GetPreferredSize(ref *_width, ref *_height);
+            }
+
+            private static unsafe void _GetHeightForWidthDelegateHook(global::System.IntPtr __instance, float width, float* min, float* max, float* preferred)
+            {
+                var __target = BButton.__GetInstance(__instance);
+                __target.GetHeightForWidth(width, ref *min, ref *max, ref *preferred);
+            }
+
             internal static class VTableLoader
             {
                 /// <summary>

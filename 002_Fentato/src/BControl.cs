@@ -275,6 +275,18 @@ namespace Fentato
                 internal global::Fentato.Interface.BControl.__Internal.dj _reserved4;
             }
 
+            private static unsafe void _GetPreferredSizeDelegateHook(global::System.IntPtr __instance, float* _width, float* _height)
+            {
+                var __target = BControl.__GetInstance(__instance);
+                __target.GetPreferredSize(ref *_width, ref *_height);
+            }
+
+            private static unsafe void _GetHeightForWidthDelegateHook(global::System.IntPtr __instance, float width, float* min, float* max, float* preferred)
+            {
+                var __target = BControl.__GetInstance(__instance);
+                __target.GetHeightForWidth(width, ref *min, ref *max, ref *preferred);
+            }
+
             /// <summary>
             /// Builds one shared copy of the native vtable with selected slots pointing at managed
             /// thunks. Every managed-created BControl is then pointed at that copy, so native
@@ -1127,6 +1139,14 @@ namespace Fentato
             {
                 var _notify = false;
                 return InvokeKind(ref _notify);
+            }
+
+            protected uint InvokeKind(ref bool _notify)
+            {
+                fixed (bool* __notify = &_notify)
+                {
+                    return __Internal.InvokeKind((__Instance + 272), __notify);
+                }
             }
 
             public static new global::Fentato.Support.BArchivable Instantiate(global::Fentato.App.BMessage data)

@@ -8,6 +8,13 @@ namespace App
     public unsafe partial class BCursor
     {
         /// <summary>
+        /// The native layout is opaque to the bindings: they only hold pointers to it.
+        /// </summary>
+        public partial struct __Internal
+        {
+        }
+
+        /// <summary>
         /// Process-wide cache from native address to wrapper. Weak references let unused wrappers
         /// be collected; entries stay after the target dies and only fail the TryGetTarget check.
         /// </summary>

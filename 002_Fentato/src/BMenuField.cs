@@ -1215,6 +1215,18 @@ namespace Fentato
                 __target.SetDivider(position);
             }
 
+            private static unsafe void _GetPreferredSizeDelegateHook(global::System.IntPtr __instance, float* _width, float* _height)
+            {
+                var __target = BMenuField.__GetInstance(__instance);
+                __target.GetPreferredSize(ref *_width, ref *_height);
+            }
+
+            private static unsafe void _GetHeightForWidthDelegateHook(global::System.IntPtr __instance, float width, float* min, float* max, float* preferred)
+            {
+                var __target = BMenuField.__GetInstance(__instance);
+                __target.GetHeightForWidth(width, ref *min, ref *max, ref *preferred);
+            }
+
             /// <summary>
             /// This class builds the shared managed vtables once and installs them into each native
             /// instance. The static constructor creates the thunks, and SetupVTables patches the

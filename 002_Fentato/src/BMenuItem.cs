@@ -423,6 +423,14 @@ namespace Fentato
                 return __retMarshalling;
             }
 
+            protected virtual void GetContentSize(ref float _width, ref float _height)
+            {
+                fixed (float* __width = &_width, __height = &_height)
+                {
+                    __VTables.GetMethodDelegate<global::Fentato.Interface.Delegates.Action___IntPtr_floatPtr_floatPtr>(0, 12, 0)(__Instance, __width, __height);
+                }
+            }
+
             protected virtual void TruncateLabel(float maxWidth, char* newLabel)
             {
                 var __arg1 = (sbyte*) newLabel;
@@ -480,6 +488,15 @@ namespace Fentato
                 // Modifiers are written to a local and dropped; use the ref overload to read them.
                 uint _modifiers = 0;
                 return Shortcut(ref _modifiers);
+            }
+
+            public char Shortcut(ref uint _modifiers)
+            {
+                fixed (uint* __modifiers = &_modifiers)
+                {
+                    var __ret = __Internal.Shortcut((__Instance), __modifiers);
+                    return global::System.Convert.ToChar(__ret);
+                }
             }
 
             public virtual int SetMessage(global::Fentato.App.BMessage message)
@@ -600,6 +617,14 @@ namespace Fentato
                 return InvokeKind(ref _notify);
             }
 
+            protected uint InvokeKind(ref bool _notify)
+            {
+                fixed (bool* __notify = &_notify)
+                {
+                    return __Internal.InvokeKind((__Instance + 16), __notify);
+                }
+            }
+
             public static global::Fentato.Support.BArchivable Instantiate(global::Fentato.App.BMessage archive)
             {
                 var __ret = global::Fentato.Support.BArchivable.__GetOrCreateInstance(__Internal.Instantiate(ReferenceEquals(archive, null) ? global::System.IntPtr.Zero : archive.__Instance), true, false);
@@ -712,6 +737,12 @@ namespace Fentato
             private static global::Fentato.Interface.Delegates.Action___IntPtr_sbyte_uint _SetShortcutDelegateInstance;
 
             private static global::Fentato.Interface.Delegates.Action___IntPtr_floatPtr_floatPtr _GetContentSizeDelegateInstance;
+
+            private static unsafe void _GetContentSizeDelegateHook(global::System.IntPtr __instance, float* _width, float* _height)
+            {
+                var __target = __GetInstance(__instance);
+                __target.GetContentSize(ref *_width, ref *_height);
+            }
 
             private static unsafe void _TruncateLabelDelegateHook(global::System.IntPtr __instance, float maxWidth, sbyte* newLabel)
             {

@@ -8,17 +8,6 @@ namespace Fentato
 {
     namespace App
     {
-        namespace Delegates
-        {
-            /// <summary>
-            /// Native signature of the virtual Filter hook: the object, the message and a pointer
-            /// to the target handler pointer, so native code can read or replace the target through
-            /// it.
-            /// </summary>
-            [UnmanagedFunctionPointer(global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
-            public unsafe delegate global::Fentato.App.FilterResult Func_Fentato_App_filter_result___IntPtr___IntPtr___IntPtr(global::System.IntPtr instance, global::System.IntPtr message, global::System.IntPtr _target);
-        }
-
         /// <summary>
         /// Managed wrapper over a native BMessageFilter. Either owns a block it allocated and
         /// constructed, or wraps a pointer that native code owns.

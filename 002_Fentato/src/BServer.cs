@@ -8,6 +8,13 @@ namespace App
     public unsafe partial class BServer
     {
         /// <summary>
+        /// The native layout is opaque to the bindings: they only hold pointers to it.
+        /// </summary>
+        public partial struct __Internal
+        {
+        }
+
+        /// <summary>
         /// Process-wide cache from native address to wrapper. Weak references let wrappers be
         /// collected; a dead entry remains and fails TryGetTarget.
         /// </summary>

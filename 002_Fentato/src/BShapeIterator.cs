@@ -216,6 +216,16 @@ namespace Fentato
                 return __fptr(__Instance);
             }
             
+            public virtual int IterateArcTo(ref float rx, ref float ry, ref float angle, bool largeArc, bool counterClockWise, global::Fentato.Interface.BPoint point)
+            {
+                var __fptr = __VTables.GetMethodDelegate<Delegates.Func_int___IntPtr_floatPtr_floatPtr_floatPtr_bool_bool___IntPtr>(0, 6, 0);
+                var pointInternal = ReferenceEquals(point, null) ? global::System.IntPtr.Zero : point.__Instance;
+                fixed (float* __rx = &rx, __ry = &ry, __angle = &angle)
+                {
+                    return __fptr(__Instance, __rx, __ry, __angle, largeArc, counterClockWise, pointInternal);
+                }
+            }
+
             public int Iterate(global::Fentato.Interface.BShape shape)
             {
                 var shapeInternal = ReferenceEquals(shape, null) ? global::System.IntPtr.Zero : shape.__Instance;
@@ -302,6 +312,12 @@ namespace Fentato
                     __VTables = VTableLoader.SetupVTables(__Instance, destructorOnly);
             }
             
+            private static unsafe int _IterateArcToDelegateHook(global::System.IntPtr __instance, float* rx, float* ry, float* angle, bool largeArc, bool counterClockWise, global::System.IntPtr point)
+            {
+                var __target = BShapeIterator.__GetInstance(__instance);
+                return __target.IterateArcTo(ref *rx, ref *ry, ref *angle, largeArc, counterClockWise, global::Fentato.Interface.BPoint.__GetOrCreateInstance(point, false, false));
+            }
+
             internal static class VTableLoader
             {
                 private static volatile bool initialized;

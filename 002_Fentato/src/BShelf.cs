@@ -833,6 +833,17 @@ namespace Fentato
                 return __ret;
             }
 
+            public global::Fentato.App.BMessage ReplicantAt(int index, global::Fentato.Interface.BView view, ref uint uid, ref int perr)
+            {
+                var __arg1 = view is null ? global::System.IntPtr.Zero : view.__Instance;
+                fixed (uint* __uid = &uid)
+                fixed (int* __perr = &perr)
+                {
+                    var __ret = global::Fentato.Interface.BShelf.__Internal.ReplicantAt((__Instance), index, __arg1, __uid, __perr);
+                    return global::Fentato.App.BMessage.__GetOrCreateInstance(__ret, false);
+                }
+            }
+
             /// <summary>
             /// The native factory may return an object of any archivable type. The result is
             /// recorded, so the same native object always comes back as the same wrapper. A null

@@ -1907,6 +1907,18 @@ namespace Fentato
                 if (__VTables.IsTransient)
                     __VTables = VTableLoader.SetupVTables(__Instance, destructorOnly);
             }
+            private static unsafe void _GetPreferredSizeDelegateHook(global::System.IntPtr __instance, float* _width, float* _height)
+            {
+                var __target = BSlider.__GetInstance(__instance);
+                __target.GetPreferredSize(ref *_width, ref *_height);
+            }
+
+            private static unsafe void _GetHeightForWidthDelegateHook(global::System.IntPtr __instance, float width, float* min, float* max, float* preferred)
+            {
+                var __target = BSlider.__GetInstance(__instance);
+                __target.GetHeightForWidth(width, ref *min, ref *max, ref *preferred);
+            }
+
             /// <summary>
             /// This class holds one set of patched tables shared by every BSlider wrapper. They are
             /// built once from the first instance's native table.

@@ -394,10 +394,10 @@ namespace Fentato
                                 // virtual destructor at index 2. Slot 1 is overwritten with the
                                 // managed thunk in both clones, so either choice of table routes
                                 // deletion into _dtorDelegateHook.
-                                ManagedVTablesDtorOnly[0] = CppSharp.Runtime.VTables.CloneTable(SafeHandles, instance, 0, 22, vdtorIdx: 2);
+                                ManagedVTablesDtorOnly[0] = CppSharp.Runtime.VTables.CloneTable(SafeHandles, instance, 0, 22, offsetRTTI: 2);
                                 ManagedVTablesDtorOnly[0][1] = Thunks[0];
 
-                                ManagedVTables[0] = CppSharp.Runtime.VTables.CloneTable(SafeHandles, instance, 0, 22, vdtorIdx: 2);
+                                ManagedVTables[0] = CppSharp.Runtime.VTables.CloneTable(SafeHandles, instance, 0, 22, offsetRTTI: 2);
                                 ManagedVTables[0][1] = Thunks[0];
                                 VTables.Methods[0] = new Delegate[22];
                             }

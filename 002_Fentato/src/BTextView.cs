@@ -13,7 +13,7 @@ namespace Fentato
 {
     namespace Interface
     {
-        public partial unsafe class BTextView : global::Fentato.Interface.BView
+        public unsafe partial class BTextView : global::Fentato.Interface.BView
         {
             /// <summary>
             /// Managed mirror of the native object's memory. The explicit size of 512 and every
@@ -2012,12 +2012,19 @@ namespace Fentato
             }
 
             /// <summary>
-            /// Slot 69 matches thunk 60 (Select). Slot 70 belongs to FindWord, which has no managed
-            /// wrapper here.
+            /// Slot 69 matches thunk 60 (Select); slot 70 is FindWord.
             /// </summary>
             public virtual void Select(int startOffset, int endOffset)
             {
                 __VTables.GetMethodDelegate<__Delegates.Action___IntPtr_int_int>(0, 69)((__Instance), startOffset, endOffset);
+            }
+
+            public virtual void FindWord(int offset, ref int _fromOffset, ref int _toOffset)
+            {
+                fixed (int* __fromOffset = &_fromOffset, __toOffset = &_toOffset)
+                {
+                    __VTables.GetMethodDelegate<__Delegates.Action___IntPtr_int_intPtr_intPtr>(0, 70)((__Instance), offset, __fromOffset, __toOffset);
+                }
             }
 
             public void SelectAll()
@@ -2066,6 +2073,17 @@ namespace Fentato
                 GetFontAndColor(_font, ref _mode, _color, ref _sameColor);
             }
 
+            public void GetFontAndColor(global::Fentato.Interface.BFont _font, ref uint _mode, RgbColor _color, ref bool _sameColor)
+            {
+                var __arg0 = ReferenceEquals(_font, null) ? global::System.IntPtr.Zero : _font.__Instance;
+                var __arg2 = ReferenceEquals(_color, null) ? global::System.IntPtr.Zero : _color.__Instance;
+                fixed (uint* __mode = &_mode)
+                fixed (bool* __sameColor = &_sameColor)
+                {
+                    __Internal.GetFontAndColor((__Instance), __arg0, __mode, __arg2, __sameColor);
+                }
+            }
+
             public void SetRunArray(int startOffset, int endOffset, global::Fentato.Interface.TextRunArray runs)
             {
                 var __arg2 = ReferenceEquals(runs, null) ? global::System.IntPtr.Zero : runs.__Instance;
@@ -2079,6 +2097,15 @@ namespace Fentato
             {
                 int _size = default;
                 return RunArray(startOffset, endOffset, ref _size);
+            }
+
+            public global::Fentato.Interface.TextRunArray RunArray(int startOffset, int endOffset, ref int _size)
+            {
+                fixed (int* __size = &_size)
+                {
+                    var __ret = __Internal.RunArray((__Instance), startOffset, endOffset, __size);
+                    return global::Fentato.Interface.TextRunArray.__GetOrCreateInstance(__ret, false);
+                }
             }
 
             public int LineAt(int offset)
@@ -2106,6 +2133,16 @@ namespace Fentato
             {
                 var _height = default(float);
                 return PointAt(offset, ref _height);
+            }
+
+            public global::Fentato.Interface.BPoint PointAt(int offset, ref float _height)
+            {
+                var __ret = new global::Fentato.Interface.BPoint.__Internal();
+                fixed (float* __height = &_height)
+                {
+                    __Internal.PointAt(new IntPtr(&__ret), (__Instance), offset, __height);
+                }
+                return global::Fentato.Interface.BPoint.__CreateInstance(__ret);
             }
 
             /// <summary>
@@ -2363,6 +2400,15 @@ namespace Fentato
                 return AllocRunArray(entryCount, ref outSize);
             }
 
+            public static global::Fentato.Interface.TextRunArray AllocRunArray(int entryCount, ref int outSize)
+            {
+                fixed (int* __outSize = &outSize)
+                {
+                    var __ret = __Internal.AllocRunArray(entryCount, __outSize);
+                    return global::Fentato.Interface.TextRunArray.__GetOrCreateInstance(__ret, false);
+                }
+            }
+
             /// <summary>
             /// Wraps the returned copy without recording a mapping; the memory is native and must
             /// go back through FreeRunArray.
@@ -2390,6 +2436,14 @@ namespace Fentato
                 return FlattenRunArray(runArray, ref _size);
             }
 
+            public static IntPtr FlattenRunArray(global::Fentato.Interface.TextRunArray runArray, ref int _size)
+            {
+                fixed (int* __size = &_size)
+                {
+                    return __Internal.FlattenRunArray(ReferenceEquals(runArray, null) ? global::System.IntPtr.Zero : runArray.__Instance, __size);
+                }
+            }
+
             /// <summary>
             /// Discards the consumed byte count through a throwaway local.
             /// </summary>
@@ -2397,6 +2451,15 @@ namespace Fentato
             {
                 int _size = default;
                 return UnflattenRunArray(data, ref _size);
+            }
+
+            public static global::Fentato.Interface.TextRunArray UnflattenRunArray(global::System.IntPtr data, ref int _size)
+            {
+                fixed (int* __size = &_size)
+                {
+                    var __ret = __Internal.UnflattenRunArray(data, __size);
+                    return global::Fentato.Interface.TextRunArray.__GetOrCreateInstance(__ret, false);
+                }
             }
 
             public override void ResizeToPreferred()
@@ -2566,6 +2629,24 @@ namespace Fentato
             {
                 if (__VTables.IsTransient)
                     __VTables = VTableLoader.SetupVTables(__Instance, destructorOnly);
+            }
+
+            private static unsafe void _GetPreferredSizeDelegateHook(global::System.IntPtr __instance, float* _width, float* _height)
+            {
+                var __target = BTextView.__GetInstance(__instance);
+                __target.GetPreferredSize(ref *_width, ref *_height);
+            }
+
+            private static unsafe void _GetHeightForWidthDelegateHook(global::System.IntPtr __instance, float width, float* min, float* max, float* preferred)
+            {
+                var __target = BTextView.__GetInstance(__instance);
+                __target.GetHeightForWidth(width, ref *min, ref *max, ref *preferred);
+            }
+
+            private static unsafe void _FindWordDelegateHook(global::System.IntPtr __instance, int offset, int* _fromOffset, int* _toOffset)
+            {
+                var __target = BTextView.__GetInstance(__instance);
+                __target.FindWord(offset, ref *_fromOffset, ref *_toOffset);
             }
 
             /// <summary>

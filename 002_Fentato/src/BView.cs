@@ -51,7 +51,7 @@ namespace Fentato
                 /// An inline BPoint value rather than a pointer, so it takes the full size of
                 /// BPoint.__Internal in the layout.
                 /// </summary>
-                internal global::Fentato.Shared.BPoint.__Internal fParentOffset;
+                internal global::Fentato.Interface.BPoint.__Internal fParentOffset;
 
                 internal global::System.IntPtr fOwner;
 
@@ -94,7 +94,7 @@ namespace Fentato
                 /// <summary>
                 /// An inline BRect value that occupies BRect.__Internal's full size.
                 /// </summary>
-                internal global::Fentato.Shared.BRect.__Internal fBounds;
+                internal global::Fentato.Interface.BRect.__Internal fBounds;
 
                 internal global::System.IntPtr fShelf;
 
@@ -251,7 +251,7 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView11DragMessageEP8BMessageP7BBitmap6BPointP8BHandler")]
-                internal static extern void DragMessage(global::System.IntPtr __instance, global::System.IntPtr message, global::System.IntPtr bitmap, global::Fentato.Shared.BPoint.__Internal offset, global::System.IntPtr replyTo);
+                internal static extern void DragMessage(global::System.IntPtr __instance, global::System.IntPtr message, global::System.IntPtr bitmap, global::Fentato.Interface.BPoint.__Internal offset, global::System.IntPtr replyTo);
 
                 /// <summary>
                 /// dragMode sits between bitmap and offset, matching the native parameter order.
@@ -259,7 +259,7 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView11DragMessageEP8BMessageP7BBitmap12drawing_mode6BPointP8BHandler")]
-                internal static extern void DragMessage(global::System.IntPtr __instance, global::System.IntPtr message, global::System.IntPtr bitmap, global::Fentato.Shared.DrawingMode dragMode, global::Fentato.Shared.BPoint.__Internal offset, global::System.IntPtr replyTo);
+                internal static extern void DragMessage(global::System.IntPtr __instance, global::System.IntPtr message, global::System.IntPtr bitmap, global::Fentato.Interface.DrawingMode dragMode, global::Fentato.Interface.BPoint.__Internal offset, global::System.IntPtr replyTo);
 
                 /// <summary>
                 /// Returns the matching descendant pointer, or zero. The name is marshalled as
@@ -345,12 +345,12 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView13ClipToPictureEP8BPicture6BPointb")]
-                internal static extern void ClipToPicture(global::System.IntPtr __instance, global::System.IntPtr picture, global::Fentato.Shared.BPoint.__Internal @where, bool sync);
+                internal static extern void ClipToPicture(global::System.IntPtr __instance, global::System.IntPtr picture, global::Fentato.Interface.BPoint.__Internal @where, bool sync);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView20ClipToInversePictureEP8BPicture6BPointb")]
-                internal static extern void ClipToInversePicture(global::System.IntPtr __instance, global::System.IntPtr picture, global::Fentato.Shared.BPoint.__Internal @where, bool sync);
+                internal static extern void ClipToInversePicture(global::System.IntPtr __instance, global::System.IntPtr picture, global::Fentato.Interface.BPoint.__Internal @where, bool sync);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
@@ -375,7 +375,7 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZNK5BView11DrawingModeEv")]
-                internal static extern global::Fentato.Shared.DrawingMode DrawingMode(global::System.IntPtr __instance);
+                internal static extern global::Fentato.Interface.DrawingMode DrawingMode(global::System.IntPtr __instance);
 
                 /// <summary>
                 /// Both enums are passed by value at their native widths.
@@ -383,7 +383,7 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView15SetBlendingModeE12source_alpha14alpha_function")]
-                internal static extern void SetBlendingMode(global::System.IntPtr __instance, global::Fentato.Shared.SourceAlpha srcAlpha, global::Fentato.Interface.AlphaFunction alphaFunc);
+                internal static extern void SetBlendingMode(global::System.IntPtr __instance, global::Fentato.Interface.SourceAlpha srcAlpha, global::Fentato.Interface.AlphaFunction alphaFunc);
 
                 /// <summary>
                 /// Out-parameters written through pointers. Both targets must stay fixed for the
@@ -392,7 +392,7 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZNK5BView15GetBlendingModeEP12source_alphaP14alpha_function")]
-                internal static extern void GetBlendingMode(global::System.IntPtr __instance, global::Fentato.Shared.SourceAlpha* srcAlpha, global::Fentato.Interface.AlphaFunction* alphaFunc);
+                internal static extern void GetBlendingMode(global::System.IntPtr __instance, global::Fentato.Interface.SourceAlpha* srcAlpha, global::Fentato.Interface.AlphaFunction* alphaFunc);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
@@ -450,7 +450,7 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZNK5BView9ViewColorEv")]
-                internal static extern global::Fentato.Shared.RgbColor.__Internal ViewColor(global::System.IntPtr __instance);
+                internal static extern global::Fentato.Interface.RgbColor.__Internal ViewColor(global::System.IntPtr __instance);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
@@ -473,7 +473,7 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView13SetViewBitmapEPK7BBitmap5BRectS3_jj")]
-                internal static extern void SetViewBitmap(global::System.IntPtr __instance, global::System.IntPtr bitmap, global::Fentato.Shared.BRect.__Internal srcRect, global::Fentato.Shared.BRect.__Internal dstRect, uint followFlags, uint options);
+                internal static extern void SetViewBitmap(global::System.IntPtr __instance, global::System.IntPtr bitmap, global::Fentato.Interface.BRect.__Internal srcRect, global::Fentato.Interface.BRect.__Internal dstRect, uint followFlags, uint options);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
@@ -492,7 +492,7 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView14SetViewOverlayEPK7BBitmap5BRectS3_P9rgb_colorjj")]
-                internal static extern int SetViewOverlay(global::System.IntPtr __instance, global::System.IntPtr overlay, global::Fentato.Shared.BRect.__Internal srcRect, global::Fentato.Shared.BRect.__Internal dstRect, global::System.IntPtr colorKey, uint followFlags, uint options);
+                internal static extern int SetViewOverlay(global::System.IntPtr __instance, global::System.IntPtr overlay, global::Fentato.Interface.BRect.__Internal srcRect, global::Fentato.Interface.BRect.__Internal dstRect, global::System.IntPtr colorKey, uint followFlags, uint options);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
@@ -515,7 +515,7 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZNK5BView9HighColorEv")]
-                internal static extern global::Fentato.Shared.RgbColor.__Internal HighColor(global::System.IntPtr __instance);
+                internal static extern global::Fentato.Interface.RgbColor.__Internal HighColor(global::System.IntPtr __instance);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
@@ -538,7 +538,7 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZNK5BView8LowColorEv")]
-                internal static extern global::Fentato.Shared.RgbColor.__Internal LowColor(global::System.IntPtr __instance);
+                internal static extern global::Fentato.Interface.RgbColor.__Internal LowColor(global::System.IntPtr __instance);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
@@ -696,7 +696,7 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView7AddLineE6BPointS0_9rgb_color")]
-                internal static extern void AddLine(global::System.IntPtr __instance, global::System.IntPtr start, global::System.IntPtr end, global::Fentato.Shared.RgbColor.__Internal color);
+                internal static extern void AddLine(global::System.IntPtr __instance, global::System.IntPtr start, global::System.IntPtr end, global::Fentato.Interface.RgbColor.__Internal color);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
@@ -946,17 +946,17 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView15DrawBitmapAsyncEPK7BBitmap5BRectS3_j")]
-                internal static extern void DrawBitmapAsync(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Shared.BRect.__Internal bitmapRect, global::Fentato.Shared.BRect.__Internal viewRect, uint options);
+                internal static extern void DrawBitmapAsync(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Interface.BRect.__Internal bitmapRect, global::Fentato.Interface.BRect.__Internal viewRect, uint options);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView15DrawBitmapAsyncEPK7BBitmap5BRectS3_")]
-                internal static extern void DrawBitmapAsync(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Shared.BRect.__Internal bitmapRect, global::Fentato.Shared.BRect.__Internal viewRect);
+                internal static extern void DrawBitmapAsync(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Interface.BRect.__Internal bitmapRect, global::Fentato.Interface.BRect.__Internal viewRect);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView15DrawBitmapAsyncEPK7BBitmap5BRect")]
-                internal static extern void DrawBitmapAsync(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Shared.BRect.__Internal viewRect);
+                internal static extern void DrawBitmapAsync(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Interface.BRect.__Internal viewRect);
 
                 /// <summary>
                 /// The _1 suffix marks the point-placement overload. The point is passed by value.
@@ -964,7 +964,7 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView15DrawBitmapAsyncEPK7BBitmap6BPoint")]
-                internal static extern void DrawBitmapAsync_1(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Shared.BPoint.__Internal @where);
+                internal static extern void DrawBitmapAsync_1(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Interface.BPoint.__Internal @where);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
@@ -974,17 +974,17 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView10DrawBitmapEPK7BBitmap5BRectS3_j")]
-                internal static extern void DrawBitmap(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Shared.BRect.__Internal bitmapRect, global::Fentato.Shared.BRect.__Internal viewRect, uint options);
+                internal static extern void DrawBitmap(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Interface.BRect.__Internal bitmapRect, global::Fentato.Interface.BRect.__Internal viewRect, uint options);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView10DrawBitmapEPK7BBitmap5BRectS3_")]
-                internal static extern void DrawBitmap(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Shared.BRect.__Internal bitmapRect, global::Fentato.Shared.BRect.__Internal viewRect);
+                internal static extern void DrawBitmap(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Interface.BRect.__Internal bitmapRect, global::Fentato.Interface.BRect.__Internal viewRect);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView10DrawBitmapEPK7BBitmap5BRect")]
-                internal static extern void DrawBitmap(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Shared.BRect.__Internal viewRect);
+                internal static extern void DrawBitmap(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Interface.BRect.__Internal viewRect);
 
                 /// <summary>
                 /// Point-placement overload, suffixed the same way as its async counterpart.
@@ -992,7 +992,7 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView10DrawBitmapEPK7BBitmap6BPoint")]
-                internal static extern void DrawBitmap_1(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Shared.BPoint.__Internal @where);
+                internal static extern void DrawBitmap_1(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Interface.BPoint.__Internal @where);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
@@ -1005,12 +1005,12 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView20DrawTiledBitmapAsyncEPK7BBitmap5BRect6BPoint")]
-                internal static extern void DrawTiledBitmapAsync(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Shared.BRect.__Internal viewRect, global::Fentato.Shared.BPoint.__Internal phase);
+                internal static extern void DrawTiledBitmapAsync(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Interface.BRect.__Internal viewRect, global::Fentato.Interface.BPoint.__Internal phase);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView15DrawTiledBitmapEPK7BBitmap5BRect6BPoint")]
-                internal static extern void DrawTiledBitmap(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Shared.BRect.__Internal viewRect, global::Fentato.Shared.BPoint.__Internal phase);
+                internal static extern void DrawTiledBitmap(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Interface.BRect.__Internal viewRect, global::Fentato.Interface.BPoint.__Internal phase);
 
                 /// <summary>
                 /// A single byte, so only characters that fit in one byte can be drawn this way.
@@ -1188,7 +1188,7 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView11DrawPictureEPK8BPicture6BPoint")]
-                internal static extern void DrawPicture(global::System.IntPtr __instance, global::System.IntPtr a_picture, global::Fentato.Shared.BPoint.__Internal @where);
+                internal static extern void DrawPicture(global::System.IntPtr __instance, global::System.IntPtr a_picture, global::Fentato.Interface.BPoint.__Internal @where);
 
                 /// <summary>
                 /// Loads the picture from a file at the byte offset given. The name is marshalled
@@ -1207,7 +1207,7 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView16DrawPictureAsyncEPK8BPicture6BPoint")]
-                internal static extern void DrawPictureAsync(global::System.IntPtr __instance, global::System.IntPtr a_picture, global::Fentato.Shared.BPoint.__Internal @where);
+                internal static extern void DrawPictureAsync(global::System.IntPtr __instance, global::System.IntPtr a_picture, global::Fentato.Interface.BPoint.__Internal @where);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,

@@ -13,7 +13,7 @@ namespace Fentato.Dwergheim.Network
 
     internal NetworkConnection(NetConnection netConnection) => NetConnection = netConnection;
 
-    public NetworkConnectionStatus Status => NetConnection.Status;
+    public NetworkConnectionStatus Status => (NetworkConnectionStatus)NetConnection.Status;
 
     /// <summary>
     /// A new wrapper is built on every read, so callers should not compare wrappers by reference.

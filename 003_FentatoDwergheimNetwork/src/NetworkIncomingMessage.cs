@@ -16,7 +16,7 @@ namespace Fentato.Dwergheim.Network
 
     internal NetworkIncomingMessage(NetIncomingMessage netIncomingMessage) => NetIncomingMessage = netIncomingMessage;
 
-    public NetworkIncomingMessageType MessageType => NetIncomingMessage.MessageType;
+    public NetworkIncomingMessageType MessageType => (NetworkIncomingMessageType)NetIncomingMessage.MessageType;
 
     public IPEndPoint SenderEndPoint => NetIncomingMessage.SenderEndPoint;
 

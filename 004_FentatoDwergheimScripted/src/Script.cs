@@ -1178,6 +1178,16 @@ namespace Fentato.Dwergheim.Scripted
             }
         }
 
+        private void UseUI(string[] arguments, bool isLocal)
+        {
+            DoUI(arguments, isLocal, ui.UseUI);
+        }
+
+        private void ShowUI(string[] arguments, bool isLocal)
+        {
+            DoUI(arguments, isLocal, ui.ShowUI);
+        }
+
         /// <summary>
         /// "_" as the mark means no mark. The remaining words are joined back into the description.
         /// This command does not continue the script.

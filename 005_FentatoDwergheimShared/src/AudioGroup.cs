@@ -9,6 +9,7 @@ namespace Fentato.Dwergheim.Shared
         Master,
         Music,
         Ambience,
-        SoundEffects
+        SoundEffects,
+        Effects = SoundEffects
     }
 }

@@ -23,6 +23,11 @@ namespace Fentato.Dwergheim.Shared
 		/// </summary>
 		nint PlayLooped3DSound(string name, Location location);
 		void SetVolume(string bus, float portion);
+		void SetGroupVolume(AudioGroup group, float portion);
+		/// <summary>
+		/// Plays a sound once with no handle kept, such as a sample of a volume being set.
+		/// </summary>
+		void PlayFireAndForgetSound(string name);
 		void LoadSoundBanks();
 		AudioOptions LoadSettings();
 		bool SaveSettings();

@@ -103,6 +103,14 @@ namespace Fentato.Dwergheim.Shared
         {
         }
 
+        public void SetGroupVolume(AudioGroup group, float portion)
+        {
+        }
+
+        public void PlayFireAndForgetSound(string name)
+        {
+        }
+
         public void LoadSoundBanks()
         {
         }

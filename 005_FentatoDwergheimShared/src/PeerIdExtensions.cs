@@ -6,7 +6,7 @@ namespace Fentato.Dwergheim.Shared
         /// Keeps the last five characters, so "abcdefgh" gives "defgh"; null or shorter ids are
         /// returned unchanged.
         /// </summary>
-        public static string SanitiseForLogging(string peerId)
+        public static string SanitiseForLogging(this string peerId)
         {
             if (peerId?.Length >= 5)
             {

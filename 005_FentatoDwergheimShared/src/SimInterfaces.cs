@@ -119,7 +119,17 @@ namespace Fentato.Dwergheim.Shared
         Afternoon,
         Evening,
         Night,
-        Count
+        Count,
+        PreDawn = Dawn,
+        Noon = Midday,
+        Dusk = Evening,
+        Night1 = Evening,
+        Night2 = Night,
+        /// <summary>
+        /// Not returned by DwergDateTime.GetTimeOfDay, so they lie past Count.
+        /// </summary>
+        Forenoon = Count + 1,
+        MidNight,
     }
 
     /// <summary>

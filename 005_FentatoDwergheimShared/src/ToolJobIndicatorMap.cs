@@ -5,7 +5,7 @@ namespace Fentato.Dwergheim.Shared
 {
     /// <summary>
     /// Many tools share one indicator. For example, every stair and ladder tool shows Stairs, and
-    /// Smelt shows Stoke. View, BuildRamp, Lock, Unlock and the item tools show Idle.
+    /// Smelt shows Stoke. View, RemoveJobs, Lock, Unlock and the item tools show Idle.
     /// </summary>
     public static class ToolJobIndicatorMap
     {
@@ -22,7 +22,7 @@ namespace Fentato.Dwergheim.Shared
             { UserToolId.HarvestWood, JobIndicatorId.Harvest },
             { UserToolId.BuildWall, JobIndicatorId.Build },
             { UserToolId.BuildFloor, JobIndicatorId.BuildFloor },
-            { UserToolId.BuildRamp, JobIndicatorId.Idle},
+            { UserToolId.RemoveJobs, JobIndicatorId.Idle},
             { UserToolId.BuildStairs, JobIndicatorId.Stairs },
             { UserToolId.BuildLadder, JobIndicatorId.Stairs },
             { UserToolId.BuildDoor, JobIndicatorId.BuildDoor },
@@ -32,7 +32,7 @@ namespace Fentato.Dwergheim.Shared
             { UserToolId.BuildLadderUp, JobIndicatorId.Stairs },
             { UserToolId.BuildStairsDownOrLadderUp, JobIndicatorId.Stairs },
             { UserToolId.HarvestFood, JobIndicatorId.Harvest },
-            { UserToolId.MoveTo, JobIndicatorId.Move },
+            { UserToolId.MoveToAdjacent, JobIndicatorId.Move },
             { UserToolId.MineRamp, JobIndicatorId.Mine },
             { UserToolId.MineRampUp, JobIndicatorId.Mine },
             { UserToolId.MineRampDown, JobIndicatorId.Mine },

@@ -14,5 +14,16 @@ namespace Fentato.Dwergheim.Models
         LanClient,
         LanHost,
         Cloud,
+        NONE = None,
+        NoSaveFilesFound = None,
+        LocalGame = Local,
+        SINGLEPLAYER = Local,
+        NetworkClient = LanClient,
+        LAN_JOIN = LanClient,
+        NetworkHost = LanHost,
+        LAN_HOST = LanHost,
+        ContinueLan = LanHost,
+        LoadGame = LanHost,
+        CLOUD_GAME = Cloud,
     }
 }

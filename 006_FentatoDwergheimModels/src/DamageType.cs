@@ -6,6 +6,7 @@ namespace Fentato.Dwergheim.Models
 		Piercing,
 		Slashing,
 		Bludgeoning,
+		Thrust = Piercing,
 		/// <summary>
 		/// Count must stay last, since it equals the number of real damage types (4 including
 		/// None).

@@ -7,6 +7,7 @@ namespace Fentato.Dwergheim.Models
     {
         [ProtoEnum] Plan,
         [ProtoEnum] Elevation,
+        Horizontal = Plan,
         /// <summary>
         /// Count is a sentinel equal to the number of real values; keep it last.
         /// </summary>

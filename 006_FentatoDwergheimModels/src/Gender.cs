@@ -11,5 +11,7 @@ namespace Fentato.Dwergheim.Models
 		Male,
         Female, 
         NonBinary,
+        Nonbinary = NonBinary,
+        Boy = Male,
 	}
 }

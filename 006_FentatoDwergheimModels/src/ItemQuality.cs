@@ -15,5 +15,6 @@ namespace Fentato.Dwergheim.Models
 		Good,
 		Excellent,
 		Legendary,
+		Great = Excellent,
 	}
 }

@@ -17,6 +17,18 @@ namespace Fentato.Dwergheim.Models
 		Metal           = 1 << 8,
 		Consumable      = 1 << 9,
 		Plant           = 1 << 10,
+		Fuel            = 1 << 11,
+		GEM             = 1 << 12,
+		LEATHER         = 1 << 13,
+		FEATHER         = 1 << 14,
+		VERY_COMMON     = 1 << 15,
+		Category        = 1 << 16,
+		Ignore          = None,
+		STONE           = Stone,
+		EDIBLE          = Consumable,
+		Soil            = Fertile,
+		FUEL            = Fuel,
+		Flammable       = Fuel,
 		/// <summary>
 		/// All sets every bit, so it also matches flags added later.
 		/// </summary>

@@ -21,6 +21,7 @@ namespace Fentato.Dwergheim.Models
 		Skilled,
 		Master,
 		Grandmaster,
-		Legendary,		
+		Legendary,
+		Terrible = Poor,
 	}
 }

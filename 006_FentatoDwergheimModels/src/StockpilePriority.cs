@@ -13,6 +13,10 @@ namespace Fentato.Dwergheim.Models
 		Normal,
 		AboveNormal,
 		High,
-		Critical
+		Critical,
+		/// <summary>
+		/// Below Low: the workshop or stockpile takes no work. Negative so that Low keeps 0.
+		/// </summary>
+		Ignore = -1
 	}
 }

@@ -7,6 +7,10 @@ namespace Fentato.Dwergheim.Models
 	{
 		Empty,
 		Floor,
-		Rock
+		Rock,
+		Earth,
+		Powdery,
+		Air = Empty,
+		Solid = Rock,
 	}
 }

@@ -6,6 +6,13 @@ namespace Fentato.Dwergheim.Models;
 public enum ViewAxis : byte {
 	Plan,
 	Elevation,
+	Z = Plan,
+	XY = Plan,
+	HONS = Plan,
+	X = Elevation,
+	XZ = Elevation,
+	Side = Elevation,
+	YPlusDown = Elevation,
 
 	/// <summary>
 	/// Count is not a mode; it equals the number of real axes, two here.

@@ -6,6 +6,10 @@ namespace Fentato.Dwergheim.Models;
 public enum ViewLevel : byte {
 	Single,
 	Depth,
+	Top = Depth,
+	FirstLevelBelow = Single,
+	Current = Single,
+	Floor = Single,
 
 	/// <summary>
 	/// Count is a sentinel equal to the number of levels, two here.

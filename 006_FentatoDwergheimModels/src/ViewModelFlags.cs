@@ -9,5 +9,6 @@ namespace Fentato.Dwergheim.Models;
 public enum ViewModelFlags : byte {
 	None = 0,
 	FlipHorizontally = 0b0001,
-	FlipVertically = 0b0010
+	FlipVertically = 0b0010,
+	Nothing = None
 }

@@ -6,5 +6,6 @@ namespace Fentato.Dwergheim.Models;
 public enum WorldSize {
 	Small,
 	Medium,
-	Large
+	Large,
+	Big = Large
 }

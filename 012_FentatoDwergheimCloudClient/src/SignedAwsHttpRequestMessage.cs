@@ -81,10 +81,9 @@ namespace Fentato.Dwergheim.Cloud.Client
             string amzdate = now.ToString("yyyyMMddTHHmmss") + "Z";
             var credentialScope = string.Format("{0}/{1}/{2}/aws4_request", dateStamp, region, serviceName);
             
-            // SortedDictionary uses ordinal ordering of the original casing, so signed headers
-            // stay in order only while every key sorts the same after lowercasing.
+            // Signed headers are listed lower-cased, in ordinal order.
             var canonicalHeaderValues =
-                new SortedDictionary<string, string>
+                new SortedDictionary<string, string>(Comparer<string>.Create((a, b) => string.CompareOrdinal(a.ToLowerInvariant(), b.ToLowerInvariant())))
                 {
                     {"Content-Length", contentLength.ToString() },
                     {"Content-Type", "binary/octet-stream" },

@@ -1358,7 +1358,7 @@ namespace Fentato.Dwergheim.Fluids
             }
 
             /// <summary>
-            /// Equality uses the location alone, and no matching GetHashCode is shown here.
+            /// Equality uses the location alone, and so does the hash, so a cell evaporates once.
             /// </summary>
             public override bool Equals(object obj)
             {
@@ -1368,6 +1368,8 @@ namespace Fentato.Dwergheim.Fluids
                 }
                 return ((EvaporatingFluid)obj).Location == Location;
             }
+
+            public override int GetHashCode() => Location.GetHashCode();
         }
         [Flags]
         private enum Flags : byte

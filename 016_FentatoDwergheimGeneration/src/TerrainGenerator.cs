@@ -88,6 +88,48 @@ namespace Fentato.Dwergheim.Generation
 				terrain[location.IndexIn(size)] = terrain[location.Below().IndexIn(size)];
 		}
 
+		/// <summary>
+		/// Generates a whole world in the order the simulation does: land, plants, ramps, items,
+		/// water over this generator's own terrain flags, then animals on dry ground.
+		/// </summary>
+		public WorldState Generate(int worldSeed)
+		{
+			var terrain = new byte[size.Volume()];
+			Generate(terrain);
+			Generate(flora);
+			Generate(buildings);
+			Generate(items);
+
+			water = new Fluid(size, "Water", this);
+			water.InitialiseSolids(this);
+			water.Generate();
+
+			var heightMap = new byte[size.Width * size.Height];
+			GenerateHeightMap(heightMap, water);
+			var fauna = new Dictionary<Location, List<AnimalState>>();
+			Generate(fauna, heightMap, IsWaterlessAt);
+
+			var state = new WorldState
+			{
+				Name = new WorldNameGenerator(size, heightMap).Generate(),
+				Seed = worldSeed,
+				InitialSeed = worldSeed,
+				TerrainSeed = terrainSeed,
+				Land = new LandState { Size = new ProtoSize(size), Terrain = terrain, WaterTableHeight = WaterTableHeight },
+				Flora = new FloraState(),
+				Fauna = new FaunaState(),
+				Buildings = new BuildingsState(),
+				Items = new ItemsState(),
+				Water = water.State(),
+			};
+			state.Flora.Plants.AddRange(flora.Values);
+			state.Fauna.Animals.AddRange(fauna.Values.SelectMany(animals => animals));
+			state.Buildings.Buildings.AddRange(buildings.Values);
+			state.Items.Items.AddRange(items.Values.SelectMany(itemsAt => itemsAt));
+			state.HiddenLocations.AddRange(hiddenLocations.Select(location => new ProtoLocation(location)));
+			return state;
+		}
+
 		public void Generate(Dictionary<Location, PlantState> flora)
 		{
 			for (var y = 0; y < size.Height; y++)

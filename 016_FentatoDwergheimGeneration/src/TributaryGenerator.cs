@@ -156,7 +156,7 @@ namespace Fentato.Dwergheim.Generation
             var routeFinder = new RouteFinder<Location>(maxRows, maxQueueLength, maxExaminationLength);
             routeFinder.Network = pathNavigator;
             var result = new HashSet<Location>();
-            if (routeFinder.FindRoute(peak, water, out var route) == FindRouteState.Found)
+            if (routeFinder.FindRoute(peak, water, out var route) == FindRouteState.FoundRoute)
             {
                 // stop one before the last, as we don't need the water
                 for (int i = 0; i < route.Count - 1; i++)

@@ -14,7 +14,6 @@ using Fentato.MathExtensions;
 using Fentato.Dwergheim.Simulation.Stock;
 using Fentato.Dwergheim.Simulation.Entities.Items;
 using Fentato.Dwergheim.Shared.Extensions;
-using Fentato.Fluctuface.MathExtensions;
 using Fentato.AI;
 using Fentato.Dwergheim.Simulation.Draws;
 using Fentato.Dwergheim.Simulation.Drawing;

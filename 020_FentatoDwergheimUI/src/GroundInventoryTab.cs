@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Fentato.Dwergheim.Models;
+using Fentato.Dwergheim.Shared;
 using Fentato.Dwergheim.Shared.UI;
 using Fentato.MonoGameUI;
 using Fentato.MonoGameUI.Layouts;

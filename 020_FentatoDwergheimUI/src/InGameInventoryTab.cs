@@ -1,4 +1,5 @@
 using Fentato.Dwergheim.Models;
+using Fentato.Dwergheim.Shared;
 using Fentato.Dwergheim.Shared.UI;
 using Fentato.MonoGameUI;
 using Fentato.MonoGameUI.Layouts;

@@ -25,9 +25,9 @@ namespace Fentato.Dwergheim.UI
 
 			// Column widths are fractions of the inner row; the casts truncate, and the layout
 			// spacing between labels is added on top of them.
-			int firstColumnWidth = (int)(innerFrame.Width * LanHostList.NameColumnPercentage);
-			int secondColumnWidth = (int)(innerFrame.Width * LanHostList.AddressColumnPercentage);
-			int thirdColumnWidth = (int)(innerFrame.Width * LanHostList.PortColumnPercentage);
+			int firstColumnWidth = (int)(innerFrame.Width * Screens.ClientLobbyScreen.NameWidthPortion);
+			int secondColumnWidth = (int)(innerFrame.Width * Screens.ClientLobbyScreen.AddressWidthPortion);
+			int thirdColumnWidth = (int)(innerFrame.Width * Screens.ClientLobbyScreen.PortWidthPortion);
 
 			Label name = CreateLabel(Display.Description.Name);
 			name.Frame = new Rectangle(0, 0, firstColumnWidth, innerFrame.Height);

@@ -266,7 +266,7 @@ namespace Fentato.Dwergheim.UI
 			// A new agent replaces the story list; the same agent only gets its story refreshed.
 			if (agent == null || agent.AgentId != newAgent.AgentId)
 			{
-				storyTab.UpdateWithNewStory(newAgent.Story, isReplacing: true);
+				storyTab.UpdateWithNewStory(newAgent.Story, isNewAgent: true);
 			}
 			else
 			{

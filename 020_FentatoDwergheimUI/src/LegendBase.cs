@@ -39,7 +39,7 @@ namespace Fentato.Dwergheim.UI
 
         public LegendBase(Rectangle frame, LayoutRegistering register, Texture2D tileset, SpriteSheet uiTextureAtlas,
             ControlTip infoTip, Orientation orientation)
-            : base(frame, new LayoutStrategies.LinearLayoutStrategy(orientation))
+            : base(frame, new Fentato.MonoGameUI.LayoutStrategies.LinearLayoutStrategy(orientation))
         {
             this.register = register;
             this.tileset = tileset;

@@ -58,7 +58,7 @@ namespace Fentato.Dwergheim.UI
             var buttonFrame = new Rectangle(
                 frame.Width / 2 - buttonsWidth / 2,
                 TitleSpacing, buttonsWidth, FilterButtonHeight);
-            displayFilter = new ButtonGroup(buttonFrame, new LayoutStrategies.FormLayoutStrategy())
+            displayFilter = new ButtonGroup(buttonFrame, new Fentato.MonoGameUI.LayoutStrategies.FormLayoutStrategy())
             {
                 BackgroundColor = Color.Transparent
             };

@@ -3,6 +3,7 @@ using Fentato.Dwergheim.Models;
 using Fentato.Dwergheim.Shared;
 using Fentato.Dwergheim.Shared.UI;
 using Fentato.MonoGameUI;
+using Fentato.MonoGameUI.Layouts;
 using Fentato.UI;
 using Microsoft.Xna.Framework;
 using TexturePackerLoader;
@@ -48,7 +49,7 @@ namespace Fentato.Dwergheim.UI
             if (!string.IsNullOrEmpty(mark))
             {
                 var locations = sim.SavedMarkLocations(mark);
-                ui.FrameCameraAround(locations, zoom: false);
+                ui.FrameCameraAround(locations, false, false);
             }
             this.showPanel.ShowCenteredWithoutScriptContinue(description, this.ParentWindow);
         }

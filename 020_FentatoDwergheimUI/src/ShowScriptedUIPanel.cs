@@ -64,7 +64,7 @@ public class ShowScriptedUIPanel : Panel
 
     instructionPanel = new Panel(InstructionsWidth, InstructionsHeight)
     {
-      Texture = uiTextureAtlas.TiledObliqueNinePatch("LegendBackground", tileWidth: 14, yTiles: 8)
+      Texture = uiTextureAtlas.TiledObliqueNinePatch("LegendBackground", horizontalSplitPoint: 14, verticalSplitPoint: 8)
     };
 
     var contentFrame = new Rectangle(Padding, Padding, ContentWidth, IndicatorHeight);

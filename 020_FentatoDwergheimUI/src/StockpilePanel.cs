@@ -76,6 +76,146 @@ namespace Fentato.Dwergheim.UI {
 		string stockpileName;
 
 		Tree<string, TreeProvision> allTree;
+
+		public StockpilePanel(ControlTip toolTip, Point screenSize, UIEventHandling uiHandler, SpriteSheet uiTextureAtlas, int worldMaxAxisLength)
+			: base(Rectangle.Empty) {
+			this.toolTip = toolTip;
+			this.screenSize = screenSize;
+			this.uiHandler = uiHandler;
+			this.uiTextureAtlas = uiTextureAtlas;
+			this.worldMaxAxisLength = worldMaxAxisLength;
+			nodeCheckboxes = new Dictionary<TreeProvision, CheckBox>();
+
+			Texture = uiTextureAtlas.TiledObliqueNinePatch("LegendBackground", 14, 8);
+
+			// The bar goes in first, so the name field and close button drawn over it still take
+			// their presses; the rest of the title row drags the panel.
+			bar = new TopBar(new Rectangle(4, 4, ContentWidth + 10, CloseButtonWidth), this);
+			AddChild(bar);
+
+			var topView = new LinearLayout(new Rectangle(Padding, Padding, ContentWidth, ContentHeight), Orientation.Vertical, Padding);
+
+			var titleBar = new LinearLayout(new Rectangle(0, 0, ContentWidth - Padding, CloseButtonWidth), Orientation.Horizontal, Padding);
+			nameField = new TextField(new Rectangle(0, 0, ContentWidth - SliderTrackHeight - CloseButtonWidth, CloseButtonWidth), newName => {
+				uiHandler.SetStockpileName(stockpileGuid, newName);
+			}, true);
+			var close = CreateButton(new Rectangle(0, 0, CloseButtonWidth, CloseButtonWidth), _ => uiHandler.EndEditingStockpile(), null);
+			close.SetForeground(uiTextureAtlas.Sprite("IconCross"));
+			titleBar.AddChildren(nameField, close);
+			topView.AddChild(titleBar);
+
+			var body = new LinearLayout(new Rectangle(0, 0, ContentWidth, ContentHeight - CloseButtonWidth - Padding), Orientation.Horizontal, Padding);
+
+			// Left: the item and material tree, then allow all or none, then copy and paste.
+			var treePane = new LinearLayout(new Rectangle(0, 0, PaneWidth, body.Frame.Height), Orientation.Vertical, Padding);
+			scrollPanel = new TreePanel<string, TreeProvision>(new Rectangle(0, 0, PaneWidth, ScrollHeight), ScrollSpacing, this) { IsFocusable = true };
+			scrollPanel.Content.BackgroundColor = new Color(0xff849fa8);
+			var buttonFrame = new Rectangle(0, 0, ButtonWidth, ButtonHeight);
+			var allowButtons = new LinearLayout(new Rectangle(0, 0, PaneWidth, ButtonHeight), Orientation.Horizontal, Padding);
+			allowAllButton = CreateButton(buttonFrame, AllowAll, "Allow All");
+			allowButtons.AddChildren(allowAllButton, CreateButton(buttonFrame, AllowNone, "Allow None"));
+			var clipboardButtons = new LinearLayout(new Rectangle(0, 0, PaneWidth, ButtonHeight), Orientation.Horizontal, Padding);
+			copyButton = CreateButton(buttonFrame, Copy, "Copy");
+			pasteButton = CreateButton(buttonFrame, Paste, "Paste");
+			clipboardButtons.AddChildren(copyButton, pasteButton);
+			treePane.AddChildren(scrollPanel, allowButtons, clipboardButtons);
+
+			// Right: the switches and the sliders, each slider under the label that shows its value.
+			var settingsPane = new LinearLayout(new Rectangle(0, 0, PaneWidth, body.Frame.Height), Orientation.Vertical, Padding);
+			enable = CreateCheckBox(settingsPane, "Enabled", isChecked => uiHandler.EnableStockpile(stockpileGuid, isChecked));
+			allowRotten = CreateCheckBox(settingsPane, "Allow Rotten", isChecked => uiHandler.AllowRottenInStockpile(stockpileGuid, isChecked));
+			allowFresh = CreateCheckBox(settingsPane, "Allow Fresh", isChecked => uiHandler.AllowFreshInStockpile(stockpileGuid, isChecked));
+
+			var sliderFrame = new Rectangle(0, 0, PaneWidth, ButtonHeight);
+			var indicatorSize = new Point(CloseButtonWidth, ButtonHeight);
+			conditionLabel = new Label("Condition", InformationFont);
+			condition = new DualOrdinalSlider(sliderFrame, SliderTrackHeight, indicatorSize, lower: 0, upper: 100) { IsFocusable = true };
+			condition.OnChanged = AllowStockpileItemCondition;
+			AddSlider(settingsPane, conditionLabel, condition);
+
+			qualityLabel = new Label("Quality", InformationFont);
+			quality = new DualOrdinalSlider(sliderFrame, SliderTrackHeight, indicatorSize, lower: (int)ItemQuality.Terrible, upper: (int)ItemQuality.Legendary) { IsFocusable = true };
+			quality.OnChanged = AllowStockpileItemQuality;
+			AddSlider(settingsPane, qualityLabel, quality);
+
+			priorityLabel = new Label("Priority", InformationFont);
+			priority = new OrdinalSlider(sliderFrame, SliderTrackHeight, indicatorSize, lower: (int)StockpilePriority.Ignore, upper: (int)StockpilePriority.Critical) { IsFocusable = true };
+			priority.OnChanged = SetStockpilePriority;
+			AddSlider(settingsPane, priorityLabel, priority);
+
+			// One past the longest world axis stands for the whole world.
+			searchRadiusLabel = new Label("Search Radius", InformationFont);
+			searchRadius = new OrdinalSlider(sliderFrame, SliderTrackHeight, indicatorSize, lower: 1, upper: worldMaxAxisLength + 1) { IsFocusable = true };
+			searchRadius.OnChanged = AllowStockpileItemsWithinRadius;
+			AddSlider(settingsPane, searchRadiusLabel, searchRadius);
+
+			// The ten stockpile colours of the palette, from Stockpiles0.
+			var colorRow = new LinearLayout(new Rectangle(0, 0, PaneWidth, ButtonHeight), Orientation.Horizontal, Padding);
+			colorSwatch = new Panel(SwatchSize, SwatchSize);
+			color = new OrdinalSlider(new Rectangle(0, 0, PaneWidth - SwatchSize - Padding, ButtonHeight), SliderTrackHeight, indicatorSize,
+				lower: 0, upper: ColorPalette.Stockpiles9 - ColorPalette.Stockpiles0) { IsFocusable = true };
+			color.OnChanged = SetStockpileColor;
+			colorRow.AddChildren(colorSwatch, color);
+			colorSwatch.CenterYInParent();
+			settingsPane.AddChild(colorRow);
+
+			body.AddChildren(treePane, settingsPane);
+			topView.AddChild(body);
+			AddChild(topView);
+
+			allTree = new Tree<string, TreeProvision> {
+				{ "Items", GroupTree(itemGroupOrdering, new Dictionary<string, TreeProvision> {
+					{ "Raw Materials", new TreeProvision(ItemFlags.RawMaterial) },
+					{ "Food", new TreeProvision(ItemFlags.Food) },
+					{ "Drink", new TreeProvision(ItemFlags.Drink) },
+					{ "Tools", new TreeProvision(ToolFlags) },
+					{ "Weapons", new TreeProvision(ItemFlags.Weapon) },
+					{ "Shields", new TreeProvision(ItemFlags.Shield) },
+					{ "Armour", new TreeProvision(ItemFlags.Armour) },
+					{ "Remains", new TreeProvision(ItemFlags.Remains) },
+					// Other takes every flag the groups above leave, so it is a group of its own.
+					{ "Other", new TreeProvision(~(ItemFlags.RawMaterial | ItemFlags.Food | ItemFlags.Drink | ToolFlags
+						| ItemFlags.Weapon | ItemFlags.Shield | ItemFlags.Armour | ItemFlags.Remains)) },
+				}) },
+				{ "Materials", GroupTree(materialGroupOrdering, new Dictionary<string, TreeProvision> {
+					{ "Stone", new TreeProvision(MaterialFlags.Stone) },
+					{ "Wood", new TreeProvision(MaterialFlags.Wood) },
+					{ "Ores", new TreeProvision(MaterialFlags.Ore) },
+					{ "Metals", new TreeProvision(MaterialFlags.Metal) },
+					{ "Other", new TreeProvision(MaterialFlags.All & ~(MaterialFlags.Stone | MaterialFlags.Wood | MaterialFlags.Ore | MaterialFlags.Metal)) },
+				}) },
+			};
+			AddItems();
+
+			// The panel starts hidden. Show sets the stockpile and makes it visible.
+			Visible = false;
+		}
+
+		const ItemFlags ToolFlags = ItemFlags.IsTool | ItemFlags.ChoppingTool | ItemFlags.MiningTool | ItemFlags.BuildingTool
+			| ItemFlags.HarvestTool | ItemFlags.SowingTool | ItemFlags.StokingTool | ItemFlags.ButcheringTool | ItemFlags.ProcessTool;
+
+		static Tree<string, TreeProvision> GroupTree(List<string> ordering, Dictionary<string, TreeProvision> groups) {
+			var tree = new Tree<string, TreeProvision>();
+			foreach(var name in groups.Keys.OrderBy(name => name, new ByStringListOrder(ordering))) {
+				tree.Add(name, new Tree<string, TreeProvision> { Body = groups[name] });
+			}
+			return tree;
+		}
+
+		CheckBox CreateCheckBox(Layout parent, string title, Action<bool> onChanged) {
+			var row = new FormLayout(new Rectangle(0, 0, PaneWidth - SliderTrackHeight, SwatchSize + Padding));
+			var checkbox = new CheckBox { IsFocusable = true };
+			checkbox.Action = _ => onChanged(checkbox.IsChecked);
+			row.AddChildren(new Label(title, InformationFont), checkbox);
+			parent.AddChild(row);
+			return checkbox;
+		}
+
+		static void AddSlider(Layout parent, Label label, Control slider) {
+			var layout = new LinearLayout(new Rectangle(0, 0, PaneWidth, LabelHeight + ButtonHeight), Orientation.Vertical, padding: SliderPadding);
+			layout.AddChildren(label, slider);
+			parent.AddChild(layout);
+		}
 		
 		public void Show(Point position, StockpileState stockpile){
 			// Did this panel already contain unsaved changes to name?
@@ -464,7 +604,7 @@ namespace Fentato.Dwergheim.UI {
 			searchRadius.SetValue(searchRadiusValue);
 			SetSearchRadiusText(searchRadiusValue);
 
-			color.SetValue(stockpile.ColorIndex);
+			color.SetValue((int)stockpile.ColorIndex);
 			var colorPalette = (ColorPalette)(byte)(64 + stockpile.ColorIndex);
 			SetColorSwatchColor(colorPalette);
 		}

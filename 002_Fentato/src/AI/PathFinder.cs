@@ -2,15 +2,19 @@ using System.Collections.Generic;
 
 namespace Fentato.AI
 {
-    public enum FindPathState
+    public enum FindRouteState
     {
         Idle,
-        FindingRoute,
+        // Still searching: call again on a later frame.
+        Soon,
         FoundRoute,
-        NoRoute
+        // The search used up its closed list before reaching the goal, which lies too far off.
+        FoundGoal,
+        // No route joins start and goal.
+        NotFound
     }
 
-    public class PathFinderNode<T>
+    public class RouteNode<T>
     {
         internal int Priority;
         internal int Gone;
@@ -24,24 +28,24 @@ namespace Fentato.AI
 
         public override string ToString()
         {
-            return "PathFinderNode: " + node;
+            return "RouteNode: " + node;
         }
     }
 
-    public class PathFinderRoute<T>
+    public class Route<T>
     {
-        private readonly PathFinderNode<T>[] innerList;
+        private readonly RouteNode<T>[] innerList;
 
         public int Count { get { return this.count; } }
 
         private int count;
 
-        internal PathFinderRoute(int maxSize)
+        public Route(int maxSize)
         {
-            this.innerList = new PathFinderNode<T>[maxSize];
+            this.innerList = new RouteNode<T>[maxSize];
             for (int i = 0; i < maxSize; i++)
             {
-                this.innerList[i] = new PathFinderNode<T>();
+                this.innerList[i] = new RouteNode<T>();
             }
             this.count = 0;
         }
@@ -53,7 +57,7 @@ namespace Fentato.AI
             this.count = 0;
         }
 
-        internal void Add(PathFinderNode<T> node)
+        public void Add(RouteNode<T> node)
         {
             // No bounds check: adding more than the maxSize given to the constructor throws
             // IndexOutOfRangeException.
@@ -72,29 +76,34 @@ namespace Fentato.AI
             this.count--;
         }
 
-        public PathFinderNode<T> this[int index]
+        public RouteNode<T> this[int index]
         {
             get { return this.innerList[index]; }
             set { this.innerList[index] = value; }
         }
     }
 
-    public partial class PathFinder<T> where T : System.IEquatable<T>, Estimating<T>
+    public partial class RouteFinder<T> : RouteFinding<T> where T : System.IEquatable<T>, Estimating<T>
     {
         private readonly FastPriorityQueue<T> open;
-        private readonly PathFinderRoute<T> closed;
+        private readonly Route<T> closed;
         private readonly int openSize;
         private readonly int closedSize;
         private readonly int maxNodeSearchesPerUpdate;
         private readonly int heuristicScale;
-        public Navigating<T> Network;
+        public Navigating<T> Network { get; set; }
 
 
-        public FindPathState CurrentState { get; private set; }
+        public FindRouteState CurrentState { get; private set; }
 
         public int NodeSearchCountThisFrame { get; private set; }
 
-        public PathFinder(int openSize, int closedSize, int maxNodeSearchesPerUpdate, int heuristicScale)
+        public RouteFinder(int openSize, int closedSize, int maxNodeSearchesPerUpdate)
+            : this(openSize, closedSize, maxNodeSearchesPerUpdate, DefaultHeuristicScale)
+        {
+        }
+
+        public RouteFinder(int openSize, int closedSize, int maxNodeSearchesPerUpdate, int heuristicScale)
         {
             this.maxNodeSearchesPerUpdate = maxNodeSearchesPerUpdate;
             this.openSize = openSize;
@@ -102,7 +111,7 @@ namespace Fentato.AI
             this.heuristicScale = heuristicScale;
 
             this.open = new FastPriorityQueue<T>(openSize);
-            this.closed = new PathFinderRoute<T>(closedSize);
+            this.closed = new Route<T>(closedSize);
         }
 
         // call this at the beginning of your game loop, or in whatever loop makes sense for your game.
@@ -114,46 +123,46 @@ namespace Fentato.AI
 
         public void GoIdle()
         {
-            CurrentState = FindPathState.Idle;
+            CurrentState = FindRouteState.Idle;
         }
 
-        public FindPathState FindPath(T start, T end, int nodeSearchCount, out PathFinderRoute<T> route)
+        public FindRouteState FindRoute(T start, T end, int nodeSearchCount, out Route<T> route)
         {
             // Seeds the per-frame counter with work already done elsewhere this frame, so the
             // search budget counts it too.
             NodeSearchCountThisFrame = nodeSearchCount;
-            return FindPath(start, end, out route);
+            return FindRoute(start, end, out route);
         }
 
         // Call this method from the update loop, with the exact same input as long as the route is not found.
         // the input parameters are only used on the first call, to initialize. They are subsequently not used until a route is found.
-        public FindPathState FindPath(T start, T end, out PathFinderRoute<T> route)
+        public FindRouteState FindRoute(T start, T end, out Route<T> route)
         {
             route = null;
 
             switch (CurrentState)
             {
-                case FindPathState.Idle:
+                case FindRouteState.Idle:
                     CurrentState = StartFindPath(start, end, out route);
                     break;
-                case FindPathState.FindingRoute:
+                case FindRouteState.Soon:
                     CurrentState = FindPathSearch(end, out route);
                     break;
-                case FindPathState.FoundRoute:
+                case FindRouteState.FoundRoute:
                     // The route handed back is the closed list itself, shared with the finder, so
                     // a new search clears it and overwrites its contents.
                     route = closed;
                     break;
-                // NoRoute is sticky: later calls return it unchanged until GoIdle resets the
-                // state.
-                case FindPathState.NoRoute:
+                // NotFound and FoundGoal are sticky: later calls return them unchanged until GoIdle
+                // resets the state.
+                case FindRouteState.NotFound:
                     break;
             }
 
             return CurrentState;
         }
 
-        private FindPathState StartFindPath(T start, T end, out PathFinderRoute<T> route)
+        private FindRouteState StartFindPath(T start, T end, out Route<T> route)
         {
             route = null;
 
@@ -161,7 +170,7 @@ namespace Fentato.AI
 
             if (!Network.CanNavigate(start, end))
             {
-                return FindPathState.NoRoute;
+                return FindRouteState.NotFound;
             }
 
             // Clear lists
@@ -169,7 +178,7 @@ namespace Fentato.AI
             this.open.Clear();
             this.closed.Clear();
 
-            PathFinderNode<T> firstStep = new PathFinderNode<T>
+            RouteNode<T> firstStep = new RouteNode<T>
             {
                 Gone = 0,
                 Heuristic = 1,
@@ -187,7 +196,7 @@ namespace Fentato.AI
             return FindPathSearch(end, out route);
         }
 
-        private void CalculateSuccessors(PathFinderNode<T> parentNode, System.Collections.IEnumerable list, T end)
+        private void CalculateSuccessors(RouteNode<T> parentNode, System.Collections.IEnumerable list, T end)
         {
             // Iterate all node's neighbours
             foreach (T testNode in list)
@@ -221,7 +230,7 @@ namespace Fentato.AI
                         // search toward the goal over strict shortest paths.
                         int heuristic = testNode.DistanceEstimateTo(end) * this.heuristicScale;
 
-                        var foundFirstChild = new PathFinderNode<T>
+                        var foundFirstChild = new RouteNode<T>
                         {
                             node = testNode,
                             Heuristic = heuristic,

@@ -333,6 +333,13 @@ namespace Fentato.App
 
         public new partial class Private
         {
+            /// <summary>
+            /// The native layout is opaque to the bindings: they only hold pointers to it.
+            /// </summary>
+            public partial struct __Internal
+            {
+            }
+
 
             internal static readonly System.Collections.Concurrent.ConcurrentDictionary<IntPtr, WeakReference<BApplication.Private>> NativeToManagedMap = new System.Collections.Concurrent.ConcurrentDictionary<IntPtr, WeakReference<BApplication.Private>>();
 

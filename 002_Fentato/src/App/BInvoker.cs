@@ -426,6 +426,14 @@ namespace Fentato.App
             return InvokeKind(ref __notify);
         }
 
+        protected uint InvokeKind(ref bool _notify)
+        {
+            fixed (bool* __notify = &_notify)
+            {
+                return __Internal.InvokeKind(__Instance, __notify);
+            }
+        }
+
         public global::System.IntPtr __PointerToBInvoker
         {
             get

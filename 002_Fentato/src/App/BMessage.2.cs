@@ -12,6 +12,13 @@ namespace Fentato.App
         public partial class MessageHeader
         {
             /// <summary>
+            /// The native layout is opaque to the bindings: they only hold pointers to it.
+            /// </summary>
+            public partial struct __Internal
+            {
+            }
+
+            /// <summary>
             /// Maps native pointers to wrappers through weak references. A lookup fails once the
             /// wrapper is collected, even though the key is still present.
             /// </summary>
@@ -102,6 +109,13 @@ namespace Fentato.App
         public partial class FieldHeader
         {
             /// <summary>
+            /// The native layout is opaque to the bindings: they only hold pointers to it.
+            /// </summary>
+            public partial struct __Internal
+            {
+            }
+
+            /// <summary>
             /// Same weak-reference mapping as MessageHeader, keyed by native FieldHeader pointers.
             /// </summary>
             internal static readonly System.Collections.Concurrent.ConcurrentDictionary<IntPtr, System.WeakReference<global::Fentato.App.BMessage.FieldHeader>> NativeToManagedMap = new System.Collections.Concurrent.ConcurrentDictionary<IntPtr, System.WeakReference<global::Fentato.App.BMessage.FieldHeader>>();
@@ -179,6 +193,13 @@ namespace Fentato.App
         
         public partial class Private
         {
+            /// <summary>
+            /// The native layout is opaque to the bindings: they only hold pointers to it.
+            /// </summary>
+            public partial struct __Internal
+            {
+            }
+
             /// <summary>
             /// Same weak-reference mapping, keyed by native Private pointers.
             /// </summary>
@@ -1018,6 +1039,15 @@ namespace Fentato.App
             int _fixedSize = 0;
             return GetInfo(typeRequested, index, nameFound, ref typeFound, ref _fixedSize);
         }
+
+        public int GetInfo(uint typeRequested, int index, char** nameFound, ref uint typeFound, ref int countFound)
+        {
+            fixed (uint* __typeFound = &typeFound)
+            fixed (int* __countFound = &countFound)
+            {
+                return __Internal.GetInfo(__Instance, typeRequested, index, (sbyte**) nameFound, __typeFound, __countFound);
+            }
+        }
         
         /// <summary>
         /// Same as above but looks up by name; only the type found is reported back.
@@ -1026,6 +1056,15 @@ namespace Fentato.App
         {
             int _fixedSize = 0;
             return GetInfo(name, ref typeFound, ref _fixedSize);
+        }
+
+        public int GetInfo(string name, ref uint typeFound, ref int countFound)
+        {
+            fixed (uint* __typeFound = &typeFound)
+            fixed (int* __countFound = &countFound)
+            {
+                return __Internal.GetInfo(__Instance, name, __typeFound, __countFound);
+            }
         }
         
         /// <summary>
@@ -1038,6 +1077,15 @@ namespace Fentato.App
             int __ret = Flatten(stream, ref flatSize);
             return __ret;
         }
+
+        public int Flatten(global::Fentato.Support.IBDataIO stream, ref long size)
+        {
+            var __arg0 = ReferenceEquals(stream, null) ? global::System.IntPtr.Zero : stream.__PointerToBDataIO;
+            fixed (long* __size = &size)
+            {
+                return __Internal.Flatten(__Instance, __arg0, __size);
+            }
+        }
         
         /// <summary>
         /// The what code is received into a local and dropped, and null is passed for the property
@@ -1047,6 +1095,16 @@ namespace Fentato.App
         {
             int _what = 0;
             return GetCurrentSpecifier(ref index, specifier, ref _what, null);
+        }
+
+        public int GetCurrentSpecifier(ref int index, global::Fentato.App.BMessage specifier, ref int what, char** property)
+        {
+            var __arg1 = ReferenceEquals(specifier, null) ? global::System.IntPtr.Zero : specifier.__Instance;
+            fixed (int* __index = &index)
+            fixed (int* __what = &what)
+            {
+                return __Internal.GetCurrentSpecifier(__Instance, __index, __arg1, __what, (sbyte**) property);
+            }
         }
         
         /// <summary>

@@ -140,6 +140,13 @@ namespace Fentato.App
 
         public partial class Private
         {
+            /// <summary>
+            /// The native layout is opaque to the bindings: they only hold pointers to it.
+            /// </summary>
+            public partial struct __Internal
+            {
+            }
+
             public global::System.IntPtr __Instance { get; protected set; }
 
             /// <summary>

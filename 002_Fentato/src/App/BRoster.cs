@@ -509,6 +509,15 @@ namespace Fentato.App
             return Launch(mimeType, initialMessage, ref _appTeam);
         }
 
+        public int Launch(string mimeType, global::Fentato.App.BMessage initialMessage, ref int _appTeam)
+        {
+            var __arg1 = ReferenceEquals(initialMessage, null) ? global::System.IntPtr.Zero : initialMessage.__Instance;
+            fixed (int* __appTeam = &_appTeam)
+            {
+                return __Internal.Launch(__Instance, mimeType, __arg1, __appTeam);
+            }
+        }
+
         /// <summary>
         /// Same as above for a list of messages. The team id is dropped.
         /// </summary>
@@ -516,6 +525,15 @@ namespace Fentato.App
         {
             int _appTeam = default;
             return Launch(mimeType, messageList, ref _appTeam);
+        }
+
+        public int Launch(string mimeType, global::Fentato.Support.BList messageList, ref int _appTeam)
+        {
+            var __arg1 = ReferenceEquals(messageList, null) ? global::System.IntPtr.Zero : messageList.__Instance;
+            fixed (int* __appTeam = &_appTeam)
+            {
+                return __Internal.Launch_1(__Instance, mimeType, __arg1, __appTeam);
+            }
         }
 
         /// <summary>
@@ -528,6 +546,14 @@ namespace Fentato.App
             return Launch(mimeType, argc, args, ref _appTeam);
         }
 
+        public int Launch(string mimeType, int argc, char** args, ref int _appTeam)
+        {
+            fixed (int* __appTeam = &_appTeam)
+            {
+                return __Internal.Launch(__Instance, mimeType, argc, (sbyte**) args, __appTeam);
+            }
+        }
+
         /// <summary>
         /// This launches by file reference. The team id is discarded as in the other convenience
         /// overloads.
@@ -536,6 +562,15 @@ namespace Fentato.App
         {
             int _appTeam = default;
             return Launch(@ref, argc, args, ref _appTeam);
+        }
+
+        public int Launch(global::Fentato.Storage.EntryRef @ref, int argc, char** args, ref int _appTeam)
+        {
+            var __arg0 = ReferenceEquals(@ref, null) ? global::System.IntPtr.Zero : @ref.__Instance;
+            fixed (int* __appTeam = &_appTeam)
+            {
+                return __Internal.Launch(__Instance, __arg0, argc, (sbyte**) args, __appTeam);
+            }
         }
 
         public void GetRecentDocuments(global::Fentato.App.BMessage refList, int maxCount, string fileType = null, string signature = null)
@@ -586,6 +621,13 @@ namespace Fentato.App
     {
         public unsafe partial class Private
         {
+            /// <summary>
+            /// The native layout is opaque to the bindings: they only hold pointers to it.
+            /// </summary>
+            public partial struct __Internal
+            {
+            }
+
             protected bool __ownsNativeInstance;
 
             /// <summary>Unmanaged object</summary>

@@ -530,6 +530,50 @@ namespace Fentato.App
                 Dispose(disposing: true, __ownsNativeInstance);
                 global::System.GC.SuppressFinalize(this);
             }
+
+            /// <summary>
+            /// The native string is read as UTF-8. Setting it stores a copy this wrapper owns and frees;
+            /// null stores a null pointer.
+            /// </summary>
+            public string Name
+            {
+                get
+                {
+                    return CppSharp.Runtime.MarshalUtil.GetString(global::System.Text.Encoding.UTF8, ((global::Fentato.App.CompoundType.FieldPair.__Internal*) __Instance)->name);
+                }
+
+                set
+                {
+                    if (__name_OwnsNativeMemory)
+                        Marshal.FreeHGlobal(((global::Fentato.App.CompoundType.FieldPair.__Internal*) __Instance)->name);
+                    __name_OwnsNativeMemory = value != null;
+                    if (value == null)
+                    {
+                        ((global::Fentato.App.CompoundType.FieldPair.__Internal*) __Instance)->name = global::System.IntPtr.Zero;
+                        return;
+                    }
+                    var __bytes = global::System.Text.Encoding.UTF8.GetBytes(value);
+                    var __native = Marshal.AllocHGlobal(__bytes.Length + 1);
+                    Marshal.Copy(__bytes, 0, __native, __bytes.Length);
+                    Marshal.WriteByte(__native, __bytes.Length, 0);
+                    ((global::Fentato.App.CompoundType.FieldPair.__Internal*) __Instance)->name = __native;
+                }
+            }
+
+            /// <summary>
+            /// Frees the strings this wrapper copied in, then its own block; borrowed memory is left alone.
+            /// </summary>
+            protected internal virtual void Dispose(bool disposing, bool callNativeDtor)
+            {
+                if (__Instance == global::System.IntPtr.Zero)
+                    return;
+                NativeToManagedMap.TryRemove(__Instance, out _);
+                if (__name_OwnsNativeMemory)
+                    Marshal.FreeHGlobal(((global::Fentato.App.CompoundType.FieldPair.__Internal*) __Instance)->name);
+                if (__ownsNativeInstance)
+                    Marshal.FreeHGlobal(__Instance);
+                __Instance = global::System.IntPtr.Zero;
+            }
         }
 
         protected bool __ownsNativeInstance;
@@ -769,6 +813,81 @@ namespace Fentato.App
         {
             Dispose(disposing: true, __ownsNativeInstance);
             global::System.GC.SuppressFinalize(this);
+        }
+
+        /// <summary>
+        /// The native string is read as UTF-8. Setting it stores a copy this wrapper owns and frees;
+        /// null stores a null pointer.
+        /// </summary>
+        public string Name
+        {
+            get
+            {
+                return CppSharp.Runtime.MarshalUtil.GetString(global::System.Text.Encoding.UTF8, ((global::Fentato.App.PropertyInfo.__Internal*) __Instance)->name);
+            }
+
+            set
+            {
+                if (__name_OwnsNativeMemory)
+                    Marshal.FreeHGlobal(((global::Fentato.App.PropertyInfo.__Internal*) __Instance)->name);
+                __name_OwnsNativeMemory = value != null;
+                if (value == null)
+                {
+                    ((global::Fentato.App.PropertyInfo.__Internal*) __Instance)->name = global::System.IntPtr.Zero;
+                    return;
+                }
+                var __bytes = global::System.Text.Encoding.UTF8.GetBytes(value);
+                var __native = Marshal.AllocHGlobal(__bytes.Length + 1);
+                Marshal.Copy(__bytes, 0, __native, __bytes.Length);
+                Marshal.WriteByte(__native, __bytes.Length, 0);
+                ((global::Fentato.App.PropertyInfo.__Internal*) __Instance)->name = __native;
+            }
+        }
+
+        /// <summary>
+        /// The native string is read as UTF-8. Setting it stores a copy this wrapper owns and frees;
+        /// null stores a null pointer.
+        /// </summary>
+        public string Usage
+        {
+            get
+            {
+                return CppSharp.Runtime.MarshalUtil.GetString(global::System.Text.Encoding.UTF8, ((global::Fentato.App.PropertyInfo.__Internal*) __Instance)->usage);
+            }
+
+            set
+            {
+                if (__usage_OwnsNativeMemory)
+                    Marshal.FreeHGlobal(((global::Fentato.App.PropertyInfo.__Internal*) __Instance)->usage);
+                __usage_OwnsNativeMemory = value != null;
+                if (value == null)
+                {
+                    ((global::Fentato.App.PropertyInfo.__Internal*) __Instance)->usage = global::System.IntPtr.Zero;
+                    return;
+                }
+                var __bytes = global::System.Text.Encoding.UTF8.GetBytes(value);
+                var __native = Marshal.AllocHGlobal(__bytes.Length + 1);
+                Marshal.Copy(__bytes, 0, __native, __bytes.Length);
+                Marshal.WriteByte(__native, __bytes.Length, 0);
+                ((global::Fentato.App.PropertyInfo.__Internal*) __Instance)->usage = __native;
+            }
+        }
+
+        /// <summary>
+        /// Frees the strings this wrapper copied in, then its own block; borrowed memory is left alone.
+        /// </summary>
+        protected internal virtual void Dispose(bool disposing, bool callNativeDtor)
+        {
+            if (__Instance == global::System.IntPtr.Zero)
+                return;
+            NativeToManagedMap.TryRemove(__Instance, out _);
+            if (__name_OwnsNativeMemory)
+                Marshal.FreeHGlobal(((global::Fentato.App.PropertyInfo.__Internal*) __Instance)->name);
+            if (__usage_OwnsNativeMemory)
+                Marshal.FreeHGlobal(((global::Fentato.App.PropertyInfo.__Internal*) __Instance)->usage);
+            if (__ownsNativeInstance)
+                Marshal.FreeHGlobal(__Instance);
+            __Instance = global::System.IntPtr.Zero;
         }
     }
 }

@@ -566,6 +566,14 @@ namespace Fentato.Interface
             return __ret;
         }
 
+        public int LockBits(ref uint state)
+        {
+            fixed (uint* __state = &state)
+            {
+                return __Internal.LockBits(__Instance, __state);
+            }
+        }
+
         /// <summary>
         /// Returns null when the native call returns a zero pointer. The wrapper is saved so later
         /// lookups of the same object return it.

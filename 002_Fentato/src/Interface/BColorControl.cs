@@ -1013,6 +1013,18 @@ namespace Fentato.Interface
                 __VTables = global::Fentato.Interface.BColorControl.VTableLoader.SetupVTables((global::System.IntPtr) __Instance, destructorOnly);
         }
 
+        private static unsafe void _GetPreferredSizeDelegateHook(global::System.IntPtr __instance, float* _width, float* _height)
+        {
+            var __target = BColorControl.__GetInstance(__instance);
+            __target.GetPreferredSize(ref *_width, ref *_height);
+        }
+
+        private static unsafe void _GetHeightForWidthDelegateHook(global::System.IntPtr __instance, float width, float* min, float* max, float* preferred)
+        {
+            var __target = BColorControl.__GetInstance(__instance);
+            __target.GetHeightForWidth(width, ref *min, ref *max, ref *preferred);
+        }
+
         internal static class VTableLoader
         {
             /// <summary>

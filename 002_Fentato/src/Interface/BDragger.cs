@@ -11,6 +11,17 @@ namespace Fentato.Interface
     
     public unsafe partial class BDragger : global::Fentato.Interface.BView, IDisposable
     {
+        /// <summary>
+        /// How the dragger stands to the view it drags.
+        /// </summary>
+        public enum Relation : uint
+        {
+            TargetUnknown = 0,
+            TargetIsChild = 1,
+            TargetIsParent = 2,
+            TargetIsSibling = 3
+        }
+
         [StructLayout(LayoutKind.Sequential, Size = 336)]
         public partial struct __Internal
         {
@@ -129,6 +140,13 @@ namespace Fentato.Interface
 
         public unsafe partial class Private
         {
+            /// <summary>
+            /// The native layout is opaque to the bindings: they only hold pointers to it.
+            /// </summary>
+            public partial struct __Internal
+            {
+            }
+
             protected bool __ownsNativeInstance;
             
             public global::System.IntPtr __Instance { get; protected set; }
@@ -556,6 +574,16 @@ namespace Fentato.Interface
             return __ret;
         }
 
+        protected virtual global::Fentato.Interface.BBitmap DragBitmap(global::Fentato.Interface.BPoint offset, ref global::Fentato.Interface.DrawingMode mode)
+        {
+            var __arg0 = ReferenceEquals(offset, null) ? global::System.IntPtr.Zero : offset.__Instance;
+            fixed (global::Fentato.Interface.DrawingMode* __mode = &mode)
+            {
+                var __ret = __VTables.GetMethodDelegate<global::Fentato.Interface.Delegates.Func___IntPtr___IntPtr___IntPtr_Fentato_Interface_drawing_modePtr>(0, 64, 0)(__Instance, __arg0, __mode);
+                return global::Fentato.Interface.BBitmap.__GetOrCreateInstance(__ret, false, false);
+            }
+        }
+
         protected bool IsVisibilityChanging()
         {
             var __ret = __Internal.IsVisibilityChanging(__Instance);
@@ -962,6 +990,25 @@ namespace Fentato.Interface
                 __VTables = global::Fentato.Interface.BDragger.VTableLoader.SetupVTables(__Instance, destructorOnly);
         }
         
+        private static unsafe void _GetPreferredSizeDelegateHook(global::System.IntPtr __instance, float* _width, float* _height)
+        {
+            var __target = BDragger.__GetInstance(__instance);
+            __target.GetPreferredSize(ref *_width, ref *_height);
+        }
+
+        private static unsafe void _GetHeightForWidthDelegateHook(global::System.IntPtr __instance, float width, float* min, float* max, float* preferred)
+        {
+            var __target = BDragger.__GetInstance(__instance);
+            __target.GetHeightForWidth(width, ref *min, ref *max, ref *preferred);
+        }
+
+        private static unsafe global::System.IntPtr _DragBitmapDelegateHook(global::System.IntPtr __instance, global::System.IntPtr offset, global::Fentato.Interface.DrawingMode* mode)
+        {
+            var __target = BDragger.__GetInstance(__instance);
+            var __ret = __target.DragBitmap(global::Fentato.Interface.BPoint.__GetOrCreateInstance(offset, false, false), ref *mode);
+            return ReferenceEquals(__ret, null) ? global::System.IntPtr.Zero : __ret.__Instance;
+        }
+
         internal static class VTableLoader
         {
             /// <summary>

@@ -3,6 +3,13 @@ namespace Fentato.Interface;
 public unsafe partial class BFontPrivate
 {
     /// <summary>
+    /// The native layout is opaque to the bindings: they only hold pointers to it.
+    /// </summary>
+    public partial struct __Internal
+    {
+    }
+
+    /// <summary>
     /// Address of the native object this wrapper reads and writes; zero means no object or already
     /// disposed.
     /// </summary>

@@ -6,6 +6,13 @@ namespace Fentato.Interface
     public unsafe partial class BGroupLayout
     {
         /// <summary>
+        /// The native layout is opaque to the bindings: they only hold pointers to it.
+        /// </summary>
+        public partial struct __Internal
+        {
+        }
+
+        /// <summary>
         /// Address of the wrapped native object; zero when the wrapper was built from a null
         /// pointer.
         /// </summary>

@@ -826,6 +826,14 @@ public partial class BListView : BView, IBInvoker, IDisposable
         return InvokeKind(ref notify);
     }
 
+    protected unsafe uint InvokeKind(ref bool _notify)
+    {
+        fixed (bool* __notify = &_notify)
+        {
+            return __Internal.InvokeKind(__Instance + 272, __notify);
+        }
+    }
+
     public static BArchivable Instantiate(BMessage data)
     {
         nint dataPtr = data == null ? IntPtr.Zero : data.__Instance;
@@ -1931,6 +1939,18 @@ public partial class BListView : BView, IBInvoker, IDisposable
             [SuppressUnmanagedCodeSecurity]
             internal static extern void cctor(nint __instance, nint _0);
         }
+    }
+
+    private static unsafe void _GetPreferredSizeDelegateHook(global::System.IntPtr __instance, float* _width, float* _height)
+    {
+        var __target = BListView.__GetInstance(__instance);
+        __target.GetPreferredSize(ref *_width, ref *_height);
+    }
+
+    private static unsafe void _GetHeightForWidthDelegateHook(global::System.IntPtr __instance, float width, float* min, float* max, float* preferred)
+    {
+        var __target = BListView.__GetInstance(__instance);
+        __target.GetHeightForWidth(width, ref *min, ref *max, ref *preferred);
     }
 
     internal static class VTableLoader

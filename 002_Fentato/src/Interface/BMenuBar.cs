@@ -1218,6 +1218,18 @@ namespace Fentato.Interface
                 __VTables = BMenuBar.VTableLoader.SetupVTables((IntPtr) __Instance, destructorOnly);
         }
 
+        private static unsafe void _GetPreferredSizeDelegateHook(global::System.IntPtr __instance, float* _width, float* _height)
+        {
+            var __target = BMenuBar.__GetInstance(__instance);
+            __target.GetPreferredSize(ref *_width, ref *_height);
+        }
+
+        private static unsafe void _GetHeightForWidthDelegateHook(global::System.IntPtr __instance, float width, float* min, float* max, float* preferred)
+        {
+            var __target = BMenuBar.__GetInstance(__instance);
+            __target.GetHeightForWidth(width, ref *min, ref *max, ref *preferred);
+        }
+
         internal static class VTableLoader
         {
             /// <summary>

@@ -358,6 +358,13 @@ namespace Fentato.Interface
 
         public partial class Private
         {
+            /// <summary>
+            /// The native layout is opaque to the bindings: they only hold pointers to it.
+            /// </summary>
+            public partial struct __Internal
+            {
+            }
+
             public IntPtr __Instance { get; protected set; }
 
             protected bool __ownsNativeInstance;

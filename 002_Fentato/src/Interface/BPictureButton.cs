@@ -1,9 +1,7 @@
 namespace Fentato.Interface
 {
-    using __CommonIndex = global::Fentato.App.__CommonIndex;
     using App = global::Fentato.App;
     using Delegates = global::Fentato.Interface.Delegates;
-    using __SupportIndex = global::Fentato.Support.__SupportIndex;
     using Support = global::Fentato.Support;
     using System;
     using System.Runtime.CompilerServices;
@@ -975,6 +973,18 @@ namespace Fentato.Interface
         {
             if (__VTables.IsTransient)
                 __VTables = BPictureButton.VTableLoader.SetupVTables(__Instance, destructorOnly);
+        }
+
+        private static unsafe void _GetPreferredSizeDelegateHook(global::System.IntPtr __instance, float* _width, float* _height)
+        {
+            var __target = BPictureButton.__GetInstance(__instance);
+            __target.GetPreferredSize(ref *_width, ref *_height);
+        }
+
+        private static unsafe void _GetHeightForWidthDelegateHook(global::System.IntPtr __instance, float width, float* min, float* max, float* preferred)
+        {
+            var __target = BPictureButton.__GetInstance(__instance);
+            __target.GetHeightForWidth(width, ref *min, ref *max, ref *preferred);
         }
 
         /// <summary>

@@ -9,6 +9,13 @@ namespace Fentato.Interface
     public unsafe partial class BPictureExtent
     {
         /// <summary>
+        /// The native layout is opaque to the bindings: they only hold pointers to it.
+        /// </summary>
+        public partial struct __Internal
+        {
+        }
+
+        /// <summary>
         /// Address of the native object this wrapper stands for; stays zero when constructed from a
         /// null pointer.
         /// </summary>

@@ -552,6 +552,18 @@ namespace Fentato.Interface
             __target.ValueChanged(newValue);
         }
 
+        private static unsafe void _GetPreferredSizeDelegateHook(global::System.IntPtr __instance, float* _width, float* _height)
+        {
+            var __target = BScrollBar.__GetInstance(__instance);
+            __target.GetPreferredSize(ref *_width, ref *_height);
+        }
+
+        private static unsafe void _GetHeightForWidthDelegateHook(global::System.IntPtr __instance, float width, float* min, float* max, float* preferred)
+        {
+            var __target = BScrollBar.__GetInstance(__instance);
+            __target.GetHeightForWidth(width, ref *min, ref *max, ref *preferred);
+        }
+
         /// <summary>
         /// Builds one shared pair of patched vtables per process, cloned from the first instance
         /// that asks. Every later instance of every subtype reuses them.
@@ -622,8 +634,6 @@ namespace Fentato.Interface
                 Fentato.Interface.BScrollBar._MakeFocusDelegateInstance += _MakeFocusDelegateHook;
                 Fentato.Interface.BScrollBar._ShowDelegateInstance += _ShowDelegateHook;
                 Fentato.Interface.BScrollBar._HideDelegateInstance += _HideDelegateHook;
-                // This and the GetHeightForWidth hook are not defined among the hooks above, so
-                // they must come from another part of the partial class.
                 Fentato.Interface.BScrollBar._GetPreferredSizeDelegateInstance += _GetPreferredSizeDelegateHook;
                 Fentato.Interface.BScrollBar._ResizeToPreferredDelegateInstance += _ResizeToPreferredDelegateHook;
                 Fentato.Interface.BScrollBar._DrawAfterChildrenDelegateInstance += _DrawAfterChildrenDelegateHook;

@@ -521,7 +521,7 @@ namespace Fentato.Interface
 
         public override BHandler ResolveSpecifier(global::Fentato.App.BMessage message, int index, global::Fentato.App.BMessage specifier, int what, string property)
         {
-            return base.ResolveSpecifier(message, index: index, specifier, what: what, property: property);
+            return base.ResolveSpecifier(message, index, specifier, what, property);
         }
 
         public override int GetSupportedSuites(global::Fentato.App.BMessage message)
@@ -531,7 +531,7 @@ namespace Fentato.Interface
 
         public override int Perform(uint d, IntPtr arg)
         {
-            return base.Perform(d, arg: arg);
+            return base.Perform(d, arg);
         }
 
         protected override void LayoutInvalidated(bool descendants = false)
@@ -1098,6 +1098,18 @@ namespace Fentato.Interface
             // restamp an instance already set up.
             if (__VTables.IsTransient)
                 __VTables = VTableLoader.SetupVTables(__Instance, destructorOnly);
+        }
+
+        private static unsafe void _GetPreferredSizeDelegateHook(global::System.IntPtr __instance, float* _width, float* _height)
+        {
+            var __target = BScrollView.__GetInstance(__instance);
+            __target.GetPreferredSize(ref *_width, ref *_height);
+        }
+
+        private static unsafe void _GetHeightForWidthDelegateHook(global::System.IntPtr __instance, float width, float* min, float* max, float* preferred)
+        {
+            var __target = BScrollView.__GetInstance(__instance);
+            __target.GetHeightForWidth(width, ref *min, ref *max, ref *preferred);
         }
 
         /// <summary>

@@ -365,6 +365,12 @@ namespace Fentato.Interface
             __target.SetShortcut(Convert.ToChar(shortcut), modifiers);
         }
 
+        private static void _GetContentSizeDelegateHook(global::System.IntPtr __instance, float* _width, float* _height)
+        {
+            var __target = BSeparatorItem.__GetInstance(__instance);
+            __target.GetContentSize(ref *_width, ref *_height);
+        }
+
         private static void _TruncateLabelDelegateHook(global::System.IntPtr __instance, float maxWidth, sbyte* newLabel)
         {
             var __target = BSeparatorItem.__GetInstance(__instance);

@@ -169,7 +169,7 @@ namespace Fentato.Interface
 
             var ret = (global::Fentato.Interface.BStringItem) @this;
             // Owned instances get their vtable redirected again before a hook runs on them.
-            if (@this.__ownsNativeInstance)
+            if (ret.__ownsNativeInstance)
                 @this.SetupVTables();
             return ret;
         }

@@ -200,6 +200,18 @@ namespace Fentato.Interface
             }
         }
 
+        private static unsafe void _GetPreferredSizeDelegateHook(global::System.IntPtr __instance, float* _width, float* _height)
+        {
+            var __target = BStringView.__GetInstance(__instance);
+            __target.GetPreferredSize(ref *_width, ref *_height);
+        }
+
+        private static unsafe void _GetHeightForWidthDelegateHook(global::System.IntPtr __instance, float width, float* min, float* max, float* preferred)
+        {
+            var __target = BStringView.__GetInstance(__instance);
+            __target.GetHeightForWidth(width, ref *min, ref *max, ref *preferred);
+        }
+
         /// <summary>
         /// Builds one shared replacement vtable per process for all BStringView instances and
         /// points each instance at it. Native virtual calls then reach the managed hooks.

@@ -107,6 +107,13 @@ namespace Fentato.Interface
         public new partial class Private
         {
             /// <summary>
+            /// The native layout is opaque to the bindings: they only hold pointers to it.
+            /// </summary>
+            public partial struct __Internal
+            {
+            }
+
+            /// <summary>
             /// Entries hold weak references, so a mapping never keeps a managed wrapper alive; a
             /// collected target makes the lookup fail as if unmapped.
             /// </summary>

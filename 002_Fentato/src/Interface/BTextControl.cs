@@ -1241,6 +1241,18 @@ namespace Fentato.Interface
                 __VTables = VTableLoader.SetupVTables(__Instance, destructorOnly);
         }
         
+        private static unsafe void _GetPreferredSizeDelegateHook(global::System.IntPtr __instance, float* _width, float* _height)
+        {
+            var __target = BTextControl.__GetInstance(__instance);
+            __target.GetPreferredSize(ref *_width, ref *_height);
+        }
+
+        private static unsafe void _GetHeightForWidthDelegateHook(global::System.IntPtr __instance, float width, float* min, float* max, float* preferred)
+        {
+            var __target = BTextControl.__GetInstance(__instance);
+            __target.GetHeightForWidth(width, ref *min, ref *max, ref *preferred);
+        }
+
         internal static new class VTableLoader
         {
             /// <summary>

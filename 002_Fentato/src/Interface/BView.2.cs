@@ -1,7 +1,5 @@
 using Fentato.App;
-using Fentato.Interface.CS;
 using Fentato.Support;
-using Fentato.TranslationKit;
 using System;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -1070,6 +1068,15 @@ namespace Fentato.Interface
             __Internal.Sync(__Instance);
         }
 
+        public virtual unsafe void GetPreferredSize(ref float _width, ref float _height)
+        {
+            fixed (float* __width = &_width, __height = &_height)
+            {
+                var __slot = __VTables.GetMethodDelegate<Delegates.Action___IntPtr_floatPtr_floatPtr>(0, 46, 0);
+                __slot(__Instance, __width, __height);
+            }
+        }
+
         public virtual unsafe void ResizeToPreferred()
         {
             // This is a virtual dispatch through a fixed slot.
@@ -1403,6 +1410,15 @@ namespace Fentato.Interface
             return __VTables.GetMethodDelegate<Delegates.Func_bool___IntPtr>(0, 53, 0)(__Instance);
         }
 
+        public virtual unsafe void GetHeightForWidth(float width, ref float min, ref float max, ref float preferred)
+        {
+            fixed (float* __min = &min, __max = &max, __preferred = &preferred)
+            {
+                var __slot = __VTables.GetMethodDelegate<Delegates.Action___IntPtr_float_floatPtr_floatPtr_floatPtr>(0, 54, 0);
+                __slot(__Instance, width, __min, __max, __preferred);
+            }
+        }
+
         /// <summary>
         /// <para>Manually invalidates the view's layout. This is normally done
         /// automatically by the view, however there are cases where manual
@@ -1580,6 +1596,14 @@ namespace Fentato.Interface
             return ViewUIColor(ref tint);
         }
 
+        public unsafe ColorWhich ViewUIColor(ref float tint)
+        {
+            fixed (float* __tint = &tint)
+            {
+                return __Internal.ViewUIColor(__Instance, __tint);
+            }
+        }
+
 
         public void SetViewBitmap(BBitmap bitmap, BRect srcRect, BRect dstRect)
         {
@@ -1629,12 +1653,28 @@ namespace Fentato.Interface
             return HighUIColor(ref tint);
         }
 
+        public unsafe ColorWhich HighUIColor(ref float tint)
+        {
+            fixed (float* __tint = &tint)
+            {
+                return __Internal.HighUIColor(__Instance, __tint);
+            }
+        }
+
 
         public ColorWhich LowUIColor()
         {
             // The tint starts at zero and is discarded after the call, as in ViewUIColor.
             float tint = 0.0f;
             return LowUIColor(ref tint);
+        }
+
+        public unsafe ColorWhich LowUIColor(ref float tint)
+        {
+            fixed (float* __tint = &tint)
+            {
+                return __Internal.LowUIColor(__Instance, __tint);
+            }
         }
     
     

@@ -118,6 +118,13 @@ namespace Fentato.Interface
 
         public partial class Private
         {
+            /// <summary>
+            /// The native layout is opaque to the bindings: they only hold pointers to it.
+            /// </summary>
+            public partial struct __Internal
+            {
+            }
+
             public IntPtr __Instance { get; protected set; }
 
             protected bool __ownsNativeInstance;
@@ -199,33 +206,6 @@ namespace Fentato.Interface
                     return;
                 __Instance = new global::System.IntPtr(native);
             }
-        }
-
-        internal static partial class VTableLoader
-        {
-            /// <summary>
-            /// The field is volatile so that a thread checking whether setup is done sees writes
-            /// made by other threads.
-            /// </summary>
-            private static volatile bool initialized;
-
-            private static readonly unsafe System.IntPtr*[] ManagedVTables;
-
-            /// <summary>
-            /// These tables are kept apart from the full ones and are used when only the destructor
-            /// is overridden.
-            /// </summary>
-            private static readonly unsafe System.IntPtr*[] ManagedVTablesDtorOnly;
-
-            private static readonly System.IntPtr[] Thunks;
-
-            private static CppSharp.Runtime.VTables VTables;
-
-            /// <summary>
-            /// The handles keep the unmanaged table memory alive for as long as this class is
-            /// loaded.
-            /// </summary>
-            private static readonly global::System.Collections.Generic.List<global::CppSharp.Runtime.SafeUnmanagedMemoryHandle> SafeHandles;
         }
 
         #region Virtual table interop

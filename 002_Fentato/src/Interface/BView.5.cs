@@ -5,7 +5,6 @@ namespace Fentato.Interface;
 
 public unsafe partial class BView : Fentato.App.BHandler, IDisposable
 {
-    [StructLayout(LayoutKind.Sequential, Size = 272)]
     public unsafe partial struct __Internal
     {
         [StructLayout(LayoutKind.Sequential, Size = 12)]

@@ -7,6 +7,13 @@ namespace Fentato.Interface
 
     public unsafe partial class BZombieReplicantView
     {
+        /// <summary>
+        /// The native layout is opaque to the bindings: they only hold pointers to it.
+        /// </summary>
+        public partial struct __Internal
+        {
+        }
+
         protected bool __ownsNativeInstance;
 
         /// <summary>

@@ -7,6 +7,13 @@ namespace Fentato.Interface
     public unsafe partial class PageHeader
     {
         /// <summary>
+        /// The native layout is opaque to the bindings: they only hold pointers to it.
+        /// </summary>
+        public partial struct __Internal
+        {
+        }
+
+        /// <summary>
         /// True only when this wrapper allocated the native memory itself; wrappers over a borrowed
         /// pointer leave it false.
         /// </summary>

@@ -5,6 +5,13 @@ namespace Fentato.Interface
 
     public unsafe partial class TAlertView
     {
+        /// <summary>
+        /// The native layout is opaque to the bindings: they only hold pointers to it.
+        /// </summary>
+        public partial struct __Internal
+        {
+        }
+
         public global::System.IntPtr __Instance { get; protected set; }
 
         protected bool __ownsNativeInstance;

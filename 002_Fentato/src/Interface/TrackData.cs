@@ -8,6 +8,13 @@ namespace Fentato.Interface
     public unsafe partial class TrackData
     {
         /// <summary>
+        /// The native layout is opaque to the bindings: they only hold pointers to it.
+        /// </summary>
+        public partial struct __Internal
+        {
+        }
+
+        /// <summary>
         /// Weak references let wrappers be collected; a lookup fails once the target is gone, and
         /// then a new wrapper is created.
         /// </summary>

@@ -360,6 +360,15 @@ namespace Fentato.Storage
             return __ret;
         }
 
+        public unsafe virtual int GetSize(ref long size)
+        {
+            fixed (long* __size = &size)
+            {
+                var __ret = __VTables.GetMethodDelegate<Func_int___IntPtr_longPtr>(0, 21, 0)((global::System.IntPtr) __Instance, __size);
+                return __ret;
+            }
+        }
+
         public int ReadAtExactly(long position, global::System.IntPtr buffer, ulong size)
         {
             // The byte count that native code writes back is discarded. Only the status is
@@ -368,10 +377,26 @@ namespace Fentato.Storage
             return this.ReadAtExactly(position, buffer, size, ref _bytesRead);
         }
 
+        public unsafe int ReadAtExactly(long position, global::System.IntPtr buffer, ulong size, ref ulong _bytesRead)
+        {
+            fixed (ulong* __count = &_bytesRead)
+            {
+                return __Internal.ReadAtExactly(__PointerToBPositionIO, position, buffer, size, __count);
+            }
+        }
+
         public int WriteAtExactly(long position, global::System.IntPtr buffer, ulong size)
         {
             ulong _bytesWritten = 0;
             return this.WriteAtExactly(position, buffer, size, ref _bytesWritten);
+        }
+
+        public unsafe int WriteAtExactly(long position, global::System.IntPtr buffer, ulong size, ref ulong _bytesWritten)
+        {
+            fixed (ulong* __count = &_bytesWritten)
+            {
+                return __Internal.WriteAtExactly(__PointerToBPositionIO, position, buffer, size, __count);
+            }
         }
 
         public unsafe virtual int Flush()
@@ -390,10 +415,26 @@ namespace Fentato.Storage
             return this.ReadExactly(buffer, size, ref _bytesRead);
         }
 
+        public unsafe int ReadExactly(global::System.IntPtr buffer, ulong size, ref ulong _bytesRead)
+        {
+            fixed (ulong* __count = &_bytesRead)
+            {
+                return __Internal.ReadExactly(__PointerToBDataIO, buffer, size, __count);
+            }
+        }
+
         public int WriteExactly(global::System.IntPtr buffer, ulong size)
         {
             ulong _bytesWritten = 0;
             return this.WriteExactly(buffer, size, ref _bytesWritten);
+        }
+
+        public unsafe int WriteExactly(global::System.IntPtr buffer, ulong size, ref ulong _bytesWritten)
+        {
+            fixed (ulong* __count = &_bytesWritten)
+            {
+                return __Internal.WriteExactly(__PointerToBDataIO, buffer, size, __count);
+            }
         }
 
         public global::System.IntPtr __PointerToBPositionIO
@@ -559,6 +600,12 @@ namespace Fentato.Storage
             [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                 EntryPoint="_ZN7BDataIO12WriteExactlyEPKvmPm")]
             internal static extern unsafe int WriteExactly(global::System.IntPtr __instance, global::System.IntPtr buffer, ulong size, global::System.UInt64* _bytesWritten);
+        }
+
+        private static unsafe int _GetSizeDelegateHook(global::System.IntPtr __instance, long* size)
+        {
+            var __target = BFile.__GetInstance(__instance);
+            return __target.GetSize(ref *size);
         }
 
         internal static class VTableLoader

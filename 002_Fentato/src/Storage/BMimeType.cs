@@ -1,7 +1,6 @@
 namespace Fentato.Storage
 {
     using Fentato.App;
-    using Fentato.OS;
     using Fentato.Interface;
     using Fentato.Support;
     using Std;

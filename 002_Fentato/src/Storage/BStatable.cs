@@ -137,6 +137,13 @@ namespace Fentato.Storage
         public unsafe partial class Private
         {
             /// <summary>
+            /// The native layout is opaque to the bindings: they only hold pointers to it.
+            /// </summary>
+            public partial struct __Internal
+            {
+            }
+
+            /// <summary>
             /// Native address of the wrapped object, or zero when a null pointer was passed to the
             /// constructor.
             /// </summary>

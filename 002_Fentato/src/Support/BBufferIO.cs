@@ -445,6 +445,12 @@ namespace Fentato.Support
                 __VTables = VTableLoader.SetupVTables(__Instance, destructorOnly);
         }
 
+        private static unsafe int _GetSizeDelegateHook(global::System.IntPtr __instance, long* size)
+        {
+            var __target = BBufferIO.__GetInstance(__instance);
+            return __target.GetSize(ref *size);
+        }
+
         /// <summary>
         /// Builds the patched vtables once per type and shares them across all instances.
         /// </summary>

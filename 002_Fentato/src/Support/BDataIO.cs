@@ -227,10 +227,26 @@ public unsafe partial class BDataIO : IBDataIO, IDisposable
         return ReadExactly(buffer, size, ref _bytesRead);
     }
 
+    public int ReadExactly(System.IntPtr buffer, ulong size, ref ulong _bytesRead)
+    {
+        fixed (ulong* __bytesRead = &_bytesRead)
+        {
+            return __Internal.ReadExactly(__PointerToBDataIO, buffer, size, __bytesRead);
+        }
+    }
+
     public int WriteExactly(System.IntPtr buffer, ulong size)
     {
         ulong _bytesWritten = default;
         return WriteExactly(buffer, size, ref _bytesWritten);
+    }
+
+    public int WriteExactly(System.IntPtr buffer, ulong size, ref ulong _bytesWritten)
+    {
+        fixed (ulong* __bytesWritten = &_bytesWritten)
+        {
+            return __Internal.WriteExactly(__PointerToBDataIO, buffer, size, __bytesWritten);
+        }
     }
 
     public global::System.IntPtr __PointerToBDataIO

@@ -376,6 +376,12 @@ namespace Fentato.Support
                 __VTables = VTableLoader.SetupVTables(__Instance, destructorOnly);
         }
 
+        private static unsafe int _GetSizeDelegateHook(global::System.IntPtr __instance, long* size)
+        {
+            var __target = BMallocIO.__GetInstance(__instance);
+            return __target.GetSize(ref *size);
+        }
+
         /// <summary>
         /// One set of managed tables serves all instances. They are cloned from the first instance
         /// handed to SetupVTables.

@@ -333,6 +333,12 @@ namespace Fentato.Support
                 __VTables = VTableLoader.SetupVTables(__Instance, destructorOnly);
         }
 
+        private static unsafe int _GetSizeDelegateHook(global::System.IntPtr __instance, long* size)
+        {
+            var __target = BMemoryIO.__GetInstance(__instance);
+            return __target.GetSize(ref *size);
+        }
+
         /// <summary>
         /// The loader is shared by every instance of this class. Managed tables are built once,
         /// from the first instance passed in, and every later instance is pointed at the same

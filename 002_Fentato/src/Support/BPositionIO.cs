@@ -160,6 +160,14 @@ public abstract unsafe partial class BPositionIO : BDataIO, IBPositionIO
         return __VTables.GetMethodDelegate<global::Fentato.Support.Delegates.Func_int___IntPtr_long>(0, 20, 0)(__Instance, size);
     }
 
+    public virtual int GetSize(ref long size)
+    {
+        fixed (long* __size = &size)
+        {
+            return __VTables.GetMethodDelegate<global::Fentato.Support.Delegates.Func_int___IntPtr_longPtr>(0, 21, 0)(__Instance, __size);
+        }
+    }
+
     public abstract long ReadAt(long position, System.IntPtr buffer, ulong size);
 
     public abstract long WriteAt(long position, System.IntPtr buffer, ulong size);
@@ -172,10 +180,26 @@ public abstract unsafe partial class BPositionIO : BDataIO, IBPositionIO
         return ReadAtExactly(position, buffer, size, ref _bytesRead);
     }
 
+    public int ReadAtExactly(long position, System.IntPtr buffer, ulong size, ref ulong _bytesRead)
+    {
+        fixed (ulong* __bytesRead = &_bytesRead)
+        {
+            return __Internal.ReadAtExactly(__PointerToBPositionIO, position, buffer, size, __bytesRead);
+        }
+    }
+
     public int WriteAtExactly(long position, System.IntPtr buffer, ulong size)
     {
         ulong _bytesWritten = default;
         return WriteAtExactly(position, buffer, size, ref _bytesWritten);
+    }
+
+    public int WriteAtExactly(long position, System.IntPtr buffer, ulong size, ref ulong _bytesWritten)
+    {
+        fixed (ulong* __bytesWritten = &_bytesWritten)
+        {
+            return __Internal.WriteAtExactly(__PointerToBPositionIO, position, buffer, size, __bytesWritten);
+        }
     }
 
     public abstract long Seek(long position, uint seekMode);
@@ -289,6 +313,12 @@ public abstract unsafe partial class BPositionIO : BDataIO, IBPositionIO
     {
         if (__VTables.IsTransient)
             __VTables = VTableLoader.SetupVTables(__Instance, destructorOnly);
+    }
+
+    private static unsafe int _GetSizeDelegateHook(global::System.IntPtr __instance, long* size)
+    {
+        var __target = BPositionIO.__GetInstance(__instance);
+        return __target.GetSize(ref *size);
     }
 
     internal static class VTableLoader

@@ -1308,6 +1308,21 @@ namespace Fentato.Support
             return CharAt(charIndex, ref bytes);
         }
 
+        /// <summary>
+        /// The native pointer points into the string itself: the character is the bytes it reports,
+        /// not a NUL-terminated string.
+        /// </summary>
+        public string CharAt(int charIndex, ref int bytes)
+        {
+            fixed (int* __bytes = &bytes)
+            {
+                var __ret = __Internal.CharAt(__Instance, charIndex, __bytes);
+                if (__ret == global::System.IntPtr.Zero)
+                    return null;
+                return global::System.Text.Encoding.UTF8.GetString((byte*) __ret, bytes);
+            }
+        }
+
         public static uint HashValue(string @string)
         {
             // The string is marshalled to UTF-8 before hashing, so the hash is taken over its
@@ -1334,6 +1349,13 @@ namespace Fentato.Support
 
         public partial class Private
         {
+            /// <summary>
+            /// The native layout is opaque to the bindings: they only hold pointers to it.
+            /// </summary>
+            public partial struct __Internal
+            {
+            }
+
             /// <summary>
             /// The nested class keeps its own ownership flag, pointer and map, independent of the
             /// outer wrapper's.

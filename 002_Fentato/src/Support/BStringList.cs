@@ -2,9 +2,6 @@ namespace Fentato.Support
 {
     using Fentato.App;
     using Fentato.Interface;
-    using Fentato.KernelKit;
-    using Fentato.StorageKit;
-    using Fentato.SupportDefs;
     using System;
     using System.Runtime.InteropServices;
     using System.Security;

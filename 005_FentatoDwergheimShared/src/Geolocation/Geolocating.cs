@@ -29,7 +29,8 @@ namespace Fentato.Dwergheim.Shared.Geolocation
         NoData = 2,
         Disabled = 3,
         NotInitialized = 4,
-        NotAvailable = 5
+        NotAvailable = 5,
+        Failed = NoData
     }
 
 

@@ -21,6 +21,7 @@ namespace Fentato.Dwergheim.Shared.Network
         ErrorMessage = 1 << 10,
         NatIntroductionSuccess = 1 << 11,
         ConnectionLatencyUpdated = 1 << 12,
+        Warning = WarningMessage,
     }
     
     /// <summary>

@@ -51,6 +51,10 @@ namespace Fentato.Dwergheim.Shared.UI
         {
         }
 
+        public void RefreshInformationAtCursor()
+        {
+        }
+
         public void ShowToolFeedback(string feedback, bool showDepthHints)
         {
         }

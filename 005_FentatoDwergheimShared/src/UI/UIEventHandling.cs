@@ -11,6 +11,13 @@ namespace Fentato.Dwergheim.Shared.UI
         ActionBlocked = 0,
         Feedback,
         Network,
+        CannotTarget = ActionBlocked,
+        Warning = ActionBlocked,
+        Info = Feedback,
+        Information = Feedback,
+        Prompt = Feedback,
+        LifeThreatening = Feedback,
+        GameState = Network,
     }
 
     /// <summary>
@@ -28,6 +35,10 @@ namespace Fentato.Dwergheim.Shared.UI
         void ShowContextPanel(ContextDisplay display, Location at);
         void UpdateGamePanelPositions(Location location);
         void HideContextPanel();
+        /// <summary>
+        /// Shows again what is under the cursor, after something there has changed.
+        /// </summary>
+        void RefreshInformationAtCursor();
         void ShowToolFeedback(string feedback, bool showDepthHints);
         void HideToolFeedback();
         void ShowMessage(UserMessage message, string description);

@@ -29,7 +29,7 @@ namespace Fentato.Dwergheim.Simulation.Activities
             vicinityPathFinder.GoIdle();
             vicinityPathFinder.NewFrame();
             bool isTribeNearby =
-                vicinityPathFinder.FindRoute(workLocation, vicinityOf, out var route) == FindRouteState.Found && route.Count <= VicinitySize + 2; // Trying to boost navigatability with a bit of simple margin.
+                vicinityPathFinder.FindRoute(workLocation, vicinityOf, out var route) == FindRouteState.FoundRoute && route.Count <= VicinitySize + 2; // Trying to boost navigatability with a bit of simple margin.
             return !isTribeNearby;
         }
     }

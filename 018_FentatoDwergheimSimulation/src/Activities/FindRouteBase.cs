@@ -67,7 +67,7 @@ namespace Fentato.Dwergheim.Simulation.Activities
             var state = routeFinder.FindRoute(performer.Location, destination, out var route);
             switch (state)
             {
-                case FindRouteState.RouteComplete:
+                case FindRouteState.FoundRoute:
                     // The nodes are copied out, because the finder is reused and its route buffer
                     // may be overwritten.
                     this.route = new Location[route.Count];
@@ -78,8 +78,8 @@ namespace Fentato.Dwergheim.Simulation.Activities
 
                     Succeeded();
                     break;
-                case FindRouteState.NoLocationSelected:
-                case FindRouteState.FarLocationSelected:
+                case FindRouteState.NotFound:
+                case FindRouteState.FoundGoal:
                     Failed(Provision.NoRoute);
                     break;
             }

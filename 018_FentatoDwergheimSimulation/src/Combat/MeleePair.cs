@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Fentato.Dwergheim.Models;
+using Fentato.Dwergheim.Shared;
 using Fentato.Dwergheim.Simulation.Activities;
 using Fentato.Dwergheim.Simulation.Entities;
 using Fentato.Dwergheim.Simulation.Entities.Items;

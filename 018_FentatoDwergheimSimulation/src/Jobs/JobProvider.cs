@@ -50,13 +50,13 @@ namespace Fentato.Dwergheim.Simulation.Jobs
 		readonly Dictionary<ResponsibilityFlags, WorkProviding> workForResponsibilities =
 			new Dictionary<ResponsibilityFlags, WorkProviding>();
 
-		readonly Fentato.AI.PathFinder<Location> vicinityPathFinder;
+		readonly Fentato.AI.RouteFinder<Location> vicinityPathFinder;
 
 		readonly List<JobGroupState> moveJobGroupStates = new List<JobGroupState>();
 		readonly List<MoveJobProxyState> moveJobProxyStates = new List<MoveJobProxyState>();
 
 		internal JobProvider() {
-			vicinityPathFinder = new PathFinder<Location>(
+			vicinityPathFinder = new RouteFinder<Location>(
 				49, 49, 5 * VicinitySize, 17071);
 		}
 
@@ -536,7 +536,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs
 						vicinityPathFinder.NewFrame();
 						// The job must still be queued, so a job another agent has already started
 						// is not handed out twice. Returning true stops the spiral.
-						if (vicinityPathFinder.FindPath(agent.Location, position, out var _) == FindPathState.FoundTargetGoal && jobQueue.Contains(job)) {
+						if (vicinityPathFinder.FindRoute(agent.Location, position, out var _) == FindRouteState.FoundRoute && jobQueue.Contains(job)) {
 							jobInVicinity = job;
 							return true;
 						}

@@ -36,19 +36,19 @@ namespace Fentato.Dwergheim.Simulation.Jobs {
 
                 { UserToolId.DigChannel, ResponsibilityFlags.Mine },
 
-                { UserToolId.PickupItem, ResponsibilityFlags.GatherItem },
+                { UserToolId.LegacyBuildStairsUpDown, ResponsibilityFlags.GatherItem },
                 { UserToolId.DropSelection, ResponsibilityFlags.Dig },
-                { UserToolId.Stockpile, ResponsibilityFlags.None },
+                { UserToolId.MoveToAdjacent, ResponsibilityFlags.None },
                 { UserToolId.ClearStockpileTool, ResponsibilityFlags.Mine },
 
                 { UserToolId.CreatePortal, ResponsibilityFlags.Mine },
                 { UserToolId.HealTool, ResponsibilityFlags.Mine },
 
                 { UserToolId.Forge, ResponsibilityFlags.Mine },
-                { UserToolId.Workshop, ResponsibilityFlags.Mine },
+                { UserToolId.RemoveCompletely, ResponsibilityFlags.Mine },
                 { UserToolId.Kitchen, ResponsibilityFlags.Mine },
-                { UserToolId.Farm, ResponsibilityFlags.Mine },
-                { UserToolId.Butcher, ResponsibilityFlags.Clear },
+                { UserToolId.RemoveBuildings, ResponsibilityFlags.Mine },
+                { UserToolId.Stockpile, ResponsibilityFlags.Clear },
                 { UserToolId.Sacrifice, ResponsibilityFlags.Dig },
                 { UserToolId.Tavern, ResponsibilityFlags.None },
                 { UserToolId.ResearchCentre, ResponsibilityFlags.None },

@@ -625,7 +625,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs {
                             vicinityPathFinder.NewFrame();
                             // Jobs no longer in the queue have already been started and are
                             // skipped. Returning true stops the spiral at the first usable job.
-                            if (vicinityPathFinder.FindRoute(agent.Location, position, out _) == FindRouteState.Success &&
+                            if (vicinityPathFinder.FindRoute(agent.Location, position, out _) == FindRouteState.FoundRoute &&
                                 jobQueue.Contains(proxy.Job)) {
                                 jobInVicinity = proxy.Job;
                                 return true;

@@ -183,7 +183,7 @@ namespace Fentato.Dwergheim.UI.Screens
                 bool existingFile = this.gameFileButtons.Any(button => this.IsGameFileName(button, filename));
                 if (existingFile)
                 {
-                    ModalAction overwriteOption = new ModalAction("Overwrite", delegate
+                    ModalAction overwriteOption = new ModalAction("Overwrite", delegate ()
                     {
                         this.handler.SaveGame(filename);
                     });

@@ -105,7 +105,7 @@ namespace Fentato.Dwergheim.UI.Screens
             string title)
         {
             return new DecoratedButtonPanel(frame, action, title, this.uiTextureAtlas, "ButtonLargeDecoration",
-                new Point(ButtonDecorationWidth, ButtonDecorationHeight), nineSliceRowsAndColumns: 9);
+                new Point(ButtonDecorationWidth, ButtonDecorationHeight), centralDecorationWidth: 9);
         }
 
         protected Button CreateButton(Rectangle frame,

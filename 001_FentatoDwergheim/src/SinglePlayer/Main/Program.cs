@@ -5,7 +5,7 @@ using System.Net.Http;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
-using Dwergheim.Audio;
+using Fentato.Dwergheim.Audio;
 using Fentato.Analytics.Google;
 using Fentato.Audio.Fmod;
 using Fentato.Dwergheim.GameComponents;

@@ -35,7 +35,7 @@ namespace Fentato.Dwergheim.Simulation.Entities.Buildings
                 if (world.PlantAt(Location) == null && world.JobProxyAt(Location) == null)
                     SowCrops(world);
             }
-            else if (world.DateTime.Date.Season == Season.Fall && world.JobProxyAt(Location) == null)
+            else if (world.DateTime.Date.Season == Season.Autumn && world.JobProxyAt(Location) == null)
             {
                 var plant = world.PlantAt(Location);
                 // A null plant counts as neither harvestable nor choppable.

@@ -1,6 +1,5 @@
 using Fentato.Dwergheim.Models;
 using Fentato.Dwergheim.Shared;
-using Fentato.Dwergheim.Shared.Analytics;
 using Fentato.Dwergheim.Shared.UI;
 using Fentato.MonoGameUI;
 using Fentato.MonoGameUI.Layouts;
@@ -44,7 +43,7 @@ namespace Fentato.Dwergheim.UI.Screens.Options
             this.optionsStorage = optionsStorage;
 
             // The layout starts below the title and is inset from the frame edges.
-            var vLayout = new LinearLayout(new Rectangle(24, TitleHeight, Frame.Width - 16, Frame.Height - 16 - 16), Orientation.vertical, 8);
+            var vLayout = new LinearLayout(new Rectangle(24, TitleHeight, Frame.Width - 16, Frame.Height - 16 - 16), Orientation.Vertical, 8);
 
             var formLayout = new FormLayout(new Rectangle(0, 0, ColumnWidth, PanelHeight));
             var permitAnalyticsLabel = new Label("Allow anonymous usage tracking", MainFont);
@@ -62,7 +61,7 @@ namespace Fentato.Dwergheim.UI.Screens.Options
             informationStrings.Add("Whether games are single or multiplayer");
             whatWeTrackLabel = new Label("What would be tracked", MainFont);
             var scrollFrame = new Rectangle(0, 0, ColumnWidth, 100);
-            scrollPanel = new ScrollPanel(scrollFrame, Orientation.vertical, 4, true, false, true);
+            scrollPanel = new ScrollPanel(scrollFrame, Orientation.Vertical, 4, true, false, true);
             // The hexadecimal value is a packed colour passed straight to the Color constructor.
             scrollPanel.Content.BackgroundColor = new Color(0xff849fa8);
             // An empty four-pixel layout pads the top of the list before the first entry.

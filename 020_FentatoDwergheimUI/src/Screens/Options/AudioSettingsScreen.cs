@@ -67,7 +67,7 @@ namespace Fentato.Dwergheim.UI.Screens.Options
         {
             // Height 1 is a starting value; the linear layout is given its size as children are
             // added.
-            var layout = new LinearLayout(new Rectangle(0, VolumeY, ContentWidth, 1), Orientation.vertical, 8);
+            var layout = new LinearLayout(new Rectangle(0, VolumeY, ContentWidth, 1), Orientation.Vertical, 8);
 
             var volumeLabel = new Label("Volume", TitleFont);
             FormLayout masterFormLayout = CreateVolumeSliderLayout("Master", OnMasterVolumeChanged, out masterSlider);

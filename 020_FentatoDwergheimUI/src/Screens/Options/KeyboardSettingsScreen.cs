@@ -78,7 +78,7 @@ namespace Fentato.Dwergheim.UI.Screens.Options
         /// </summary>
         private void AddFields(Rectangle layoutFrame)
         {
-            var layout = new LinearLayout(layoutFrame, Orientation.vertical, 8);
+            var layout = new LinearLayout(layoutFrame, Orientation.Vertical, 8);
 
             // Rows are inset and narrowed by 32 pixels to leave space for the scroll bar.
             cellFrame = new Rectangle(8, 0, layoutFrame.Width - 16 - 16, 44);
@@ -101,7 +101,7 @@ namespace Fentato.Dwergheim.UI.Screens.Options
 
             // The list fills what remains after the heading row and a small gap.
             var contentFrame = new Rectangle(0, 0, layoutFrame.Width, layoutFrame.Height - titleFrame.Height - LargeSpacing / 2 - 4);
-            scrollPanel = new ScrollPanel(contentFrame, Orientation.vertical, 4, true, false, true);
+            scrollPanel = new ScrollPanel(contentFrame, Orientation.Vertical, 4, true, false, true);
             scrollPanel.Content.BackgroundColor = new Color(0xff849fa8);
             UpdateKeyCommandList();
 

@@ -4,7 +4,6 @@ using Fentato.Dwergheim.Shared;
 using Fentato.MonoGameUI;
 using Fentato.MonoGameUI.Layouts;
 using Fentato.Dwergheim.Shared.Geolocation;
-using Fentato.Dwergheim.Shared.Menu;
 using TexturePackerLoader;
 using Fentato.Dwergheim.Shared.UI;
 
@@ -233,7 +232,7 @@ namespace Fentato.Dwergheim.UI.Screens.User
 		{
 			this.HideBusy();
 			var okay = new ModalAction(
-				text: "OK",
+				title: "OK",
 				action: () =>
 				{
 					// Pressing OK leaves the screen entirely, since it is unusable without a

@@ -1,7 +1,6 @@
 using Fentato.Dwergheim.Shared;
 using Fentato.MonoGameUI;
 using Fentato.MonoGameUI.Layouts;
-using Fentato.Dwergheim.Shared.Menu;
 using Microsoft.Xna.Framework;
 using System;
 using TexturePackerLoader;

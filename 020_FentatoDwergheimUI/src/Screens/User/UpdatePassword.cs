@@ -51,7 +51,7 @@ namespace Fentato.Dwergheim.UI.Screens.User
             int y = centerY - 110;
             // Five control heights give room for a two-row text panel plus three form rows; the
             // button is appended beyond that height.
-            var layout = new LinearLayout(new Rectangle(x, y, ControlWidth, ControlHeight * 5), Orientation.vertical);
+            var layout = new LinearLayout(new Rectangle(x, y, ControlWidth, ControlHeight * 5), Orientation.Vertical);
 
             // The email is placed in the text as given; an empty email yields the sentence with a
             // blank where the address would be.

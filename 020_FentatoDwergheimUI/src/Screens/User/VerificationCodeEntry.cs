@@ -66,7 +66,7 @@ namespace Fentato.Dwergheim.UI.Screens.User
             int y = centerY - 110;
             // Five control heights cover a one-and-a-half-row message and two form rows; the two
             // buttons follow after that.
-            var layout = new LinearLayout(new Rectangle(x, y, ControlWidth, ControlHeight * 5), Orientation.vertical);
+            var layout = new LinearLayout(new Rectangle(x, y, ControlWidth, ControlHeight * 5), Orientation.Vertical);
 
             // Integer arithmetic: with ControlHeight 40 the panel is 40 * 3 / 2 = 60 pixels high.
             var label = new TextPanel(new Rectangle(0, 0, ControlWidth, ControlHeight * 3 / 2), message, ContentAlignment.MiddleCenter);

@@ -76,6 +76,12 @@ namespace Fentato.Dwergheim.Audio
         /// </summary>
         private static readonly string[] SeasonalNightAmbiences = { "", "", "", "Winter" };
 
+        private static readonly Dictionary<AudioGroup, string[]> GroupBuses = new Dictionary<AudioGroup, string[]>
+        {
+            { AudioGroup.Master, new[] { AudioBus.Master } }, { AudioGroup.Music, new[] { AudioBus.Music } },
+            { AudioGroup.Ambience, new[] { AudioBus.Ambience } }, { AudioGroup.SoundEffects, new[] { AudioBus.SoundEffects, AudioBus.UI } }
+        };
+
         public string PlayingReplacementMusic => replacementMusicHandle == IntPtr.Zero ? null : replacementMusic;
 
         /// <summary>
@@ -351,6 +357,18 @@ namespace Fentato.Dwergheim.Audio
 
             audioPlayer.SetBusVolume(bus, portion);
         }
+
+        /// <summary>
+        /// The older grouping of buses: the effects group drives the effects and UI buses together.
+        /// </summary>
+        public void SetGroupVolume(AudioGroup group, float portion)
+        {
+            foreach (var bus in GroupBuses[group])
+                SetVolume(bus, portion);
+        }
+
+        public void PlayFireAndForgetSound(string name)
+            => audioPlayer.PlaySound(name);
 
         /// <summary>
         /// With no stored options the defaults are used; settings of version 0 have no UI volume,

@@ -1,0 +1,7 @@
+namespace Fentato.Filespace
+{
+	public interface FileExtracting
+	{
+		void ExtractFile(string zipFilename, string destinationDirectory);
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Security;
+
+namespace Fentato.Interface.Delegates
+{
+    [SuppressUnmanagedCodeSecurity]
+    [UnmanagedFunctionPointer(global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    internal unsafe delegate void Action___IntPtr_Fentato_Interface_rgb_color___Internal(global::System.IntPtr __instance, global::Fentato.Interface.RgbColor.__Internal arg1);
+}

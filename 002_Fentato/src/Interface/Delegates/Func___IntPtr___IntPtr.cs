@@ -1,0 +1,10 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Security;
+
+namespace Fentato.Interface.Delegates
+{
+    [SuppressUnmanagedCodeSecurity]
+    [UnmanagedFunctionPointer(global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    internal unsafe delegate global::System.IntPtr Func___IntPtr___IntPtr(global::System.IntPtr __instance);
+}

@@ -1,0 +1,10 @@
+namespace Fentato.MonoGameUI
+{
+    /// <summary>
+    /// Told when a busy window it was given is popped.
+    /// </summary>
+    public interface BusyListening
+    {
+        void OnBusyPopped();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Fentato.MonoGameUI.Layouts
+{
+    public enum Orientation
+    {
+        Horizontal,
+        Vertical
+    }
+}
