@@ -5,8 +5,10 @@ namespace Fentato.Dwergheim.Models
 
     /// <summary>
     /// A recipe: the parts an item is made from and how many it yields. The workshops that make
-    /// each item list it in WorkshopTemplate.CraftItems. The recipes are placeholders, one or two
-    /// parts each, offered in every material or creature the recipe's workshop handles.
+    /// each item list it in WorkshopTemplate.CraftItems, and each offers the options in the
+    /// materials or creatures it handles (a slab is cut from timber at the chopping block, from
+    /// rubble at the masonry bench and fired from soil at the kiln). The recipes are placeholders,
+    /// one or two parts each, in the items mining, digging and felling yield.
     /// </summary>
     public class CraftItemTemplate
     {
@@ -39,14 +41,15 @@ namespace Fentato.Dwergheim.Models
             var grains = new[] { ThingId.Oat };
             return new Dictionary<ThingId, CraftItemTemplate>
             {
-                [ThingId.Pile] = new CraftItemTemplate(2, Of(ThingId.Timber, woods)),
                 [ThingId.Pick] = new CraftItemTemplate(1, Of(ThingId.Timber, woods), Of(ThingId.Rubble, toolStones)),
                 [ThingId.Axe] = new CraftItemTemplate(1, Of(ThingId.Timber, woods), Of(ThingId.Rubble, toolStones)),
                 [ThingId.Hammer] = new CraftItemTemplate(1, Of(ThingId.Timber, woods), Of(ThingId.Rubble, toolStones)),
                 [ThingId.Club] = new CraftItemTemplate(1, Of(ThingId.Timber, woods)),
                 [ThingId.Shield] = new CraftItemTemplate(1, Of(ThingId.Timber, woods)),
                 [ThingId.Spade] = new CraftItemTemplate(1, Of(ThingId.Timber, woods)),
-                [ThingId.Slab] = new CraftItemTemplate(1, Of(ThingId.Rubble, ThingId.Granite, ThingId.Sandstone, ThingId.Flint, ThingId.Salt, ThingId.Loam)),
+                [ThingId.Slab] = new CraftItemTemplate(1, new Part(ProvisionVariant.Material, Of(ThingId.Timber, woods).Options
+                    .Concat(Of(ThingId.Rubble, ThingId.Granite, ThingId.Sandstone, ThingId.Flint, ThingId.Salt).Options)
+                    .Concat(Of(ThingId.Pile, ThingId.Loam).Options).ToList())),
                 [ThingId.Bread] = new CraftItemTemplate(1, Of(ThingId.Grain, grains)),
                 [ThingId.Beer] = new CraftItemTemplate(1, Of(ThingId.Grain, grains)),
                 [ThingId.Bar] = new CraftItemTemplate(1, Of(ThingId.Ore, ThingId.Copper, ThingId.Tin, ThingId.Bronze, ThingId.Iron)),

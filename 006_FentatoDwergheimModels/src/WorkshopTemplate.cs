@@ -138,7 +138,7 @@ namespace Fentato.Dwergheim.Models
             Add(ThingId.WORKSHOP_GRISTMILL, ThingId.Bucket, noFuel, UserToolId.Craft, crafter,
                 new[] { ThingId.Bread }, grains, none);
             Add(ThingId.WORKSHOP_CHOPPINGBLOCK, ThingId.Crate, noFuel, UserToolId.Craft, crafter,
-                new[] { ThingId.Pile }, woods, none);
+                new[] { ThingId.Slab }, woods, none);
             Add(ThingId.WORKSHOP_CARPENTRY, ThingId.Stool, noFuel, UserToolId.Craft, crafter,
                 new[] { ThingId.Club, ThingId.Shield, ThingId.Spade }, woods, none);
             Add(ThingId.WORKSHOP_TANNING, ThingId.DryingRack, noFuel, UserToolId.Butchering, ResponsibilityFlags.Butcher,

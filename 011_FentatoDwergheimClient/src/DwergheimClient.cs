@@ -76,7 +76,7 @@ public class DwergheimClient : LevelChanging, AgentFollowing
 		// The tool is placed at the start location after the camera is set up and before it is
 		// centred instantly on the world, so no camera pan is animated on load.
 		tools.OnCameraInitialised(simulation().StartLocation);
-		renderer.CentreCameraOnWorld(instant: true);
+		renderer.CentreCameraOnWorld(isInstant: true);
 	}
 
 	public void AssignKeyBindings(Dictionary<UInt16, KeyboardCommand> keyMappings) { input.AssignKeyBindings(keyMappings); } // For the options menu to call

@@ -104,7 +104,7 @@ namespace Fentato.Dwergheim.UI {
                 // layer depth matters only when the batch was begun in a depth-sorted mode.
                 spriteBatch.Draw(tileset, destTile, sourceTile,
                     tint * alpha,
-                    0, Vector2.Zero, model.Flags,
+                    0, Vector2.Zero, (SpriteEffects)model.Flags,
                     0.1f);
                 buttonIndex++;
             }

@@ -51,7 +51,7 @@ namespace Fentato.Dwergheim.UI
             byte[] greyAlphas = { 1, 2, 15, 30, 45, 60, 75, 90, 105, 120, 135, 150, 165, 180, 195 };
             for (var i = 0; i < greyAlphas.Length; i++)
             {
-                Set(ColorPalette.TransparentGrey1 + i, 0x000000, greyAlphas[i]);
+                Set((ColorPalette)((int)ColorPalette.TransparentGrey1 + i), 0x000000, greyAlphas[i]);
             }
             Set(ColorPalette.Highlight, 0x40e0ff);
             Set(ColorPalette.Cursor, 0xffffff);
@@ -59,12 +59,12 @@ namespace Fentato.Dwergheim.UI
             uint[] remotes = { 0xff3030, 0x30ff30, 0x3080ff, 0xff30ff, 0x30ffff, 0xff8030, 0x8030ff, 0x80ff30, 0xff3080, 0x30ff80, 0x3030ff, 0xc0c0c0 };
             for (var i = 0; i < remotes.Length; i++)
             {
-                Set(ColorPalette.JobVolumeRemotes0 + i, remotes[i]);
+                Set((ColorPalette)((int)ColorPalette.JobVolumeRemotes0 + i), remotes[i]);
             }
             uint[] stockpiles = { 0xe8e8e8, 0x4cbb17, 0xffd300, 0xf0c040, 0x32cd32, 0x1f75fe, 0x9b30ff, 0xe03030, 0xff8c1a, 0x40c0c0 };
             for (var i = 0; i < stockpiles.Length; i++)
             {
-                Set(ColorPalette.Stockpiles0 + i, stockpiles[i]);
+                Set((ColorPalette)((int)ColorPalette.Stockpiles0 + i), stockpiles[i]);
             }
             Set(ColorPalette.Mark, 0xffe135);
             Set(ColorPalette.FailedJob, 0xff2020);
@@ -85,7 +85,7 @@ namespace Fentato.Dwergheim.UI
             Set(ColorPalette.StoneCart, 0x7d7873);
         }
 
-        public static uint Value(ColorPalette color)
+        public static uint Value(this ColorPalette color)
         {
             return ColorMap[(int)color];
         }

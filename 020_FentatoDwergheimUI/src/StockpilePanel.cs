@@ -432,7 +432,7 @@ namespace Fentato.Dwergheim.UI {
 				var flags = itemTemplate.Flags;
 				// An item goes under the first group whose flags overlap its template flags. Group
 				// order therefore decides ties, and items that match no group fall to "Other".
-				var branch = itemsTree.Values.FirstOrDefault(branch => (branch.Body.ItemFlags & (ulong)flags) != 0) ?? other;
+				var branch = itemsTree.Values.FirstOrDefault(branch => (branch.Body.ItemFlags & flags) != 0) ?? other;
 				var body = TreeProvision.ForItem(itemId);
 
 				var item = new Tree<string, TreeProvision> { Body = body };
@@ -464,7 +464,7 @@ namespace Fentato.Dwergheim.UI {
 				var key = Words.NameOf(materialId);
 				var material = Material.Materials[(int)materialId];
 				var flags = material.Flags;
-				var branch = materialsTree.Values.FirstOrDefault(branch => (branch.Body.MaterialFlags & (uint)flags) != 0) ?? otherMaterials;
+				var branch = materialsTree.Values.FirstOrDefault(branch => (branch.Body.MaterialFlags & flags) != 0) ?? otherMaterials;
 				var body = TreeProvision.ForMaterial(materialId);
 
 				var materialNode = new Tree<string, TreeProvision> { Body = body };

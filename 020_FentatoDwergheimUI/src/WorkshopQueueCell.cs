@@ -105,7 +105,7 @@ namespace Fentato.Dwergheim.UI
         /// Order matters. The label resizes to fit the new digits first, then the right group lays
         /// out again for the new label width, then the cell places both groups.
         /// </summary>
-        internal void SetCount(uint newCount)
+        internal void SetCount(int newCount)
         {
             count.Text = newCount.ToString();
             count.SizeToFit();

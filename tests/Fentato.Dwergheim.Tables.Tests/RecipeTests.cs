@@ -22,12 +22,13 @@ namespace Fentato.Dwergheim.Tables.Tests
 
         [Theory]
         [InlineData(ThingId.Timber, ThingId.Oak, true)]
-        [InlineData(ThingId.Timber, ThingId.Pine, true)]
+        [InlineData(ThingId.Rubble, ThingId.Granite, true)]
+        [InlineData(ThingId.Pile, ThingId.Loam, true)]
         [InlineData(ThingId.Rubble, ThingId.Oak, false)]
         [InlineData(ThingId.Timber, ThingId.Granite, false)]
-        public void FirewoodIsMadeFromTimberOfWood(ThingId item, ThingId material, bool isMet)
+        public void SlabsAreMadeFromWhatMiningDiggingAndFellingYield(ThingId item, ThingId material, bool isMet)
         {
-            var part = CraftItemTemplate.Templates[ThingId.Pile].MadeFrom.Single();
+            var part = CraftItemTemplate.Templates[ThingId.Slab].MadeFrom.Single();
             bool met = part.Options.Any(option => option.IsMetBy(item, material, ItemTemplate.Templates[item].Flags, Material.Materials[(int)material].Flags, ThingId.Nothing));
             Assert.Equal(isMet, met);
         }

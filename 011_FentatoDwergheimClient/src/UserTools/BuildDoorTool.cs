@@ -7,7 +7,7 @@ namespace Fentato.Dwergheim.Client.UserTools
 {
     internal class BuildDoorTool : BuildTool
     {
-        public BuildDoorTool(ThingId material, DwergheimClient client, UIEventHandling ui) : base((UserToolId)Fentato.Dwergheim.Models.UserToolId.BuildDoor, new []{material} .ToList(), (Tile)Fentato.Dwergheim.Models.Tile.Door, client, ui)
+        public BuildDoorTool(ThingId material, DwergheimClient client, UIEventHandling ui) : base((UserToolId)Fentato.Dwergheim.Models.UserToolId.BuildDoor, material, (Tile)Fentato.Dwergheim.Models.Tile.Door, client, ui)
         { }
 
         internal override void HandleCursorMove(Location to, Point cursor)

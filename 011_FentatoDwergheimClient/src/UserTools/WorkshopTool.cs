@@ -40,7 +40,7 @@ namespace Fentato.Dwergheim.Client.UserTools
             if (!ui.HighlightWorkshop(at))
             {
                 isCursorLocationFixed = false;
-                ui.ShowToolFeedback($"{template.Size.Width}x{template.Size.Height}");
+                ui.ShowToolFeedback($"{template.Size.Width}x{template.Size.Height}", false);
                 client.HighlightVolume = new WorkshopToolVolume(at, workshopId, template);
                 ((Volume)client.HighlightVolume).To = Constrain(at);
                 UpdateCursorPositions(at, false);

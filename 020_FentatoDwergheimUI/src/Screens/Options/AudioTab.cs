@@ -1,6 +1,7 @@
 using Fentato.Dwergheim.Models;
 using Fentato.Dwergheim.Shared;
 using Fentato.MonoGameUI;
+using Fentato.MonoGameUI.Layouts;
 using Microsoft.Xna.Framework;
 using TexturePackerLoader;
 

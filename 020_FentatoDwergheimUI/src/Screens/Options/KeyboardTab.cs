@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Fentato.Dwergheim.Models;
 using Fentato.Dwergheim.Shared.UI;
 using Fentato.MonoGameUI;
+using Fentato.MonoGameUI.Layouts;
 using Microsoft.Xna.Framework;
 using TexturePackerLoader;
 
@@ -95,7 +96,7 @@ namespace Fentato.Dwergheim.UI.Screens.Options
             var contentFrame = new Rectangle(0, 0, keyListFrame.Width,
                 keyListFrame.Height - cellHeadingFrame.Height - PanelSpacing - ItemSpacing);
             scrollPanel = new ScrollPanel(contentFrame, Orientation.Vertical, ItemSpacing,
-                scrollbarX: true, scrollbarY: false,hideScrollbarAfter: true);
+                true, false, true);
             scrollPanel.Content.BackgroundColor = new Color(0xFF849FA8);
             
             // Needs cellFrame and scrollPanel, so it must come after both are set.

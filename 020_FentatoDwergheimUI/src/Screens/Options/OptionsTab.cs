@@ -1,5 +1,6 @@
 using Fentato.Dwergheim.Models;
 using Fentato.MonoGameUI;
+using Fentato.MonoGameUI.Layouts;
 using Microsoft.Xna.Framework;
 using TexturePackerLoader;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Fentato.Dwergheim.Models;
 using Fentato.Dwergheim.Shared.UI;
 using Fentato.MonoGameUI;
+using Fentato.MonoGameUI.Layouts;
 using Fentato.UI;
 using Microsoft.Xna.Framework;
 using TexturePackerLoader;
@@ -54,7 +55,7 @@ namespace Fentato.Dwergheim.UI.Screens.Options
             whatWeTrackLabel = new Label("What would be tracked", Layout.MainFont);
             var contentFrame = new Rectangle(0, 0, ColumnWidth, 100);
             scrollPanel = new ScrollPanel(contentFrame, Orientation.Vertical, ItemSpacing,
-                scrollbarX: true, scrollbarY: false, hideScrollbarAfter: true);
+                true, false, true);
             scrollPanel.Content.BackgroundColor = new Color(0xFF849FA8);
             // Empty 4-pixel row gives top padding before the first line.
             scrollPanel.AddContent(new Layout(new Rectangle(0, 0, ColumnWidth, 4)));

@@ -13,6 +13,12 @@ namespace Fentato.Dwergheim.UI.Screens.User
 	/// </summary>
 	public class AuthenticationScreen : BusyScreen
 	{
+		/// <summary>
+		/// A form row of the account screens: five of them make the form's height.
+		/// </summary>
+		protected const int ControlWidth = FormWidth;
+		protected const int ControlHeight = FieldHeight;
+
 		protected readonly AuthenticationSelecting authenticationSelecting;
 
 		public AuthenticationScreen(

@@ -1,16 +1,15 @@
-using System;
-using System.Collections.Generic;
-using Fentato.Dwergheim.Models;
-
-namespace Fentato.Dwergheim.Simulation
+namespace Fentato.Dwergheim.Models
 {
+    using System;
+    using System.Collections.Generic;
+
     /// <summary>
     /// The skill each responsibility is done with. Every ResponsibilityFlags value has an entry;
-    /// those with no skill of their own map to ThingId.Undefined.
+    /// those with no skill of their own (hauling) map to ThingId.Undefined.
     /// </summary>
-    internal static class ResponsibilityToSkillMap
+    public static class ResponsibilityToSkillMap
     {
-        internal static readonly Dictionary<ResponsibilityFlags, ThingId> Values = CreateValues();
+        public static readonly Dictionary<ResponsibilityFlags, ThingId> Values = CreateValues();
 
         private static Dictionary<ResponsibilityFlags, ThingId> CreateValues()
         {
