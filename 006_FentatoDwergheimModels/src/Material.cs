@@ -9,9 +9,9 @@ namespace Fentato.Dwergheim.Models
     /// What a thing is made of: its look, its flags and how long work on it takes. Materials is
     /// indexed by the ThingId's value and holds an entry for every ThingId and every value a land
     /// byte can hold, so any id read as a material has one; ids not listed below get a plain
-    /// grey, flagless entry. The values are
-    /// placeholders of one plain scale: durations are work units, done at the worker's skill per
-    /// second (a skill of 90 does 90 a second), density and strength run 0 to 180 like Values.
+    /// grey, flagless entry. The values are placeholders of one plain scale: durations are work
+    /// units, done at the worker's skill per second (a skill of 90 does 90 a second), density and
+    /// strength run 0 to 180 like Values.
     /// </summary>
     public class Material
     {
@@ -25,7 +25,6 @@ namespace Fentato.Dwergheim.Models
         /// </summary>
         public const int LandMaterialMask = 0x7F;
 
-        private static readonly FixedPoint DefaultMineDuration = FixedPoint.FromInt(360);
         private static readonly FixedPoint ChopDuration = FixedPoint.FromInt(720);
         private static readonly FixedPoint DefaultBuildDuration = FixedPoint.FromInt(90);
         private static readonly FixedPoint DefaultCraftDuration = FixedPoint.FromInt(120);
@@ -144,7 +143,8 @@ namespace Fentato.Dwergheim.Models
             void Add(ThingId id, ColorPalette color, MaterialFlags flags, int density, int strength, Tile[][] textures, int mineDuration, string miningSound) =>
                 materials[(int)id] = new Material(id, color, flags, density, strength, textures, mineDuration, miningSound);
 
-            // The land: what the world is generated from and what mining and digging yield.
+            // The land: what the world is generated from and what mining and digging yield. Loam
+            // burns, since world generation grows trees over burnable ground.
             Add(ThingId.Nothing, ColorPalette.OpenSpace, MaterialFlags.Gas, 0, 0, PlainTextures, 0, Digging);
             Add(ThingId.Loam, ColorPalette.Dirt, soil | MaterialFlags.Flammable, 60, 30, SoilTextures, 360, Digging);
             Add(ThingId.Granite, ColorPalette.GraniteGrey, stone, 130, 120, RockTextures, 1080, Mining);

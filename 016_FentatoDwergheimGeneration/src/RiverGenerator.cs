@@ -67,7 +67,7 @@ namespace Fentato.Dwergheim.Generation
 				GeneratedTerrain.HorizontalFloodFill(
 					river.Bed.First(),
 					location => river.Water.Add(location),
-					neighbour => terrain.IsValid(neighbour) && !river.Water.Contains(neighbour) && terrain.IdAt(neighbour) != TerrainId.Air);
+					neighbour => terrain.IsValid(neighbour) && !river.Water.Contains(neighbour) && terrain.IdAt(neighbour) == TerrainId.Floor);
 			}
 		}
 
@@ -78,7 +78,7 @@ namespace Fentato.Dwergheim.Generation
 				GeneratedTerrain.HorizontalFloodFill(
 					river.Sources.First(),
 					location => river.Sources.Add(location),
-					neighbour => terrain.IsValid(neighbour) && !river.Sources.Contains(neighbour) && terrain.IdAt(neighbour) != TerrainId.Air && IsAtEdge(neighbour));
+					neighbour => terrain.IsValid(neighbour) && !river.Sources.Contains(neighbour) && terrain.IdAt(neighbour) == TerrainId.Floor && IsAtEdge(neighbour));
 			}
 		}
 

@@ -228,7 +228,7 @@ namespace Fentato.Dwergheim.Server
                         Log.Trace("    LobbyClient:- Error: " + message.ReadString());
                         HandleError();
                         break;
-                    case NetworkIncomingMessageType.Warning:
+                    case NetworkIncomingMessageType.WarningMessage:
                         Log.Trace("    LobbyClient:- Warning: " + message.ReadString());
                         break;
                     case NetworkIncomingMessageType.DiscoveryRequest:
@@ -327,7 +327,7 @@ namespace Fentato.Dwergheim.Server
             {
                 // The host initiates the connection to this client, so the client is the side that
                 // approves it.
-                case NetworkConnectionStatus.InitiatedConnect:
+                case NetworkConnectionStatus.RespondedAwaitingApproval:
                     ApproveValidPeerConnection(message.SenderConnection);
                     break;
                 case NetworkConnectionStatus.Connected:
@@ -398,7 +398,7 @@ namespace Fentato.Dwergheim.Server
         {
             NetworkOutgoingMessaging response = client.CreateMessage();
 
-            NetworkUtilitying networkUtility = networkMaker.CreateNetworkUtility();
+            NetworkUtilising networkUtility = networkMaker.CreateNetworkUtility();
             IPAddress myAddress = networkUtility.GetMyAddress();
             // The approval reply tells the host this peer's id, own address and lobby port.
             var identity = new PeerIdentityState { Id = LocalPeerId, IpAddress = myAddress.ToString(), Port = port };

@@ -860,7 +860,7 @@ namespace Fentato.Dwergheim.Server
             SendImmediateCommandTo(this.hostPeerId, NetCommandId.DidReceiveCommand, new byte[]{ (byte)commandToAcknowledge});
         }
 
-        ChecksumVerifier checksumVerifier = new ChecksumVerifier(checksumChecks: 2);
+        ChecksumVerifier checksumVerifier = new ChecksumVerifier(gameTickLatency: 2);
 
         private void Checksum()
         {

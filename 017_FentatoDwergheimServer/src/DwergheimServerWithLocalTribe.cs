@@ -187,7 +187,7 @@ namespace Fentato.Dwergheim.Server
         protected override void OnReceiveHostTribe()
         {
             Broadcast(
-                NetCommandId.SendTribe,
+                NetCommandId.Tribe,
                 SimpleSerializer.Serialize(localTribe.Tribe));
         }
 
@@ -241,7 +241,7 @@ namespace Fentato.Dwergheim.Server
         protected override void StartBroadcastingTribes()
         {
             Broadcast(
-                NetCommandId.SendTribe,
+                NetCommandId.Tribe,
                 SimpleSerializer.Serialize(localTribe.Tribe));
         }
 

@@ -264,7 +264,7 @@ namespace Fentato.Dwergheim.Server {
                 Log.Trace("    LobbyServer:- SendRemovePeerIdToExistingClients: " + disconnectedPeerId.SanitiseForLogging());
             
                 var message = server.CreateMessage();
-                message.Write((byte)PeerIdentityStatusCode.RemovePeer);
+                message.Write((byte)LobbyNetCommandId.RemovePeerId);
                 message.Write(disconnectedPeerId);
             
                 var existingClients = connections.Values.ToList();
@@ -324,7 +324,7 @@ namespace Fentato.Dwergheim.Server {
                 Log.Trace("    LobbyServer:- SendNewPeerIdToExistingClients: " + newPeerId.SanitiseForLogging());
             
                 var message = server.CreateMessage();
-                message.Write((byte)PeerIdentityStatusCode.AddPeer);
+                message.Write((byte)LobbyNetCommandId.NewPeerId);
                 message.Write(newPeerId);
             
                 var existingClients = connections.Values.ToList();
@@ -337,7 +337,7 @@ namespace Fentato.Dwergheim.Server {
             
             // The size is one status byte plus the serialized state.
             var message = server.CreateMessage(peerState.Length + 1);
-            message.Write((byte)PeerIdentityStatusCode.PeerIdentities);
+            message.Write((byte)LobbyNetCommandId.PeerIdentities);
             message.Write(peerState);
             
             return message;

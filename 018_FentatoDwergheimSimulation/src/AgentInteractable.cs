@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Fentato.Dwergheim.Models;
 using Fentato.Dwergheim.Shared;
 using Fentato.Dwergheim.Simulation.Activities;
-using Fentato.Dwergheim.Simulation.Agenda;
 using Fentato.Dwergheim.Simulation.AI;
 using Fentato.Dwergheim.Simulation.Conversations;
 using Fentato.Dwergheim.Simulation.Entities.Agents;

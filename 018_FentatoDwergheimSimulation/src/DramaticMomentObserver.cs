@@ -1,7 +1,6 @@
 using Fentato.Dwergheim.Shared;
 using Fentato.Dwergheim.Models;
 using Fentato.Dwergheim.Simulation.Activities;
-using Fentato.Dwergheim.Simulation.Activities.Completion;
 
 namespace Fentato.Dwergheim.Simulation;
 

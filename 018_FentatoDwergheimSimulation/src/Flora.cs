@@ -121,7 +121,7 @@ namespace Fentato.Dwergheim.Simulation
         {
             if (flora.TryGetValue(location, out SimulationEntities.Flora.Plant plant))
             {
-                DwergheimModels.Material material = DwergheimModels.Material.Materials[plant.BaseMaterial];
+                DwergheimModels.Material material = DwergheimModels.Material.Materials[(int)plant.BaseMaterial];
                 return new DwergheimModels.ViewModelPart(plant.Tile, material.Color, DwergheimModels.ViewModelFlags.None);
             }
 
@@ -132,7 +132,7 @@ namespace Fentato.Dwergheim.Simulation
         {
             if (flora.TryGetValue(from, out SimulationEntities.Flora.Plant plant))
             {
-                DwergheimModels.Material material = DwergheimModels.Material.Materials[plant.BaseMaterial];
+                DwergheimModels.Material material = DwergheimModels.Material.Materials[(int)plant.BaseMaterial];
                 return new DwergheimModels.InformationItem(plant.Description(), new DwergheimModels.ViewModelPart(plant.Tile, material.Color, DwergheimModels.ViewModelFlags.None));
             }
 

@@ -227,7 +227,7 @@ namespace Fentato.Dwergheim.Simulation
                         // Building toggles read the item from provision 0 and the container flag
                         // from provision 1, so the command needs at least two provisions.
                         var toggle = new DoBuildingToggle(new Location(command.LocationFrom), command.Provisions[0].Item, uiHandler, controller, isLocal, command.Provisions[1].Item == ItemId.CONTAINER);
-                        world.AddBuildingTransaction(toggle);
+                        world.AddBuildingTransaction(toggle, null);
                     }
 
                     break;
@@ -237,7 +237,7 @@ namespace Fentato.Dwergheim.Simulation
                 case JobCommandId.ToggleSpecialization:
                     // Uses three provisions in order as arguments. A shorter list throws.
                     var toggleResponsibilty = new DoToggleAgentResponsibility(command.Provisions[0].Item, command.Provisions[1].Item, command.Provisions[2].Item);
-                    world.AddAgentTransaction(toggleResponsibilty);
+                    world.AddAgentTransaction(toggleResponsibilty, null);
                     break;
                 case JobCommandId.Move:
                     volume = new MoveVolume(tribalJob, new Location(command.LocationFrom));

@@ -5,7 +5,6 @@ using Fentato.Dwergheim.Shared;
 using Fentato.Dwergheim.Shared.UI;
 using Fentato.Dwergheim.Simulation.Entities.Agents;
 using Fentato.Dwergheim.Simulation.Tribalism;
-using Fentato.Dwergheim.Simulation.Scripting;
 using System.Collections.Generic;
 using System.Linq;
 using System;

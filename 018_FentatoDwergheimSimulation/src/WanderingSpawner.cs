@@ -77,7 +77,7 @@ namespace Fentato.Dwergheim.Simulation
             foreach (var location in spawnLocations)
             {
                 var addAnimalTransaction = new AddAnimal(Animal.FromState(AnimalState.CreateAnimal(template.CreatureType, newCount, location)));
-                world.AddFaunaTransaction(addAnimalTransaction);
+                world.AddFaunaTransaction(addAnimalTransaction, null);
                 newCount++;
             }
 

@@ -145,9 +145,9 @@ namespace Fentato.Dwergheim.UI
 			ToggleExtended(() => { });
 		}
 
-		public void ToggleExtended(Action onCompletion)
+		public void ToggleExtended(Action completion)
 		{
-			grab.ToggleExtended(onCompletion);
+			grab.ToggleExtended(completion);
 		}
 
 		public void ShowScriptText(string text, string speakerName, Tile speaker)

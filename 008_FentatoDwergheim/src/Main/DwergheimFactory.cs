@@ -6,7 +6,6 @@ using Fentato.Dwergheim.Shared;
 using Fentato.Dwergheim.Shared.Geolocation;
 using Fentato.Dwergheim.Shared.GameNetwork;
 using Fentato.Dwergheim.Shared.Network;
-using Fentato.Dwergheim.Shared.Security;
 using Fentato.Dwergheim.Shared.UI;
 using Fentato.Dwergheim.Simulation;
 using Fentato.Dwergheim.Storage;

@@ -436,7 +436,7 @@ namespace Fentato.Dwergheim.Simulation.AI
 		internal void Add(Region region)
 		{
 			// Add every neighbour
-			foreach (var connection in region.Connections)
+			foreach (ulong connection in region.Connections)
 			{
 				if (connections.TryGetValue(connection, out var regions))
 				{
@@ -470,7 +470,7 @@ namespace Fentato.Dwergheim.Simulation.AI
 		internal void RemoveRegion(Region region)
 		{
 			// Remove every neighbour
-			foreach (var connection in region.Connections)
+			foreach (ulong connection in region.Connections)
 			{
 				if (connections.TryGetValue(connection, out var regions))
 				{

@@ -186,6 +186,22 @@ namespace Fentato.Dwergheim.Simulation.AI
         }
 
         /// <summary>
+        /// As for locations, a straight step of one cell between centroids costs Location.StepCost.
+        /// </summary>
+        public int HeuristicScaledDistanceToNeighbour(Region neighbour)
+        {
+            return (int)(Math.Sqrt(Location.EuclidDistanceSquared(Centroid, neighbour.Centroid)) * Location.StepCost);
+        }
+
+        /// <summary>
+        /// In cells between centroids; the route finder scales it.
+        /// </summary>
+        public int DistanceEstimateTo(Region goal)
+        {
+            return Location.EuclidDistance(Centroid, goal.Centroid);
+        }
+
+        /// <summary>
         /// Scans every line across one face and records runs of cells that can step out in
         /// travelDirection, each as one packed 64-bit value.
         /// </summary>

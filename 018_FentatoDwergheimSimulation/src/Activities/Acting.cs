@@ -76,6 +76,8 @@ namespace Fentato.Dwergheim.Simulation.Activities
 
     void AddStoryEvent(List<ThingId> thingsInvolved, string description, FixedPoint significance);
 
+    string MeleeAttackDescription();
+
     ThingId Weapon();
 
     Item WeaponItem();

@@ -50,6 +50,48 @@ namespace Fentato.Dwergheim.Simulation.Activities
       return 3;
     }
 
+    /// <summary>
+    /// Asks each actor found at the location once, then waits for them to go; succeeds once no
+    /// other actor is left there, and fails if one stays or more than maxActors would be asked.
+    /// </summary>
+    public override void Update(FixedPoint deltaSeconds, Acting performer, ActivityInteractable world)
+    {
+      if (requestingMoveAway != null)
+      {
+        requestingMoveAway.Update(deltaSeconds, performer, world);
+        CheckRequestingMoveAwayProgress();
+        return;
+      }
+
+      if (actorsAskedToMoveAway.Count > 0 && waitTimer > FixedPoint.Zero)
+      {
+        waitTimer -= deltaSeconds;
+        return;
+      }
+
+      if (actorsAskedToMoveAway.Count < maxActors)
+      {
+        // AnyActorsAt clears its ignore set on reset, so it gets a copy.
+        anyOtherActorsAt = new AnyActorsAt(from, new HashSet<string>(actorsAskedToMoveAway));
+        anyOtherActorsAt.Update(deltaSeconds, performer, world);
+        CheckForActorsProgress(world);
+        if (requestingMoveAway != null)
+        {
+          waitTimer = BaseTimeToWaitForActorsToMoveAway + FixedPoint.FromInt(world.RandomForTick % 64) / QuotientForRandomTime;
+          return;
+        }
+      }
+
+      if (world.ActorsAt(from).Any(actor => actor != performer))
+      {
+        Failed();
+      }
+      else
+      {
+        Succeeded();
+      }
+    }
+
     private void CheckForActorsProgress(ActivityInteractable world)
     {
       if (anyOtherActorsAt.IsComplete)

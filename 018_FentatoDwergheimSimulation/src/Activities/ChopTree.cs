@@ -50,9 +50,9 @@ namespace Fentato.Dwergheim.Simulation.Activities
         {
 
             // Adding One rounds the estimate up, so it never drops to zero before the tree falls.
-            // Material 3 is used for every tree, so the estimate can differ from the real
+            // Pine is used for every tree, so the estimate can differ from the real
             // duration, which depends on the tree's material.
-            var unfinishedDuration = FixedPoint.One + FixedPoint.Max(FixedPoint.Zero, Material.ChopDurationFor(3) - progress) / performer.EffectiveSkill(136);
+            var unfinishedDuration = FixedPoint.One + FixedPoint.Max(FixedPoint.Zero, Material.ChopDurationFor(ThingId.Pine) - progress) / performer.EffectiveSkill(ThingId.Forestry);
             return unfinishedDuration.IntValue;
         }
 
@@ -63,7 +63,7 @@ namespace Fentato.Dwergheim.Simulation.Activities
             var chopDuration = Material.ChopDurationFor(tree.BaseMaterial);
             var soundPeriod = FixedPoint.FromInt(40);
 
-            var addedProgress = deltaSeconds * performer.EffectiveSkill(136);
+            var addedProgress = deltaSeconds * performer.EffectiveSkill(ThingId.Forestry);
             progress += addedProgress;
 
             // A chop sound plays every 40 progress units and stops once progress is within one
@@ -102,7 +102,7 @@ namespace Fentato.Dwergheim.Simulation.Activities
                 }
 
                 var affectedThingIds = new System.Collections.Generic.List<ThingId>() { plant.Id, plant.BaseMaterial };
-                performer.AffectForFinishingJob(136, affectedThingIds, ItemFlags.None, didChop);
+                performer.AffectForFinishingJob(ThingId.Forestry, affectedThingIds, ItemFlags.None, didChop);
 
                 Finished(didChop);
             };

@@ -79,9 +79,9 @@ namespace Fentato.Dwergheim.Simulation.Activities
 
         internal static void DropSeedsFromFruit(Item consumedItem, Acting performer, ActivityInteractable world)
         {
-            // Only item id 2402 leaves seeds, placed at the performer's location with the eaten
+            // Only fruit leaves seeds, placed at the performer's location with the eaten
             // item's material.
-            if (consumedItem.Id == 2402) {
+            if (consumedItem.Id == ThingId.Fruit) {
 
                 var seeds = Harvests.Seeds(performer.Location, consumedItem.Material);
                 world.AddItemTransaction(new AddItem(seeds, performer.Location), null);

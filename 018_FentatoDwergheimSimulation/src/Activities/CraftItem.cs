@@ -113,8 +113,8 @@ namespace Fentato.Dwergheim.Simulation.Activities
 
                 var affectedThingIds = new List<ThingId>() { itemToCraft };
                 affectedThingIds.AddRange(materialItems.Select(item => item.Material));
-                // For item 2448, the first material's SubType is also credited when it is nonzero.
-                if (itemToCraft == 2448)
+                // For a bundle, the first material's SubType is also credited when it is nonzero.
+                if (itemToCraft == ThingId.Bundle)
                 {
                     var subtype = materialItems.FirstOrDefault()?.SubType;
                     if (subtype != 0)

@@ -2,7 +2,7 @@ using System;
 using Fentato.AI;
 using Fentato.Dwergheim.Models;
 using Fentato.Dwergheim.Simulation.AI;
-using Fentato.Dwergheim.Simulation.AI.RouteFinderPools;
+using static Fentato.Dwergheim.Simulation.AI.RouteFinderPools;
 
 namespace Fentato.Dwergheim.Simulation.Activities
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using Fentato.AI;
 using Fentato.Dwergheim.Models;
-using Fentato.Dwergheim.Simulation.AI.RouteFinderPools;
+using static Fentato.Dwergheim.Simulation.AI.RouteFinderPools;
 using Fentato.MathExtensions;
 
 namespace Fentato.Dwergheim.Simulation.Activities

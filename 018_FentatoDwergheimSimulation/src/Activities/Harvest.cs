@@ -120,7 +120,7 @@ internal class Harvest : BaseActivity
     {
         foreach (var item in plant.Harvest())
         {
-            world.AddItemTransaction(new AddItem(item, location));
+            world.AddItemTransaction(new AddItem(item, location), null);
         }
     }
 }

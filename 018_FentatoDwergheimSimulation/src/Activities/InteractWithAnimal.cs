@@ -28,7 +28,7 @@ internal class InteractWithAnimal : BaseActivity
         if (with != null)
         {
             var tx = new DirectAnimal(with, locationFunc.Invoke());
-            world.AddFaunaTransaction(tx);
+            world.AddFaunaTransaction(tx, null);
             Succeeded();
         }
     }

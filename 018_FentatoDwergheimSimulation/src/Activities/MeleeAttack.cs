@@ -76,7 +76,7 @@ namespace Fentato.Dwergheim.Simulation.Activities
                 // Damage is 10% of how far the roll beat the threshold plus the attacker's
                 // strength; a roll that only just reaches the threshold still deals strength times
                 // 0.1.
-                target.TakeDamage(damage, performer, performer.MeleeAttackDescription(), world);
+                target.TakeDamage(damage, performer.Id, performer.MeleeAttackDescription(), world);
                 world.PlaySound(performer.AttackSound, performer.Location);
             }
         }

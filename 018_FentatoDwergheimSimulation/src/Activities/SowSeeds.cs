@@ -90,7 +90,7 @@ namespace Fentato.Dwergheim.Simulation.Activities
                 if (didSow) {
                     performer.Remove(seeds);
                     SowCrop sowCrop = new SowCrop(location, crop);
-                    world.AddBuildingTransaction(sowCrop);
+                    world.AddBuildingTransaction(sowCrop, null);
                 }
                 List<ThingId> performerIdentity = new List<ThingId> { plant.Id, plant.BaseMaterial };
                 performer.AffectForFinishingJob(ThingId.Farming, performerIdentity, ItemFlags.Keepsake, didSow);

@@ -184,7 +184,7 @@ namespace Fentato.Dwergheim.Simulation.Combat
                 // The weapon is announced only on the first swing of this pair.
                 if (bodyPartsAttacked.Count == 0)
                 {
-                    string weaponDescription = weaponItem == null ? weapon.NameOf().ToLower() : weaponItem.DetailedDescription();
+                    string weaponDescription = weaponItem == null ? weapon.NameOf().ToLower() : weaponItem.Description();
                     string attackStoryDescription = "Attacked with my " + weaponDescription + ".";
                     string wasAttackedStoryDescription = performer.Name + " attacked me with "
                         + performer.Gender.PossessivePronoun() + " " + weaponDescription + ".";

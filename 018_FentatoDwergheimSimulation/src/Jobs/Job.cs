@@ -1,6 +1,5 @@
 using Fentato.MathExtensions;
 using Fentato.Dwergheim.Simulation.Activities;
-using Fentato.Dwergheim.Simulation.Activities.Sleeping;
 using Fentato.Dwergheim.Simulation.Entities.Agents;
 using Fentato.Dwergheim.Models;
 using Fentato.Dwergheim.Shared;

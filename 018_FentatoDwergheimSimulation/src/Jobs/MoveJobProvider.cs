@@ -1,7 +1,6 @@
 using Fentato.Dwergheim.Models;
 using Fentato.Dwergheim.Simulation.Activities;
 using Fentato.Dwergheim.Simulation.Entities.Agents;
-using Fentato.Dwergheim.Simulation.Entities.Beings;
 using System;
 using System.Collections.Generic;
 using System.Linq;

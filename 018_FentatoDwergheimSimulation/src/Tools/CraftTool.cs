@@ -1,5 +1,3 @@
-using Fentato.Dwergheim.Dictionaries;
-using Fentato.Dwergheim.Shared.Tools;
 using Fentato.Dwergheim.Models;
 using Fentato.Dwergheim.Simulation.Jobs;
 using Fentato.Dwergheim.Simulation.Jobs.JobFactories;

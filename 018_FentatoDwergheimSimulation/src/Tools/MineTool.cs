@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Fentato.Dwergheim.Dictionaries;
-using Fentato.Dwergheim.Shared.Tools;
 using Fentato.Dwergheim.Models;
 using Fentato.Dwergheim.Simulation.Jobs;
 using Fentato.Dwergheim.Simulation.Jobs.JobFactories;

@@ -479,11 +479,11 @@ namespace Fentato.Dwergheim.Simulation.Tribalism
 		{
 			List<Preference> preferences = new List<Preference>();
 			GeneratePreferences(2, Personas.Professor, Personas.RoyalMage, preferences);
-			GeneratePreferences(2, Activities.Chatting, Activities.Socialising, preferences);
+			GeneratePreferences(2, ThingId.Entertainment, ThingId.Tale, preferences);
 			GeneratePreferences(2, Itemtypes.Quarters, Itemtypes.Item, preferences);
 			GeneratePreferences(2, Drinks.Water, Drinks.Mead, preferences);
-			GeneratePreferences(2, Foods.Apple, Foods.PotRoast, preferences);
-			GeneratePreferences(2, Equipment.Axe, Equipment.Dagger2, preferences);
+			GeneratePreferences(2, ThingId.Fruit, ThingId.Fruit, preferences);
+			GeneratePreferences(2, ThingId.Axe, ThingId.Dagger, preferences);
 			return preferences.ToDictionary(pref => pref.Id);
 		}
 	

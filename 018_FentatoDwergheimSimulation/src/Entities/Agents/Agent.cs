@@ -3299,7 +3299,7 @@ namespace Fentato.Dwergheim.Simulation.Entities.Agents
             }
             else if (simulationProgress == 3)
             {
-                if (LikesVicinity())
+                if (LikesVicinity(world))
                 {
                     ImproveMood(deltaSeconds * Mood.MediumChange);
                 }

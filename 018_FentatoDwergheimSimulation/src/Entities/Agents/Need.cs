@@ -21,6 +21,12 @@ namespace Fentato.Dwergheim.Simulation.Entities.Agents
         internal static readonly FixedPoint TinySatisfy = FixedPoint.FromFloat(0.9f);
         internal static readonly FixedPoint SmallSatisfy = FixedPoint.FromFloat(1.8f);
 
+        /// <summary>
+        /// The share of a full rest need a settler starts a day with; a new settler's rest need
+        /// lies between it and twice it.
+        /// </summary>
+        internal const float Baseline = 0.5f;
+
         internal static readonly FixedPoint MoodImprovement = FixedPoint.FromFloat(2.422f);
         internal static readonly FixedPoint ComplaintSignificanceFactor = FixedPoint.FromFloat(2f / 24f); // when an agent fails a needs job or something, the magnitude of the need value is turned into a change in attitude times the agents Emotionality and this value
         #region Rates

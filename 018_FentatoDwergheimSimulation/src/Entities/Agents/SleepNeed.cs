@@ -9,16 +9,16 @@ internal class SleepNeed : Need
 {
     internal SleepNeed()
         : base(
-            rate: Need.SleepRate,
-            max: Need.SleepRate,
-            warningThreshold: FixedPoint.FromInt(2700),
-            description: "sleep deprivation",
-            satisfactionJobFactory: new SleepJobFactory()
+            Need.SleepRate,
+            Need.SleepRate,
+            FixedPoint.FromInt(2700),
+            "sleep deprivation",
+            new SleepJobFactory()
         )
     { }
 
     internal SleepNeed(FixedPoint value)
-        : base(id: ThingId.SleepNeed, value: value, poopValue: FixedPoint.Zero)
+        : base(ThingId.SleepNeed, value, FixedPoint.Zero)
     { }
 
     internal SleepNeed(NeedState state): base(state) { }

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using Fentato.Dwergheim.Models;
-using Fentato.Dwergheim.Simulation.Entities.Things;
-using Fentato.Dwergheim.Simulation.Entities.Things.Mobiles;
 using Fentato.Dwergheim.Simulation.Tools;
 
 namespace Fentato.Dwergheim.Simulation.Entities.Buildings;

@@ -1,5 +1,4 @@
 using Fentato.Dwergheim.Models;
-using Fentato.Dwergheim.Simulation.Entities.Things;
 using Fentato.Dwergheim.Simulation.Tools;
 
 namespace Fentato.Dwergheim.Simulation.Entities.Buildings;

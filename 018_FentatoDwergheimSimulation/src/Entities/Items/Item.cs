@@ -211,7 +211,7 @@ namespace Fentato.Dwergheim.Simulation.Entities.Items
 			if (HitPoints > FixedPoint.Zero)
 			{
 				DamageItem transaction = new DamageItem(this, amount);
-				world.AddItemTransaction(transaction);
+				world.AddItemTransaction(transaction, null);
 			}
 		}
 

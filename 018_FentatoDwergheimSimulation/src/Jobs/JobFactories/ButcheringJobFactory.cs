@@ -6,7 +6,6 @@ using Fentato.Dwergheim.Shared;
 using Fentato.Dwergheim.Simulation.Activities;
 using Fentato.Dwergheim.Simulation.Entities.Agents;
 using Fentato.Dwergheim.Simulation.Entities.Items;
-using Fentato.Dwergheim.Simulation.Entities.World;
 using Fentato.MathExtensions;
 
 namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Fentato.Dwergheim.Models;
 using Fentato.Dwergheim.Shared;
 using Fentato.Dwergheim.Simulation.Activities;
-using Fentato.Dwergheim.Simulation.Entities.World;
 
 namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
 {

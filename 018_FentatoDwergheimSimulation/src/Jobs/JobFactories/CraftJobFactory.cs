@@ -7,7 +7,6 @@ using Fentato.Dwergheim.Models;
 using Fentato.Dwergheim.Simulation.Activities;
 using Fentato.Dwergheim.Simulation.Entities.Agents;
 using Fentato.Dwergheim.Simulation.Entities.Items;
-using Fentato.Dwergheim.Simulation.Stockpiles;
 using Fentato.Dwergheim.Simulation.Tools;
 
 namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories

@@ -47,8 +47,8 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
                 "Could not find anything to eat",
                 priority,
                 activities,
-                maxAgents: 3,
-                indicatorId: JobIndicatorId.Eat);
+                maxRetries: 3,
+                jobIndicator: JobIndicatorId.Eat);
         }
     }
 }

@@ -43,8 +43,8 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
                 "Failed to entertain",
                 priority,
                 activities,
-                maxAgents: 3,
-                indicatorId: JobIndicatorId.Play);
+                maxRetries: 3,
+                jobIndicator: JobIndicatorId.Play);
         }
     }
 }

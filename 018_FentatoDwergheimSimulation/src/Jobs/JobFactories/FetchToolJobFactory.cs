@@ -46,8 +46,8 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
                 "Failed to find a tool",
                 priority,
                 activities,
-                maxAgents: 3,
-                indicatorId: JobIndicatorId.Tool,
+                maxRetries: 3,
+                jobIndicator: JobIndicatorId.Tool,
                 (_, __) => true,
                 requiredLocation: at);
         }

@@ -65,8 +65,8 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
                 "Unable to flee",
                 priority,
                 activities,
-                maxAgents: 2,
-                indicatorId: JobIndicatorId.Panic,
+                maxRetries: 2,
+                jobIndicator: JobIndicatorId.Panic,
                 (agent, _) => agent.Id == fleeingAgent && agent.Speed >= FixedPoint.One,
                 at);
         }

@@ -43,8 +43,8 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
                 "Failed to harvest",
                 priority,
                 activities,
-                maxAgents: 3,
-                indicatorId: JobIndicatorId.Arrow,
+                maxRetries: 3,
+                jobIndicator: JobIndicatorId.Arrow,
                 meetsRequirementsFunc,
                 requiredLocation: at,
                 requiredEquipment: ItemFlags.Container);

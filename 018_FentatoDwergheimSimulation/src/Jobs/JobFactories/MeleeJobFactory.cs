@@ -34,8 +34,8 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
                 "Failed to melee",
                 priority,
                 activities,
-                maxAgents: 1,
-                indicatorId: JobIndicatorId.Sword,
+                maxRetries: 1,
+                jobIndicator: JobIndicatorId.Sword,
                 (_, __) => true,
                 at);
         }

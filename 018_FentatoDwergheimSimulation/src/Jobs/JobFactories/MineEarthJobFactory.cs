@@ -85,7 +85,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
                 priority,
                 activities,
                 maxAgents,
-                indicatorId: iconId,
+                jobIndicator: iconId,
                 meetsRequirementsFunc,
                 requiredLocation: at,
                 requiredEquipment: ItemFlags.Mining);

@@ -48,7 +48,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
             
             // If no locate succeeded the route falls back to Location.Anywhere rather than null.
             var routeAway = new FindRoute(() => firstSuccess.SucceedingAct?.GoalLocation ?? Location.Anywhere);
-            var moveAway = new TraverseRoute(calculateRoute: () => firstSuccess.SucceedingAct?.GoalLocation ?? Location.Anywhere, route: () => routeAway.Route);
+            var moveAway = new TraverseRoute(() => firstSuccess.SucceedingAct?.GoalLocation ?? Location.Anywhere, () => routeAway.Route);
 
             // Order matters: the route reads the goal found by the locate step, and the traverse
             // reads the route.
@@ -63,7 +63,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
                 failure,
                 priority: priority,
                 activities: activities,
-                requiredResponsibilityLevel: 2,
+                maxRetries: 2,
                 JobIndicatorId.MoveTo,
                 MeetsRequirementsFunc,
                 at);

@@ -40,10 +40,10 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
             }
             else
             {
-                routeTo = new FindFirstRouteToJobAdjacent(() => at, remainInNavigation: false);
+                routeTo = new FindFirstRouteToJobAdjacent(() => at, false);
             }
             
-            var moveTo = new TraverseRoute(calculateRoute: () => at, route: () => routeTo.Route);
+            var moveTo = new TraverseRoute(() => at, () => routeTo.Route);
 
             // The route must be found before traversal, since the traverse reads routeTo.Route.
             activities.Add(routeTo);
@@ -57,7 +57,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
                 failure,
                 priority: priority,
                 activities: activities,
-                requiredResponsibilityLevel: 2,
+                maxRetries: 2,
                 JobIndicatorId.MoveTo,
                 (agent, a) => agent.Id == agentToMove && agent.Speed >= FixedPoint.One,
                 at);

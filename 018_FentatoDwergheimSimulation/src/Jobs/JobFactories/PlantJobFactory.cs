@@ -2,9 +2,6 @@ using Fentato.Dwergheim.Models;
 using Fentato.Dwergheim.Shared;
 using Fentato.Dwergheim.Simulation.Activities;
 using Fentato.Dwergheim.Simulation.Entities.Agents;
-using Fentato.Dwergheim.Simulation.Entities.Resources;
-using Fentato.Dwergheim.Simulation.Entities.Terrain;
-using Fentato.Dwergheim.Simulation.Terrains;
 using Fentato.Dwergheim.Simulation.Tools;
 
 namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories

@@ -26,16 +26,16 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
             // When the job group blocks navigation, the adjacent routes are told to remain in
             // navigation.
             var navigationBlocking = jobGroup.WillBlockNavigation;
-            var routeToRemoveFloorFrom = new FindFirstRouteToJobAdjacent(() => at, remainInNavigation: navigationBlocking);
-            var moveToRemoveFloorFrom = new TraverseRoute(calculateRoute: () => at, route: () => routeToRemoveFloorFrom.Route);
+            var routeToRemoveFloorFrom = new FindFirstRouteToJobAdjacent(() => at, navigationBlocking);
+            var moveToRemoveFloorFrom = new TraverseRoute(() => at, () => routeToRemoveFloorFrom.Route);
             
             var routeToRemoveFloorSite = new FindRoute(() => at); 
-            var moveToRemoveFloorSite = new TraverseRoute(calculateRoute: () => at, route: () => routeToRemoveFloorSite.Route);
+            var moveToRemoveFloorSite = new TraverseRoute(() => at, () => routeToRemoveFloorSite.Route);
             
             var haulItemsAway = new MoveItemsAway(at, ItemFlags.Earth | ItemFlags.Rock);
             
-            var routeToMineFromToComplete = new FindFirstRouteToJobAdjacent(() => at, remainInNavigation: navigationBlocking);
-            var moveToMineFromToComplete = new TraverseRoute(calculateRoute: () => at, route: () => routeToMineFromToComplete.Route);
+            var routeToMineFromToComplete = new FindFirstRouteToJobAdjacent(() => at, navigationBlocking);
+            var moveToMineFromToComplete = new TraverseRoute(() => at, () => routeToMineFromToComplete.Route);
 
             var mineEarth = new MineEarth(location: at, toolId: jobGroup.ToolId);
             var carryToolForExactLocation = new CheckPockets(hasProvision: item => item.CanMineEarth, subsequentActivity: mineEarth);
@@ -66,7 +66,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
                 failureText,
                 priority: priority,
                 activities: activities,
-                requiredResponsibilityLevel: 3,
+                maxRetries: 3,
                 JobIndicatorId.MineFloor,
                 MeetsRequirementsFunc,
                 at,

@@ -4,7 +4,6 @@ using Fentato.Dwergheim.Simulation.Activities;
 using Fentato.Dwergheim.Simulation.Entities.Agents;
 using Fentato.Dwergheim.Simulation.Entities.Fauna;
 using Fentato.Dwergheim.Simulation.Tools;
-using Fentato.Dwergheim.Simulation.Entities.Terrain;
 using Fentato.Dwergheim.Shared;
 using System.Linq;
 

@@ -26,7 +26,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
             var locate = new LocateNearestAgent((agent, performer) => agent.EffectiveSkill(AgentSkills.Performed) - ((performer as Agent).Aesthetics) > Skill.Average);
             // Later steps read locate.LocatedAgent lazily, so they must run after the locate step
             // has found someone.
-            var routeFinder = new FindFirstRouteToJobAdjacent(() => locate.LocatedAgent.Location, remainInNavigation: false);
+            var routeFinder = new FindFirstRouteToJobAdjacent(() => locate.LocatedAgent.Location, false);
             var move = new TraverseRoute(() => locate.LocatedAgent.Location, () => routeFinder.Route);
             // Confirms the performer is still near before talking, since it may have moved while
             // the route was walked.
@@ -44,7 +44,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
                 "no one would sing for them",
                 priority: priority,
                 activities: activities,
-                requiredResponsibilityLevel: 3,
+                maxRetries: 3,
                 JobIndicatorId.Entertainment);
         }
     }

@@ -42,7 +42,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
                 failureText, 
                 priority: priority,
                 activities: activities,
-                requiredResponsibilityLevel: 3, JobIndicatorId.MoveTo);
+                maxRetries: 3, JobIndicatorId.MoveTo);
         }
     }
 }

@@ -66,8 +66,8 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
             var findRoute = new FindRoute(() => locate.SucceedingAct?.GoalLocation ?? Location.Anywhere);
 
             var goTo = new TraverseRoute(
-                calculateRoute: () => locate.SucceedingAct?.GoalLocation ?? Location.Anywhere,
-                route: () => findRoute.Route);
+                () => locate.SucceedingAct?.GoalLocation ?? Location.Anywhere,
+                () => findRoute.Route);
 
             var sleep = new Sleep();
             
@@ -83,7 +83,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
                 failureText,
                 priority: priority,
                 activities: activities,
-                requiredResponsibilityLevel: 3, JobIndicatorId.Sleeping);
+                maxRetries: 3, JobIndicatorId.Sleeping);
         }
     }
 }

@@ -65,7 +65,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
             var cropName = Words.PluralOf(cropProvision.Material).ToLower();
             var failureText = $"Failed to sow {cropName}";
             
-            return new Job(tribeId: jobGroup.TribeId, $"Sow {cropName}", failureText, priority: priority, activities: activities, requiredResponsibilityLevel: 3, JobIndicatorId.PlantingSeeds, MeetsRequirementsFunc, at, ItemFlags.Agricultural);
+            return new Job(tribeId: jobGroup.TribeId, $"Sow {cropName}", failureText, priority: priority, activities: activities, maxRetries: 3, JobIndicatorId.PlantingSeeds, MeetsRequirementsFunc, at, ItemFlags.Agricultural);
         }
     }
 }

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Fentato.Dwergheim.Models;
-using Fentato.Dwergheim.Models.Tiles;
 using Fentato.Dwergheim.Shared;
-using Fentato.Dwergheim.Simulation.Things;
 using Fentato.Dwergheim.Simulation.Tools;
 
 namespace Fentato.Dwergheim.Simulation.Jobs.Volumes

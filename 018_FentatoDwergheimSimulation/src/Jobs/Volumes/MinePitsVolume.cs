@@ -1,5 +1,4 @@
 using Fentato.Dwergheim.Models;
-using Fentato.Dwergheim.Models.Tiles;
 using Fentato.Dwergheim.Shared;
 using Fentato.Dwergheim.Simulation.Jobs;
 using Fentato.Dwergheim.Simulation.Tools;
