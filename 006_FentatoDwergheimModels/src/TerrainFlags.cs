@@ -76,7 +76,7 @@ namespace Fentato.Dwergheim.Models
 		Nothing              = None,
 		Empty                = None,
 		Zero                 = None,
-		IsFluid              = Occupiable,
+		IsFluid              = None,
 		IsOpenSpace          = Occupiable,
 		OpenSpace            = Occupiable,
 		Open                 = Occupiable,

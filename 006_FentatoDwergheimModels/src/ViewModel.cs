@@ -58,6 +58,24 @@ namespace Fentato.Dwergheim.Models
             return model.Count < Count ? model.Adding(tile, color) : model.ReplacingLast(tile, color);
         }
 
+        /// <summary>
+        /// This model with the other's layers on top, as many as fit.
+        /// </summary>
+        public ViewModel Append(ViewModel other)
+        {
+            var model = this;
+            for (int i = 0; i < other.Count && model.Count < MaxLayers; i++)
+            {
+                int from = 8 * i;
+                int to = 8 * model.Count;
+                ulong tiles = model.Tiles | (((other.Tiles >> from) & 0xFF) << to);
+                ulong colors = model.Colors | (((other.Colors >> from) & 0xFF) << to);
+                int flags = model.Flags | (((other.Flags >> (2 * i)) & 0b11) << (2 * model.Count));
+                model = new ViewModel(tiles, colors, flags, (byte)(model.Count + 1));
+            }
+            return model;
+        }
+
         private ViewModel Adding(Tile tile, ColorPalette color)
         {
             int shift = 8 * Count;

@@ -1,5 +1,6 @@
 using Fentato.Dwergheim.Models;
 using Fentato.MathExtensions;
+using System;
 using System.Collections.Generic;
 
 namespace Fentato.Dwergheim.Fluids
@@ -58,7 +59,7 @@ namespace Fentato.Dwergheim.Fluids
             RemoveOutflow();
             // The copy also clears the Updated marks of the pool walks, which are kept in cells
             // only.
-            System.Array.Copy(nextCells, cells, nextCells.Length);
+            Array.Copy(nextCells, cells, nextCells.Length);
         }
 
         private ulong SourceChecksum(ulong checksum, Source source)

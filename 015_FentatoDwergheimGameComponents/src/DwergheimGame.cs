@@ -158,7 +158,7 @@ namespace Fentato.Dwergheim.GameComponents {
         /// Only a running match has an open session to report. The short sleep gives the end event
         /// a moment to be sent before the process goes away.
         /// </summary>
-        protected override void OnExiting(object sender, EventArgs args) {
+        protected override void OnExiting(object sender, ExitingEventArgs args) {
             if (gameplay != null) {
                 TrackSessionEnd();
                 System.Threading.Thread.Sleep(100);

@@ -1763,7 +1763,7 @@ namespace Fentato.Dwergheim.GameComponents
                 client = CreateClient(() => server!.Simulation!, 51, 64);
                 CreateUI(IsLocal, network.IsHost, () => server!.Simulation!);
                 ShowLegend(agentToDisplay);
-                client.FocusOnAgent(agentToDisplay.AgentId, snapToAgent: true);
+                client.FocusOnAgent(agentToDisplay.AgentId, instantly: true);
 
                 var agentLocation = server!.Simulation!.AgentLocation(agentToDisplay.AgentId);
                 BringAgentToFront(agentToDisplay.AgentId);
@@ -1825,7 +1825,7 @@ namespace Fentato.Dwergheim.GameComponents
             }
         }
 
-        private void RefreshInformationAtCursor()
+        public void RefreshInformationAtCursor()
         {
             if (infoPanel.IsShowingWorldInfo)
             {
@@ -2961,7 +2961,7 @@ namespace Fentato.Dwergheim.GameComponents
         private void CreateStoryInProgressPanel()
         {
             var frame = new Rectangle(legend.Frame.Right + ToolbarButtonSpacing, Margin, ButtonWidth, ButtonHeight);
-            storyInProgress = new(frame, ContentAlignment.MiddleCentered) { BackgroundColor = Color.Transparent };
+            storyInProgress = new(frame, ContentAlignment.MiddleCenter) { BackgroundColor = Color.Transparent };
             storyInProgress.Texture = uiTextureAtlas.Sprite("IconStoryInProgress");
             storyInProgress.Tip = toolTip;
             storyInProgress.TipMessage = "Story in Progress";

@@ -62,7 +62,7 @@ namespace Fentato.Dwergheim.Generation
 		{
 			if (river.Bed.Count > 0)
 			{
-				// Water spreads horizontally from one bed cell through every connected non-air
+				// Water spreads horizontally from one bed cell through every connected floor
 				// cell on that level, not only along the bed.
 				GeneratedTerrain.HorizontalFloodFill(
 					river.Bed.First(),

@@ -609,7 +609,7 @@ namespace Fentato.Dwergheim.Simulation
             var agent = agentGenerator.GenerateFromScript(id, tribeId, names, tile, responsibilities, characteristics, skills, personalityFacets, inventory);
             var leaderAgentId = world.TribeLeaderId(peerId);
 
-            world.AddAccessibleBy(agent, leaderAgentId, maxRadius: 6);
+            world.AddAccessibleBy(agent, leaderAgentId, minDistance: 6);
 
             AddScriptedAgent(peerId, agentScriptId, agent.Id);
             return agent.State();
@@ -647,13 +647,13 @@ namespace Fentato.Dwergheim.Simulation
                 }
                 else
                 {
-                    world.AddAccessibleBy(spawnedAgent, leaderAgentId, maxRadius: 6);
+                    world.AddAccessibleBy(spawnedAgent, leaderAgentId, minDistance: 6);
                 }
             }
             else
             {
                 spawnedAgent.Location = leaderLocation;
-                world.AddAccessibleBy(spawnedAgent, leaderAgentId, maxRadius: 6);
+                world.AddAccessibleBy(spawnedAgent, leaderAgentId, minDistance: 6);
             }
 
             AddScriptedAgent(peerId, scriptId, spawnedAgent.Id);

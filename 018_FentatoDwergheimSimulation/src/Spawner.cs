@@ -157,7 +157,7 @@ namespace Fentato.Dwergheim.Simulation
                 this.spawnCounts[template.CreatureType] = numOfCreatures;
                 var state = AnimalState.CreateAnimal(newId, template.CreatureType, numOfCreatures, location);
                 var creature = Animal.FromState(state);
-                var transaction = new FaunaTransactions.AddAnimal(creature);
+                var transaction = new Transactions.FaunaTransactions.AddAnimal(creature);
                 world.AddFaunaTransaction(transaction, null);
 
                 this.spawnedCreatureIds.Add(creature.UniqueId);

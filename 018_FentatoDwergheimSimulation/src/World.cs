@@ -1310,7 +1310,7 @@ namespace Fentato.Dwergheim.Simulation
             {
                 tiles |= (ulong)buildingPart.Tile << 8 * count;
                 // Flags use 2 bits per layer, while tiles and colors use 8.
-                flags |= (ushort)(buildingPart.Flags << 2 * count);
+                flags |= (ushort)((int)buildingPart.Flags << 2 * count);
                 colors |= (uint)buildingPart.Color << 8 * count;
                 ++count;
             }

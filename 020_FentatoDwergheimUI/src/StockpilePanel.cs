@@ -191,8 +191,7 @@ namespace Fentato.Dwergheim.UI {
 			Visible = false;
 		}
 
-		const ItemFlags ToolFlags = ItemFlags.IsTool | ItemFlags.ChoppingTool | ItemFlags.MiningTool | ItemFlags.BuildingTool
-			| ItemFlags.HarvestTool | ItemFlags.SowingTool | ItemFlags.StokingTool | ItemFlags.ButcheringTool | ItemFlags.ProcessTool;
+		const ItemFlags ToolFlags = ItemFlagExtensions.ToolFlags | ItemFlags.IsTool;
 
 		static Tree<string, TreeProvision> GroupTree(List<string> ordering, Dictionary<string, TreeProvision> groups) {
 			var tree = new Tree<string, TreeProvision>();

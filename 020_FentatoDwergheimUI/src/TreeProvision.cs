@@ -37,7 +37,7 @@ public class TreeProvision : Provision, TreeExpanding
 
   internal static TreeProvision ForMaterial(ThingId material)
   {
-    return new TreeProvision(ThingId.Anything, material);
+    return new TreeProvision(ThingId.NoItem, material);
   }
 
   internal static TreeProvision Anything()
@@ -53,6 +53,6 @@ public class TreeProvision : Provision, TreeExpanding
 
   internal static TreeProvision AllMaterials()
   {
-    return new TreeProvision(ThingId.Anything, ThingId.Materials);
+    return new TreeProvision(ThingId.NoItem, ThingId.Materials);
   }
 }

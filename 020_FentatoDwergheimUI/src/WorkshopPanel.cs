@@ -273,6 +273,8 @@ namespace Fentato.Dwergheim.UI
                 var barFrame = new Rectangle(4, 4, ContentWidth + 10, CloseButtonWidth);
                 bar = new TopBar(barFrame, this);
                 AddChild(bar);
+                // Behind the title row, so the name field and close button still take presses.
+                SendChildToBack(bar);
             }
 
             // The panel starts hidden. Show sets the workshop and makes it visible.

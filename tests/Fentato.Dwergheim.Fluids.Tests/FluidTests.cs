@@ -11,7 +11,8 @@ namespace Fentato.Dwergheim.Fluids.Tests
     {
         /// <summary>
         /// A channel along x at y = 1, walled on every side, whose ground falls from z 4 at the
-        /// east end to z 0 at the west end.
+        /// east end to z 0 at the west end. Its flags come from the land as the world reads them:
+        /// solid granite, a granite floor on top of it and open air above.
         /// </summary>
         private class Slope : TerrainFlagging
         {
@@ -20,8 +21,11 @@ namespace Fentato.Dwergheim.Fluids.Tests
 
             public TerrainFlags TerrainFlagsAt(Location location)
             {
-                var isWall = location.Y != 1;
-                return isWall || location.Z <= groundHeights[location.X] ? TerrainFlags.IsUnderlying : TerrainFlags.IsFluid;
+                var ground = location.Y != 1 ? Size.Depth : groundHeights[location.X];
+                var land = location.Z <= ground ? LandConstants.Combine(LandConstants.Solid, ThingId.Granite)
+                    : location.Z == ground + 1 ? LandConstants.Combine(0, ThingId.Granite)
+                    : (byte)0;
+                return LandTerrain.Templates[(int)LandConstants.IdFromLand(land)].Flags;
             }
         }
 

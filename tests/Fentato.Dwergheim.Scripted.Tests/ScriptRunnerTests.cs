@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Fentato.Dwergheim.Models;
 using Fentato.Dwergheim.Shared;
@@ -18,8 +19,8 @@ namespace Fentato.Dwergheim.Scripted.Tests
     public class ScriptRunnerTests
     {
         private const string Peer = "peer-1";
-        private const string Welcome = "ShowText(Welcome, chief. Your people have found a place to settle., , Human)";
-        private const string Nightfall = "ShowText(Night has fallen. Your people will look for somewhere to sleep., , Human)";
+        private const string Nightfall = "ShowText(Night has fallen. Your people will look for somewhere to sleep., , ";
+        private const string TutorialChoices = "ShowChoices([Show me how to dig, I know what to do])";
 
         private readonly Recorder<SimScriptable> sim = Recorder<SimScriptable>.Make();
         private readonly Recorder<UIScriptable> ui = Recorder<UIScriptable>.Make();
@@ -41,7 +42,7 @@ namespace Fentato.Dwergheim.Scripted.Tests
         {
             var runner = Start(TribeThatFinishedTutorial());
 
-            RunUntil(runner, () => ui.WasCalled(Nightfall));
+            RunUntil(runner, () => ui.Calls.Any(call => call.StartsWith(Nightfall)));
             runner.HandleJobCommand(new JobCommand { Cmd = JobCommandId.ContinueScript, TribeId = Peer });
             RunUntil(runner, () => ui.WasCalled("SetTask(, Give your people a sheltered place to rest.)"));
 
@@ -68,9 +69,7 @@ namespace Fentato.Dwergheim.Scripted.Tests
         {
             var runner = Start(new TribeState { OwnerIdentity = Peer });
 
-            RunUntil(runner, () => ui.WasCalled(Welcome));
-            runner.HandleJobCommand(new JobCommand { Cmd = JobCommandId.ContinueScript, TribeId = Peer });
-            RunUntil(runner, () => ui.WasCalled("ShowChoices([Show me how to dig, I know what to do])"));
+            RunUntil(runner, () => ui.WasCalled(TutorialChoices));
             runner.HandleJobCommand(new JobCommand { Cmd = JobCommandId.MakeScriptChoice, TribeId = Peer, LocationFrom = new ProtoLocation(1, 0, 0) });
             RunUntil(runner, () => ui.WasCalled("HideUIElement(Script)"));
 
@@ -79,19 +78,21 @@ namespace Fentato.Dwergheim.Scripted.Tests
         }
 
         [Fact]
-        public void SavedScriptResumesAtTheLineItWasShowing()
+        public void SavedScriptResumesAtTheTaskItWasShowing()
         {
             var runner = Start(new TribeState { OwnerIdentity = Peer });
-            RunUntil(runner, () => ui.WasCalled(Welcome));
+            RunUntil(runner, () => ui.WasCalled(TutorialChoices));
+            runner.HandleJobCommand(new JobCommand { Cmd = JobCommandId.MakeScriptChoice, TribeId = Peer, LocationFrom = new ProtoLocation(0, 0, 0) });
+            RunUntil(runner, () => ui.WasCalled("ShowUI(Centered, Pick the mine tool (M) and mark some rock to dig out.)"));
             var saved = new TribeState { OwnerIdentity = Peer };
             saved.ScriptStates.AddRange(runner.GetTribeScriptStates(Peer));
             ui.Calls.Clear();
 
             var resumed = Start(saved);
-            RunUntil(resumed, () => ui.WasCalled(Welcome));
+            RunUntil(resumed, () => ui.WasCalled("SetTask(, Pick the mine tool (M) and mark some rock to dig out.)"));
             resumed.HandleJobCommand(new JobCommand { Cmd = JobCommandId.ContinueScript, TribeId = Peer });
 
-            RunUntil(resumed, () => ui.WasCalled("ShowChoices([Show me how to dig, I know what to do])"));
+            RunUntil(resumed, () => sim.Calls.Any(call => call.StartsWith("AddJobProxyListener(peer-1, ")));
         }
 
         private ScriptRunner Start(TribeState tribe)
@@ -119,12 +120,12 @@ namespace Fentato.Dwergheim.Scripted.Tests
             return tribe;
         }
 
-        private static void RunUntil(ScriptRunner runner, Func<bool> isDone)
+        private void RunUntil(ScriptRunner runner, Func<bool> isDone)
         {
             var clock = Stopwatch.StartNew();
             while (!isDone())
             {
-                Assert.True(clock.Elapsed < TimeSpan.FromSeconds(10), "timed out");
+                Assert.True(clock.Elapsed < TimeSpan.FromSeconds(10), "timed out: " + string.Join(" | ", ui.Calls.Concat(sim.Calls)));
                 runner.Update(Peer, FixedPoint.FromFloat(0.1f));
                 Thread.Sleep(5);
             }

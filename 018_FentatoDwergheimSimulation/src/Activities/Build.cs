@@ -45,7 +45,7 @@ namespace Fentato.Dwergheim.Simulation.Activities
             // One predicate per template provision, paired with its chosen material; Earth accepts
             // an item of any material. Zip stops at the shorter list, so extra materials get no
             // predicate.
-            materialItemsExpected = itemsNeeded.BuiltFrom.Zip(materials,
+            materialItemsExpected = itemsNeeded.BuiltFrom.Zip<Provision, ThingId, System.Func<Item, bool>>(materials,
                 (Provision provision, ThingId material) => { return (Item item) => item.MeetsProvision(provision) && item.Is(ItemFlags.IsMaterialForBuilding) && !item.Is(ItemFlags.CurrentlyRestrictedToTransition) && (material == ThingId.Earth || item.IsMadeOf(material)); }).ToList();
             // Example: a template with 2 provisions given 3 materials keeps the first 2 as
             // materials and the third as the crop.

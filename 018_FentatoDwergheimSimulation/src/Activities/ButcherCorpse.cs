@@ -35,7 +35,7 @@ namespace Fentato.Dwergheim.Simulation.Activities
             this.creatureType = creatureType;
             // Each item predicate is paired with the animal-type predicate at the same index; Zip
             // drops unmatched extras.
-            animalCorpsesExpected = itemsNeeded.Zip(animalTypesNeeded,
+            animalCorpsesExpected = itemsNeeded.Zip<System.Func<Item, bool>, System.Func<Item, bool>, System.Func<Item, bool>>(animalTypesNeeded,
                 (Func<Item, bool> itemNeeded, Func<Item, bool> animalTypeNeeded) =>
                 {
                     return (Item item) => item.Is(ItemFlags.IsMaterialForBuilding) && itemNeeded(item) && animalTypeNeeded(item);

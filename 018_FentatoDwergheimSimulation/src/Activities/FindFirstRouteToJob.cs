@@ -26,7 +26,7 @@ namespace Fentato.Dwergheim.Simulation.Activities
         public override bool DidSucceed => finder != null ? finder.DidSucceed : base.DidSucceed;
         public override bool IsComplete => finder != null ? finder.IsComplete : base.IsComplete;
 
-        public override FailReason FailReason => finder != null && finder.IsComplete && !finder.DidSucceed ? finder.FailReason : base.FailReason;
+        public override Models.Provision FailReason => finder != null && finder.IsComplete && !finder.DidSucceed ? finder.FailReason : base.FailReason;
 
         internal ReadOnlyCollection<Location> Route => finder?.Route;
 
@@ -49,10 +49,10 @@ namespace Fentato.Dwergheim.Simulation.Activities
                 // The location function is called once, when the search starts, not on every
                 // update.
                 if (jobLocationFunc != null) { jobLocation = jobLocationFunc(); }
-                List<Location> destinations = world.FindPositionsForJob(isPerformedFromAdjacent, jobLocation, performer);
+                List<Location> destinations = isPerformedFromAdjacent ? world.FindPositionsForJobAdjacent(jobLocation, performer, false) : new List<Location> { jobLocation };
                 if (destinations == null || destinations.Count == 0)
                 {
-                    Failed(FailReason.NoRoute);
+                    Failed(Models.Provision.NoRoute);
                 }
                 else if (destinations.Count > 1)
                 {

@@ -37,7 +37,7 @@ namespace Fentato.Dwergheim.Simulation.Activities
             if (target == null || !target.IsAlive) { Succeeded(); return; }
             // Fails as soon as the target is no longer a direct neighbour; this activity never
             // follows the target.
-            if (!((Navigating<Location>)world).NeighboursFor(performer.Location).Contains(target.Location)) { Failed(FailReason.Other); return; }
+            if (!((Navigating<Location>)world).NeighboursFor(performer.Location).Contains(target.Location)) { Failed(Provision.Other); return; }
 
             // The target is told it is under attack on every update, even one in which no attack
             // lands.

@@ -76,13 +76,13 @@ namespace Fentato.Dwergheim.Simulation.Jobs
 
         }
 
-        internal Job(string tribeId, string name, string failSentence, int priority, List<Activity> activities, int maxRetries, JobIndicatorId jobIndicator, Func<Agent, Location, bool> meetsRequirementsFunc, Location location, ItemFlags requiredEquipment)
+        internal Job(string tribeId, string name, string failSentence, int priority, List<Activity> activities, int maxRetries, JobIndicatorId jobIndicator, Func<Agent, Location, bool> meetsRequirementsFunc, Location location, ItemFlags requiredEquipment = ItemFlags.None)
             : this(tribeId, name, failSentence, priority,  new List<List<Activity>>{activities}, maxRetries, jobIndicator, meetsRequirementsFunc, location, requiredEquipment)
         {
 
         }
 
-        internal Job(string tribeId, string name, string failSentence, int priority, List<List<Activity>> options, int maxRetries, JobIndicatorId jobIndicator, Func<Agent, Location, bool> meetsRequirementsFunc, Location location, ItemFlags requiredEquipment)
+        internal Job(string tribeId, string name, string failSentence, int priority, List<List<Activity>> options, int maxRetries, JobIndicatorId jobIndicator, Func<Agent, Location, bool> meetsRequirementsFunc, Location location, ItemFlags requiredEquipment = ItemFlags.None)
         {
             TribeId = tribeId;
             Name = name;

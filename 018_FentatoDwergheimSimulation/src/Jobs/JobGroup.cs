@@ -27,7 +27,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs
                     // The first provision holds the building; any after it hold the materials.
                     var building = Provisions.FirstOrDefault()?.Item ?? ThingId.Nothing;
                     if(BuildingTemplate.Templates.TryGetValue(building, out var template))
-                        return (template.Template.TerrainFlags & TerrainFlags.Solid) == TerrainFlags.Solid;
+                        return ((TerrainFlags)template.Template.TerrainFlags & TerrainFlags.Solid) == TerrainFlags.Solid;
                 }
 
 

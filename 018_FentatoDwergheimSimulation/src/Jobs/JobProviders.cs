@@ -418,7 +418,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs {
                     }
                 }
             } else if (tribeColors.ContainsKey(moveProxy.JobGroup.TribeId)) {
-                ulong bitmask = moveProxy.DrawTile;
+                ulong bitmask = (ulong)moveProxy.DrawTile;
                 var color = tribeColors[moveProxy.JobGroup.TribeId];
                 return new ViewModelPart(bitmask, color, ViewModelFlags.None);
             }

@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Fentato.Dwergheim.Simulation.Tools;
-using static Fentato.Dwergheim.Models.ThingId;
 
 namespace Fentato.Dwergheim.Simulation.Jobs
 {

@@ -7,8 +7,8 @@ namespace Fentato.Dwergheim.Simulation.Tools
 {
     internal class MoveToTool : Tool
     {
-        private static readonly MoveToJobFactory moveToAdjacentJobFactory = new MoveToJobFactory(asAdjacent: true);
-        private static readonly MoveToJobFactory moveToJobFactory = new MoveToJobFactory(asAdjacent: false);
+        private static readonly MoveToJobFactory moveToAdjacentJobFactory = new MoveToJobFactory(isPerformedFromAdjacent: true);
+        private static readonly MoveToJobFactory moveToJobFactory = new MoveToJobFactory(isPerformedFromAdjacent: false);
         private static readonly MoveAwayJobFactory moveAwayJobFactory = MoveAwayJobFactory.Instance;
         /// <summary>
         /// Each id the constructor accepts must have an entry here, or the indexer throws

@@ -483,7 +483,7 @@ namespace Fentato.Dwergheim.Simulation.Tribalism
 			GeneratePreferences(2, Itemtypes.Quarters, Itemtypes.Item, preferences);
 			GeneratePreferences(2, Drinks.Water, Drinks.Mead, preferences);
 			GeneratePreferences(2, ThingId.Fruit, ThingId.Fruit, preferences);
-			GeneratePreferences(2, ThingId.Axe, ThingId.Dagger, preferences);
+			GeneratePreferences(2, ThingId.Axe, ThingId.Shears, preferences);
 			return preferences.ToDictionary(pref => pref.Id);
 		}
 	

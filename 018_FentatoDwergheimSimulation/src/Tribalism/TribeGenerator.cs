@@ -83,7 +83,7 @@ class TribeGenerator
                 // tribe.
                 Agent agent = agentGenerator.Generate(id, ownerIdentity,
                     members.Select(a => a.Name).ToList(),
-                    random => Personality.CreateFriendByCommonFacets(random, leader.Personality));
+                    random => Personality.CreateFriendByCommonFacets(random, leader.Personality, 1, 3));
                 members.Add(agent);
                 id++;
             }

@@ -17,11 +17,11 @@ namespace Fentato.Dwergheim.DedicatedServer.Main
         [Option(Description = "A base-64 encoded world file without an extension or a binary world with a .drg extension", LongName = "world", ShortName = "w")]
         public string WorldFilename { get; }
 
-        [Option(Description = "How long to wait, in seconds, with no clients before saving and exiting. If not specified does not save and exit. Saves base-64 encoded to the provided world file. If no world file is specified, saves to a game-loadable file called 'LatestWorld.drg'", 
+        [Option(Description = "How long to wait, in seconds, with no clients before saving and exiting. If not specified does not save and exit. Saves to the provided world file, binary if it ends in .drg, else base-64 encoded. If no world file is specified, saves to a game-loadable file called 'LatestWorld.drg'", 
             LongName = "timeout-with-no-clients", ShortName = "t")]
         public int NoClientTimeout { get; }
 
-        [Option(Description = "File to ouput log to. Outputs to standard output if not specified.",
+        [Option(Description = "File to output log to. Outputs to standard output if not specified.",
             LongName = "log", ShortName = "l")]
         public string LogFile { get; }
 

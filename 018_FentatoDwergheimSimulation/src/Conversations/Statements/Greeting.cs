@@ -66,9 +66,9 @@ namespace Fentato.Dwergheim.Simulation.Conversations.Statements
 
         internal override FixedPoint PlaySound(ActivityInteractable world)
         {
-            if (world.DateTime - Speaker.LastConversationTime <= MinTimeBetweenAudibleGreetings)
+            if (!(world.DateTime - Speaker.LastConversationTime > MinTimeBetweenAudibleGreetings))
             {
-                Log.Debug(Speaker.FirstName + ": (Silent) " + this.GetType().Name.ToString(), SoundLevel.Debug);
+                Log.Debug(Speaker.FirstName + ": (Silent) " + this.GetType().Name.ToString(), 512u);
                 // Zero means no sound was played.
                 return FixedPoint.Zero;
             }

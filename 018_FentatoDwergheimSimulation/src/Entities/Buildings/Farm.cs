@@ -24,7 +24,7 @@ namespace Fentato.Dwergheim.Simulation.Entities.Buildings
             isEnabled = state.Toggle;
             crop = state.Crop;
             // These terrain flags are set on every farm, whatever crop it grows.
-            TerrainFlags = Soil | Grass | Irrigatable | Veg;
+            TerrainFlags = TerrainFlags.Soil | TerrainFlags.Grass | Irrigatable | Veg;
         }
 
         /// <summary>

@@ -101,11 +101,11 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
         // Each locate also rejects items an earlier locate in this job found, so two inputs of the
         // same kind are never met by one item.
         var locate = new LocateItem(
-          itemRequired: (Item item) =>
+          (Item item) =>
             itemRequired.Invoke(item) &&
             !locateItems.Select(previousLocate => previousLocate.ItemLocated).Contains(item),
-          provision: provision,
-          findAdjacentToGoalLocations: at);
+          provision,
+          at);
         locateItems.Add(locate);
 
         activities.Add(locate);
@@ -211,8 +211,8 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
         // Actors and items left on the tile trigger the move-away request before the worker walks
         // in.
         var checkPermanentBlockage = new CheckAnyItemsAt(
-          at: at,
-          activityIfAnyPresent: moveItemsAwayIfNeeded);
+          at,
+          moveItemsAwayIfNeeded);
 
         activities.Add(checkPermanentBlockage);
         activities.Add(routeToBuildSite);

@@ -49,7 +49,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
                 maxRetries: 3,
                 jobIndicator: JobIndicatorId.Tool,
                 (_, __) => true,
-                requiredLocation: at);
+                location: at);
         }
     }
 }

@@ -46,7 +46,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
                 maxRetries: 3,
                 jobIndicator: JobIndicatorId.Arrow,
                 meetsRequirementsFunc,
-                requiredLocation: at,
+                location: at,
                 requiredEquipment: ItemFlags.Container);
         }
     }

@@ -87,7 +87,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
                 maxAgents,
                 jobIndicator: iconId,
                 meetsRequirementsFunc,
-                requiredLocation: at,
+                location: at,
                 requiredEquipment: ItemFlags.Mining);
         }
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Diagnostics;
 using Fentato.Dwergheim.Models;
 using Fentato.Dwergheim.Shared;
 using Fentato.Dwergheim.Simulation.Activities;
@@ -37,12 +36,12 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
             var routeToMineFromToComplete = new FindFirstRouteToJobAdjacent(() => at, navigationBlocking);
             var moveToMineFromToComplete = new TraverseRoute(() => at, () => routeToMineFromToComplete.Route);
 
-            var mineEarth = new MineEarth(location: at, toolId: jobGroup.ToolId);
-            var carryToolForExactLocation = new CheckPockets(hasProvision: item => item.CanMineEarth, subsequentActivity: mineEarth);
-            var askActorsToMoveAway = new AskActorsToMoveAway(location: at);
+            var mineEarth = new MineEarth(at, jobGroup.ToolId, ThingId.Null);
+            var carryToolForExactLocation = new CheckPockets(item => item.CanMineEarth, mineEarth);
+            var askActorsToMoveAway = new AskActorsToMoveAway(at, 1);
             // If items lie on the site, bystanders are asked to move off before the worker steps
             // onto it.
-            var checkItemsAtExactLocation = new CheckAnyItemsAt(location: at, askActorsToMoveAway);
+            var checkItemsAtExactLocation = new CheckAnyItemsAt(at, askActorsToMoveAway);
             
             // Order: reach an adjacent spot, check the site, step onto it, haul earth and rock
             // away, step back beside it, clear bystanders, then mine.

@@ -51,7 +51,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
                 
             // Preference falls from a dry covered unoccupied spot, to any dry spot, to anywhere at
             // all, so the last entry always has a candidate.
-            IList<GoalProvidingActivity> locates = new List<GoalProvidingActivity>
+            List<GoalProvidingActivity> locates = new List<GoalProvidingActivity>
             {
                locateDryInsideUnoccupied,
                locateDry,

@@ -31,22 +31,22 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
             // Returns a fresh predicate each call, all matching the same crop provision.
             Func<Item, bool> MeetsCropProvision() => item => item.MeetsProvision(cropProvision);
 
-            var locateSeeds = new LocateItem(hasProvision: MeetsCropProvision(), cropProvision, preferredLocation: at);
+            var locateSeeds = new LocateItem(MeetsCropProvision(), cropProvision, at);
             var routeToSeeds = new FindRoute(() => locateSeeds.GoalLocation);
             var goToSeeds = new TraverseRoute(() => locateSeeds.GoalLocation, () => routeToSeeds.Route);
-            var pickUpSeeds = new PickupItem(hasProvision: MeetsCropProvision());
+            var pickUpSeeds = new PickupItem(MeetsCropProvision());
             
             var routeToFarm = new FindRoute(() => at);
             
             // Seeds already in pocket let the job jump to routing to the farm, skipping the fetch
             // steps.
-            var checkSeedPocket = new CheckPockets(hasProvision: MeetsCropProvision(), subsequentActivity: routeToFarm);
+            var checkSeedPocket = new CheckPockets(MeetsCropProvision(), routeToFarm);
             
             var goToFarm = new TraverseRoute(() => at, () => routeToFarm.Route);
             
-            var sowSeeds = new SowSeeds(location: at, seedType: cropProvision.Material);
+            var sowSeeds = new SowSeeds(at, cropProvision.Material);
             
-            var checkFarmToolPocket = new CheckPockets(hasProvision: item => item.Can(ItemFlags.Agricultural), subsequentActivity: sowSeeds);
+            var checkFarmToolPocket = new CheckPockets(item => item.Can(ItemFlags.Agricultural), sowSeeds);
             
             // The pocket check runs first so its jump can bypass locating and picking up seeds.
             activities.Add(checkSeedPocket);

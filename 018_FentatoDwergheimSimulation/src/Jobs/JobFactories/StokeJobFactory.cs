@@ -30,7 +30,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
             // workshop template lists; the locate, pickup and stoke steps all use this same test.
             bool itemRequired(Entities.Items.Item item) => item.Is(ItemFlags.Ash) && item.IsMadeOfAny(fuel);
 
-            var locate = new LocateItem(itemRequired, new Provision(ItemFlags.Ash, fuel), at);
+            var locate = new LocateItem(itemRequired, new Provision(ItemFlags.Ash) { MaterialFlags = fuel }, at);
             // Routes and goals are passed as lambdas so each step reads the location found by the
             // earlier step when it runs, not when the job is built.
             var routeToItem = new FindRoute(() => locate.GoalLocation);

@@ -72,7 +72,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs.Volumes
             List<LocatedJobProxy> fallingLocations = null;
             // Only blocking buildings need priority reordering, and that includes the walls added
             // below them.
-            if ((BuildingTemplate.Templates[item].Template.TerrainFlags & TerrainFlags.Blocking) == TerrainFlags.Blocking)
+            if (((TerrainFlags)BuildingTemplate.Templates[item].Template.TerrainFlags & TerrainFlags.Blocking) == TerrainFlags.Blocking)
             {
                 fallingLocations = new List<LocatedJobProxy>(result);
             }

@@ -34,13 +34,15 @@ namespace Fentato.Dwergheim.Simulation.Jobs.Volumes
                 var possibleDestinations = new List<Location>();
                 Spiral.LoopClockwiseFromCentre(9, 9, (column, row) =>
                 {
-                    Location location = new Location(column, row);
-                    if (Tool.Rules(location))
+                    // The 9 by 9 square is centred on From; the spiral stops once every unit
+                    // has a spot.
+                    Location location = new Location(From.X + column - 4, From.Y + row - 4, From.Z);
+                    if (tool.CanBeUsed(location, ThingId.None, world))
                     {
                         possibleDestinations.Add(location);
                     }
 
-                    return true;
+                    return possibleDestinations.Count >= jobGroup.Provisions.Count;
                 });
 
                 var agentsMoving = jobGroup.Provisions.Select(provision => provision.Item).ToList();

@@ -23,12 +23,12 @@ namespace Fentato.Dwergheim.Simulation.Jobs.Volumes
         internal StairsVolume(JobGroup jobGroup, Location from)
             : base(jobGroup, from)
         {
-            mineGroups[Down] = jobGroup.CreateWithToolAndBuilding(UserToolId.Mine, Things.Stairs_Down);
-            mineGroups[Up] = jobGroup.CreateWithToolAndBuilding(UserToolId.Mine, Things.Stairs_Up);
-            mineGroups[UpDown] = jobGroup.CreateWithToolAndBuilding(UserToolId.Mine, Things.Stairs_UpDown);
-            buildGroups[Down] = jobGroup.CreateWithToolAndBuilding(UserToolId.Construct, Things.Stairs_Down);
-            buildGroups[Up] = jobGroup.CreateWithToolAndBuilding(UserToolId.Construct, Things.Stairs_Up);
-            buildGroups[UpDown] = jobGroup.CreateWithToolAndBuilding(UserToolId.Construct, Things.Stairs_UpDown);
+            mineGroups[Down] = jobGroup.CreateWithToolAndBuilding(UserToolId.Mine, ThingId.StairsDown);
+            mineGroups[Up] = jobGroup.CreateWithToolAndBuilding(UserToolId.Mine, ThingId.StairsUp);
+            mineGroups[UpDown] = jobGroup.CreateWithToolAndBuilding(UserToolId.Mine, ThingId.StairsUpDown);
+            buildGroups[Down] = jobGroup.CreateWithToolAndBuilding(UserToolId.Construct, ThingId.StairsDown);
+            buildGroups[Up] = jobGroup.CreateWithToolAndBuilding(UserToolId.Construct, ThingId.StairsUp);
+            buildGroups[UpDown] = jobGroup.CreateWithToolAndBuilding(UserToolId.Construct, ThingId.StairsUpDown);
         }
 
         internal override JobProxyCreationResult CreateJobProxies(ToolInteractable world)
@@ -162,12 +162,12 @@ namespace Fentato.Dwergheim.Simulation.Jobs.Volumes
         {
             // Existing terrain counts only when StairsUp is set and FloorForIndex4 is clear; a
             // pending proxy counts when its first provision is an up or up-down stair.
-            return (flags & (TerrainFlags.StairsUp | TerrainFlags.FloorForIndex4)) == TerrainFlags.StairsUp || jobProxy != null && jobProxy.JobGroup.Provisions.FirstOrDefault()?.Item == Things.Stairs_Up || jobProxy != null && jobProxy.JobGroup.Provisions.FirstOrDefault()?.Item == Things.Stairs_UpDown;
+            return (flags & (TerrainFlags.StairsUp | TerrainFlags.FloorForIndex4)) == TerrainFlags.StairsUp || jobProxy != null && jobProxy.JobGroup.Provisions.FirstOrDefault()?.Item == ThingId.StairsUp || jobProxy != null && jobProxy.JobGroup.Provisions.FirstOrDefault()?.Item == ThingId.StairsUpDown;
         }
 
         private bool StairsComingDown(TerrainFlags flags, JobProxy jobProxy)
         {
-            return (flags & (TerrainFlags.StairsDown | TerrainFlags.FloorForIndex4)) == TerrainFlags.StairsDown || jobProxy != null && jobProxy.JobGroup.Provisions.FirstOrDefault()?.Item == Things.Stairs_Down || jobProxy != null && jobProxy.JobGroup.Provisions.FirstOrDefault()?.Item == Things.Stairs_UpDown;
+            return (flags & (TerrainFlags.StairsDown | TerrainFlags.FloorForIndex4)) == TerrainFlags.StairsDown || jobProxy != null && jobProxy.JobGroup.Provisions.FirstOrDefault()?.Item == ThingId.StairsDown || jobProxy != null && jobProxy.JobGroup.Provisions.FirstOrDefault()?.Item == ThingId.StairsUpDown;
         }
 
         private JobProxy CreateProxy(JobGroup group, Location at, ToolInteractable world)

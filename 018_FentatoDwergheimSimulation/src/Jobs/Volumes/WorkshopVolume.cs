@@ -26,7 +26,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs.Volumes
             // indexes are assumed to exist.
             ThingId workshop = jobGroup.Provisions[0].Item;
             List<Provision> intermediateProvisions = new List<Provision> {
-                Provision.ForItem(Things.Container_Shoptions), jobGroup.Provisions[1]
+                Provision.ForItem(ThingId.Floor), jobGroup.Provisions[1]
             };
 
             template = WorkshopTemplate.Templates[workshop];
@@ -109,10 +109,10 @@ namespace Fentato.Dwergheim.Simulation.Jobs.Volumes
 
                             // A matching floor already stands here; it only still needs its part,
                             // or nothing if this slot is plain floor.
-                            if (buildingObject != null && buildingObject.Id == Things.Container_Shoptions
+                            if (buildingObject != null && buildingObject.Id == ThingId.Floor
                                 && (bGroup.Provisions[1].Material == ThingId.None || bGroup.Provisions[1].Material == buildingObject.BaseMaterial))
                             {
-                                if (building == Things.Container_Shoptions)
+                                if (building == ThingId.Floor)
                                 {
                                     continue;
                                 }
@@ -123,7 +123,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs.Volumes
                             {
                                 continue;
                             }
-                            else if (buildingObject != null && buildingObject.Id != Things.Container_Shoptions)
+                            else if (buildingObject != null && buildingObject.Id != ThingId.Floor)
                             {
                                 return new JobProxyCreationResult();
                             }
@@ -131,7 +131,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs.Volumes
                             {
                                 jobProxy = floorTool.CreateJobProxy(buildFloorGroup, location, JobPriority, world);
 
-                                if (building != Things.Container_Shoptions)
+                                if (building != ThingId.Floor)
                                 {
                                     // Once the floor is done, the chained group builds this cell's
                                     // part on it.

@@ -90,6 +90,22 @@ namespace Fentato.Dwergheim.Simulation.Transactions.BuildingTransactions
 			Changes = new List<Building>();
 			NavigationChanges = new HashSet<Location>();
 		}
+
+		/// <summary>
+		/// Toggles the building of the given type at the location, e.g. locks a door; fails when
+		/// another building stands there or the building refuses.
+		/// </summary>
+		public bool Do(BuildingContaining buildings, AgentInteractable world)
+		{
+			Building building = buildings.BuildingAt(location);
+			if (building == null || building.Id != buildingType || !building.Toggle(toggle, world, uiHandler, controller, isLocal))
+			{
+				return false;
+			}
+			Changes.Add(building);
+			NavigationChanges.Add(location);
+			return true;
+		}
 	}
 
 	class RemoveBuilding : BuildingTransacting

@@ -20,8 +20,8 @@ class FallItemOneSpace : ItemTransacting
         Location from = item.Location;
         Location below = from.Below();
 
-        // Bit 256 is ignored and all other flags must equal exactly 1 for the item to fall.
-        if ((worldInteracting.TerrainFlagsAt(from) & ~256L) == 1L &&
+        // As in Item.UpdatePhysics, hue bits are ignored and the rest must read as bare floor.
+        if ((worldInteracting.TerrainFlagsAt(from) & ~TerrainFlags.Hue) == TerrainFlags.Floor &&
             items.RemoveItemAt(item, from))
         {
             // Removed first so the item is never in two places; adding only happens after a

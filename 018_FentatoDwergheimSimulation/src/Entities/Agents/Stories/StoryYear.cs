@@ -63,12 +63,12 @@ internal class StoryYear
         }
 
         return new StoryDisplay(
-            now: now.Date,
+            today: now.Date,
             displayDate,
             startDate,
-            foundingEvent: mostSignificantDisplayed.DisplayModel().Description,
-            significantEvent: mostSignificant.DisplayModel().Description,
-            dominantEvent: mostSignificantEvent.DisplayModel().Description,
+            daySummary: mostSignificantDisplayed.DisplayModel().Description,
+            seasonSummary: mostSignificant.DisplayModel().Description,
+            yearSummary: mostSignificantEvent.DisplayModel().Description,
             sections: sections);
     }
 
