@@ -58,6 +58,8 @@ namespace Fentato.Dwergheim.Models
         public static string NameOf(this ThingId id) =>
             Names.TryGetValue(id, out var name) || MemberNames.TryGetValue(id, out name) ? name : ((int)id).ToString();
 
+        public static string NameOf(ItemFlags flag) => Humanise(flag.ToString());
+
         public static string PluralOf(ThingId id)
         {
             var name = NameOf(id);

@@ -12,6 +12,13 @@ namespace Fentato.Dwergheim.UI
     private const int LastDwarfSprite = 4200;
 
     /// <summary>
+    /// The first provision of a stockpile's item toggle: the simulation lets the listed items in
+    /// when it reads the container id, and keeps them out on any other.
+    /// </summary>
+    public const ThingId BannedItemId = ThingId.CONTAINER;
+    public const ThingId UnbannedItemId = ThingId.Nothing;
+
+    /// <summary>
     /// Several ids share one icon on purpose, such as Rock, Dirt and Furrow, or the matching skill
     /// and responsibility ids.
     /// </summary>
