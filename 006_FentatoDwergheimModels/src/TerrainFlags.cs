@@ -113,7 +113,11 @@ namespace Fentato.Dwergheim.Models
 		MovementProhibited   = ConstructObstruction,
 		Dirt                 = Earth,
 		Ramps                = Ramp,
-		Floored              = Occupiable | GroundTraversable,
+		/// <summary>
+		/// An empty cell of air reads as Floored: the world scans down a column past such cells to
+		/// find the ground, and takes the space above the top of the world as Floored.
+		/// </summary>
+		Floored              = None,
 		AndCan               = Occupiable | GroundTraversable,
 		Stairs               = TraversableUp | TraversableDown,
 		NavigableNeighbouringMask = TraversableUp | TraversableDown | GroundTraversable,

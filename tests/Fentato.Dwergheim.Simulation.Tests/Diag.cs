@@ -105,7 +105,7 @@ namespace Fentato.Dwergheim.Simulation.Tests
         public void Map()
         {
             var (sim, world) = Make(4);
-            foreach (int z in new[] { 97, 98, 99 })
+            foreach (int z in new[] { 54, 55, 56 })
             {
                 output.WriteLine($"z={z}");
                 for (int y = 0; y < 48; y++)
@@ -122,6 +122,45 @@ namespace Fentato.Dwergheim.Simulation.Tests
                     }
                     output.WriteLine(line.ToString());
                 }
+            }
+            for (int y = 0; y < 48; y++)
+            {
+                var line = new System.Text.StringBuilder();
+                for (int x = 0; x < 48; x++)
+                {
+                    int top = -1;
+                    for (int z = 99; z >= 0; z--) if ((sim.TerrainFlagsAt(new Location(x, y, z)) & TerrainFlags.Solid) != 0) { top = z; break; }
+                    line.Append(top.ToString().PadLeft(3));
+                }
+                output.WriteLine(line.ToString());
+            }
+            var segSizes = new Dictionary<int,int>();
+            for (int y = 0; y < 48; y++) for (int x = 0; x < 48; x++) for (int z = 0; z < 100; z++) { var l = new Location(x,y,z); if (world.NeighboursFor(l).Count > 0) { var id = world.RegionContaining(l).Segment.Id; segSizes[id] = segSizes.GetValueOrDefault(id) + 1; } }
+            output.WriteLine("segments: " + string.Join(" ", segSizes.OrderByDescending(k => k.Value).Take(15).Select(k => $"{k.Key}:{k.Value}")));
+            for (int y = 0; y < 48; y++)
+            {
+                var line = new System.Text.StringBuilder();
+                for (int x = 0; x < 48; x++)
+                {
+                    int top = -1; for (int z = 99; z >= 0; z--) if ((sim.TerrainFlagsAt(new Location(x, y, z)) & TerrainFlags.Solid) != 0) { top = z; break; }
+                    var fl = new Location(x, y, top + 1);
+                    char c = sim.WaterLevelAt(fl) > 0 ? '~' : world.NeighboursFor(fl).Count == 0 ? 'x' : (char)('A' + (world.RegionContaining(fl).Segment.Id % 26));
+                    line.Append(c);
+                }
+                output.WriteLine(line.ToString());
+            }
+            var hm = (byte[])typeof(World).GetField("heightMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(world);
+            var acc = typeof(World).GetMethod("IsAcceptableSpawnLocation", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (var (cx, cy) in new[] { (24, 24), (23, 24), (25, 24), (24, 23), (20,20) })
+            {
+                int top = -1; for (int z = 99; z >= 0; z--) if ((sim.TerrainFlagsAt(new Location(cx, cy, z)) & TerrainFlags.Solid) != 0) { top = z; break; }
+                var fl = new Location(cx, cy, top + 1);
+                output.WriteLine($"{cx},{cy} top {top} hm {hm[cx + cy * 48]} flags {sim.TerrainFlagsAt(fl)} acc {acc.Invoke(world, new object[] { fl })} water {sim.WaterLevelAt(fl)} seg {world.RegionContaining(fl).Segment.Id}");
+            }
+            foreach (var (cx, cy) in new (int, int)[0])
+            {
+                output.WriteLine($"col {cx},{cy}");
+                for (int z = 58; z >= 50; z--) { var l = new Location(cx, cy, z); output.WriteLine($"  z{z} land {world.LandAt(l)} bld {world.BuildingAt(l)?.Id} flags {sim.TerrainFlagsAt(l)} n={world.NeighboursFor(l).Count}"); }
             }
             var l0 = world.Agents.All.First().Location;
             output.WriteLine($"{l0}: {sim.TerrainFlagsAt(l0)} | below {sim.TerrainFlagsAt(l0.Below())} | east {sim.TerrainFlagsAt(new Location(l0.X+1,l0.Y,l0.Z))} | west {sim.TerrainFlagsAt(new Location(l0.X-1,l0.Y,l0.Z))}");
