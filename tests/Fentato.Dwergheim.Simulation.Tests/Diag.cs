@@ -42,7 +42,7 @@ namespace Fentato.Dwergheim.Simulation.Tests
         public void Mine()
         {
             var (sim, world) = Make(4);
-            Fentato.Log.Logger = new OutLog(output); Fentato.Log.Categories = uint.MaxValue;
+            Fentato.Log.Logger = new OutLog(output); Fentato.Log.Categories = 2;
             var agent = world.Agents.All.First();
             var start = agent.Location;
             Location target = Location.Zero;
