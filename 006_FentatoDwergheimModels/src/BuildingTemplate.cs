@@ -33,7 +33,7 @@ namespace Fentato.Dwergheim.Models
 
         private static Dictionary<ThingId, BuildingTemplate> CreateTemplates()
         {
-            var anyBuildingMaterial = new[] { new Provision(MaterialFlags.Stone | MaterialFlags.Wood | MaterialFlags.Soil) };
+            var anyBuildingMaterial = new[] { new Provision(MaterialFlags.Stone | MaterialFlags.Wood | MaterialFlags.Soil) { Material = ThingId.Anything } };
             var nothing = new Provision[0];
             var templates = new Dictionary<ThingId, BuildingTemplate>();
             foreach (ThingId id in Enum.GetValues(typeof(ThingId)))

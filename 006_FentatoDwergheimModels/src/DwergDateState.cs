@@ -13,8 +13,9 @@ namespace Fentato.Dwergheim.Models
         public int Year { get; set; }
 
         /// <summary>
-        /// The first day of the first season of year zero; a new instance each time.
+        /// The first day (days count from 1) of the first season of year zero; a new instance each
+        /// time.
         /// </summary>
-        public static DwergDateState Zero => new DwergDateState();
+        public static DwergDateState Zero => new DwergDateState { Day = 1 };
     }
 }

@@ -115,7 +115,7 @@ namespace Fentato.Dwergheim.Models
 		Carried                     = IsBeingCarriedToStockpile,
 		Built                       = PartOfBuilding,
 		IsOwnedByAnActor            = ReservedForJob,
-		IsUnderAnActorControl       = ReservedForJob,
+		IsUnderAnActorControl       = BuildingTool,
 		CurrentlyRestrictedToTransition= ReservedForJob,
 		IsDesignated                = ReservedForJob,
 		Forbidden                   = ReservedForJob,

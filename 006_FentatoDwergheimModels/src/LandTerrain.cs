@@ -26,7 +26,7 @@ namespace Fentato.Dwergheim.Models
         {
             var ids = Enum.GetValues(typeof(TerrainId)).Cast<TerrainId>().ToList();
             var templates = new LandTerrain[ids.Max(id => (int)id) + 1];
-            var floor = TerrainFlags.GroundTraversable | TerrainFlags.Occupiable | TerrainFlags.Ground;
+            var floor = TerrainFlags.GroundTraversable | TerrainFlags.Occupiable;
             var solid = TerrainFlags.Solid | TerrainFlags.IsWaterBlocking | TerrainFlags.Ground | TerrainFlags.Elevatable | TerrainFlags.Mountain;
             templates[(int)TerrainId.Floor] = new LandTerrain(floor);
             templates[(int)TerrainId.Solid] = new LandTerrain(solid | TerrainFlags.Rock);

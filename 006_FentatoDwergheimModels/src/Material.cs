@@ -78,7 +78,8 @@ namespace Fentato.Dwergheim.Models
             Id = id;
             Color = color;
             Flags = flags;
-            Density = FixedPoint.FromInt(density);
+            // The table lists densities in fortieths, so iron (160) weighs 4 and an iron pick 3.
+            Density = FixedPoint.FromInt(density) / FixedPoint.FromInt(40);
             Strength = FixedPoint.FromInt(strength);
             Textures = textures;
             this.mineDuration = FixedPoint.FromInt(mineDuration);

@@ -57,7 +57,10 @@ namespace Fentato.Dwergheim.Models
 		Rock                 = 1ul << 44,
 		SoftEarth            = 1ul << 45,
 		Structure            = 1ul << 46,
-		Support              = 1ul << 47,
+		/// <summary>
+		/// Ground to stand on: a plain floor cell reads exactly Air | Support.
+		/// </summary>
+		Support              = GroundTraversable,
 		Top                  = 1ul << 48,
 		TouchingSky          = 1ul << 49,
 		Tunnel               = 1ul << 50,

@@ -1037,7 +1037,7 @@ public enum ThingId
     MATERIAL_PINE = Pine,
     Soil = Loam,
     Dirt = Loam,
-    Earth = Loam,
+    Earth = Anything,
     SoilBlock = Loam,
     RichSoilBlock = Loam,
     MATERIAL_SOIL = Loam,

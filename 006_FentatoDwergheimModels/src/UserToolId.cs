@@ -78,7 +78,7 @@ public enum UserToolId {
 	Pickaxe = Mine,
 	HarvestWood = ChopTrees,
 	ChopWood = ChopTrees,
-	Cut = ChopTrees,
+	Cut = Sow,
 	PlantTree = ChopTrees,
 	PreciseChop = ChopTrees,
 	BuildWall = Build,

@@ -28,6 +28,7 @@ namespace Fentato.Dwergheim.UI
       { UserToolId.BuildChuteUp, "IconToolMine" },
       { UserToolId.BuildStockpile, "IconToolStockpile" },
       { UserToolId.DesignateFarmPlot, "IconToolFarm" },
+      { UserToolId.FarmRemove, "IconToolMine" },
       { UserToolId.MoveAgent, "IconToolMoveTo" },
       { UserToolId.Hunt, "IconToolMelee" },
       { UserToolId.Lock, "IconToolLock"},

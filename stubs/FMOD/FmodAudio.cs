@@ -23,7 +23,11 @@ namespace Fentato.Audio.Fmod
 
         public static FmodAudio CreateInstance() => new FmodAudio();
 
-        public void LoadSoundBank(string name) => banks.Add(name);
+        public void LoadSoundBank(string name)
+        {
+            banks.Add(name);
+            Log.Debug("FMOD: bank " + name + " loaded");
+        }
 
         public void UnloadSoundBank(string name) => banks.Remove(name);
 
@@ -91,6 +95,7 @@ namespace Fentato.Audio.Fmod
         private nint Start(string name, bool isLooped)
         {
             lastHandle++;
+            Log.Debug("FMOD: event " + name + (isLooped ? " looped, handle " : ", handle ") + lastHandle);
             instances[lastHandle] = new Instance { Name = name, IsLooped = isLooped, Volume = 1f };
             return lastHandle;
         }

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using Fentato.MonoGameUI;
 
@@ -6,7 +7,7 @@ namespace Fentato.Dwergheim.Platform
 {
     /// <summary>
     /// Hands a link to the system's opener: the shell on Windows, open on macOS, xdg-open
-    /// elsewhere.
+    /// elsewhere. Where there is no opener the link is logged, and the game goes on.
     /// </summary>
     public class BrowserOpener : BrowserOpening
     {
@@ -14,7 +15,14 @@ namespace Fentato.Dwergheim.Platform
         {
             var startInfo = OperatingSystem.IsWindows() ? new ProcessStartInfo(uri.AbsoluteUri) { UseShellExecute = true }
                 : new ProcessStartInfo(OperatingSystem.IsMacOS() ? "open" : "xdg-open", uri.AbsoluteUri);
-            using var process = Process.Start(startInfo);
+            try
+            {
+                using var process = Process.Start(startInfo);
+            }
+            catch (Win32Exception e)
+            {
+                Log.Trace("Unable to open " + uri.AbsoluteUri + ": " + e.Message);
+            }
         }
     }
 }

@@ -46,7 +46,7 @@ namespace Fentato.Dwergheim.Simulation.Activities
             // an item of any material. Zip stops at the shorter list, so extra materials get no
             // predicate.
             materialItemsExpected = itemsNeeded.BuiltFrom.Zip<Provision, ThingId, System.Func<Item, bool>>(materials,
-                (Provision provision, ThingId material) => { return (Item item) => item.MeetsProvision(provision) && item.Is(ItemFlags.IsMaterialForBuilding) && !item.Is(ItemFlags.CurrentlyRestrictedToTransition) && (material == ThingId.Earth || item.IsMadeOf(material)); }).ToList();
+                (Provision provision, ThingId material) => { return item => item.MeetsProvision(provision) && item.Is(ItemFlags.IsMaterialForBuilding) && !item.Is(ItemFlags.CurrentlyRestrictedToTransition) && (material == ThingId.Earth || item.IsMadeOf(material)); }).ToList();
             // Example: a template with 2 provisions given 3 materials keeps the first 2 as
             // materials and the third as the crop.
             if (materials.Count > itemsNeeded.BuiltFrom.Length)

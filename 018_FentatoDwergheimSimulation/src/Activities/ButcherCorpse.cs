@@ -38,7 +38,7 @@ namespace Fentato.Dwergheim.Simulation.Activities
             animalCorpsesExpected = itemsNeeded.Zip<System.Func<Item, bool>, System.Func<Item, bool>, System.Func<Item, bool>>(animalTypesNeeded,
                 (Func<Item, bool> itemNeeded, Func<Item, bool> animalTypeNeeded) =>
                 {
-                    return (Item item) => item.Is(ItemFlags.IsMaterialForBuilding) && itemNeeded(item) && animalTypeNeeded(item);
+                    return item => item.Is(ItemFlags.IsMaterialForBuilding) && itemNeeded(item) && animalTypeNeeded(item);
                 }).ToList();
             this.workLocation = workLocation;
             this.outputLocation = outputLocation;

@@ -51,14 +51,14 @@ namespace Fentato.Dwergheim.Simulation.Conversations
             var recipientConversation = ConversationInvolving(recipient);
             if (recipientConversation != null)
             {
-                JoinOrStartNew(recipient, initiator, conversation, recipientConversation, world.DateTime);
+                JoinOrStartNew(recipient, initiator, conversation, recipientConversation, world);
                 return;
             }
 
             var initiatorConversation = ConversationInvolving(initiator);
             if (initiatorConversation != null)
             {
-                JoinOrStartNew(initiator, recipient, conversation, initiatorConversation, world.DateTime);
+                JoinOrStartNew(initiator, recipient, conversation, initiatorConversation, world);
                 return;
             }
 
@@ -102,19 +102,19 @@ namespace Fentato.Dwergheim.Simulation.Conversations
             return null;
         }
 
-        private void JoinOrStartNew(Entities.Agents.Agent inConversation, Entities.Agents.Agent other, Conversation newConversation, Conversation existing, DwergDateTime dateTime)
+        private void JoinOrStartNew(Entities.Agents.Agent inConversation, Entities.Agents.Agent other, Conversation newConversation, Conversation existing, ActivityInteractable world)
         {
             // When the existing conversation is full, the agent in it leaves and the new one is
             // added. The other agent doesn't join the full conversation.
             if (existing.ParicipantCount >= MaxParticipants)
             {
                 // They can't join that one, make their own.
-                existing.RemoveParticipantImmediately(inConversation, dateTime);
+                existing.RemoveParticipantImmediately(inConversation, world.DateTime);
                 this.conversations.Add(newConversation);
             }
             else
             {
-                existing.AddParticipant(other);
+                existing.AddParticipant(other, newConversation, world);
             }
         }
 

@@ -68,6 +68,8 @@ namespace Fentato.Dwergheim.DedicatedServer.Main
             var server = new Dedicated(factory, WorldFilename, NoClientTimeout);
 
             server.Initialise();
+            // Ctrl+C only cancels the token: the process stays up until Run has saved the world.
+            console.CancelKeyPress += (sender, e) => e.Cancel = true;
             // Blocks until the server stops; the exit code is produced only afterwards.
             server.Run(token);
 

@@ -6,6 +6,7 @@ using Fentato.MonoGameUI.Layouts;
 using Microsoft.Xna.Framework;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using TexturePackerLoader;
 
 namespace Fentato.Dwergheim.UI.Screens.Options
@@ -61,7 +62,8 @@ namespace Fentato.Dwergheim.UI.Screens.Options
         private void UpdateKeyCommandList()
         {
             var elements = new List<Layout>();
-            foreach (KeyboardCommand command in Enum.GetValues(typeof(KeyboardCommand)))
+            // The enum gives each command under its other names too, so each value is taken once.
+            foreach (KeyboardCommand command in Enum.GetValues<KeyboardCommand>().Distinct())
             {
                 // Obsolete commands get no row and so cannot be rebound here.
                 if (command.IsObsolete()) continue;
