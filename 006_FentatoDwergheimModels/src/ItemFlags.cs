@@ -72,6 +72,11 @@ namespace Fentato.Dwergheim.Models
 		CONTAINED_SMALL             = 1ul << 57,
 		AMMUNITION                  = 1ul << 58,
 		PROJECTILE                  = 1ul << 59,
+		/// <summary>
+		/// Set while an item is being built into something; unlike ReservedForJob (set on the
+		/// materials a builder delivers), it keeps the item out of the build that holds it.
+		/// </summary>
+		CurrentlyRestrictedToTransition = 1ul << 60,
 
 		// The three bits of StockpilePriorities, named one by one.
 		StockpilePriorityLow        = 1ul << 18,
@@ -116,8 +121,7 @@ namespace Fentato.Dwergheim.Models
 		Built                       = PartOfBuilding,
 		IsOwnedByAnActor            = ReservedForJob,
 		IsUnderAnActorControl       = BuildingTool,
-		CurrentlyRestrictedToTransition= ReservedForJob,
-		IsDesignated                = ReservedForJob,
+		IsDesignated                = ChoppingTool,
 		Forbidden                   = ReservedForJob,
 		WEAPON_MELEE                = Weapon,
 		Ash                         = Fuel,

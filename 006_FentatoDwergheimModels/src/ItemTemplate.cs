@@ -51,7 +51,7 @@ namespace Fentato.Dwergheim.Models
             Add(ItemFlags.Tool | ItemFlags.Pick | ItemFlags.Mining | ItemFlags.CanMineEarth, 150, ThingId.Pick);
             Add(ItemFlags.Tool | ItemFlags.Axe | ItemFlags.CanChopTrees, 150, ThingId.Axe);
             Add(ItemFlags.Tool | ItemFlags.Hammer | ItemFlags.CanBuild, 100, ThingId.Hammer);
-            Add(ItemFlags.Tool | ItemFlags.Planter | ItemFlags.Agricultural, 120, ThingId.Spade, ThingId.Shovel);
+            Add(ItemFlags.Tool | ItemFlags.Planter | ItemFlags.Agricultural | ItemFlags.Plougheable, 120, ThingId.Spade, ThingId.Shovel);
             Add(ItemFlags.Tool | ItemFlags.Sickle, 60, ThingId.Shears);
             Add(ItemFlags.Tool | ItemFlags.Skinner, 60, ThingId.Cleaver, ThingId.Knife);
             Add(ItemFlags.Weapon, 150, ThingId.Spear, ThingId.BattleAxe, ThingId.Club, ThingId.Warhammer, ThingId.Dagger);

@@ -23,8 +23,11 @@ namespace Fentato.Dwergheim.Models
         public ProtoLocation LocationTo { get; set; }
         [ProtoMember(6)]
         public List<Provision> Provisions { get; } = new List<Provision>();
-        [ProtoMember(7)]
-        public List<ThingId> Materials { get; } = new List<ThingId>();
+        /// <summary>
+        /// Items a command names by id alone (a building, then its toggle): each one added joins
+        /// Provisions as Provision.ForItem, where the simulation reads them.
+        /// </summary>
+        public ProvisionedItems Materials => new ProvisionedItems(Provisions);
         [ProtoMember(8)]
         public ItemState Item { get; set; }
         [ProtoMember(9)]
@@ -48,7 +51,6 @@ namespace Fentato.Dwergheim.Models
             LocationFrom = command.LocationFrom;
             LocationTo = command.LocationTo;
             Provisions.AddRange(command.Provisions);
-            Materials.AddRange(command.Materials);
             Item = command.Item;
             Stockpile = command.Stockpile;
             Workshop = command.Workshop;

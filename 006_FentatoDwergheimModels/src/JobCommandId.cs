@@ -59,7 +59,7 @@ namespace Fentato.Dwergheim.Models
 		NoJob = JobVolume,
 		HarvestFromTo = JobVolume,
 		BuildFromTo = Build,
-		BuildX1 = Build,
+		BuildX1 = Toggle,
 		PlaceBlueprint = Build,
 		Remove = RemoveJobs,
 		RemoveJobsFromTo = RemoveJobs,

@@ -29,7 +29,7 @@ namespace Fentato.Dwergheim.Models
             var floor = TerrainFlags.GroundTraversable | TerrainFlags.Occupiable;
             var solid = TerrainFlags.Solid | TerrainFlags.IsWaterBlocking | TerrainFlags.Ground | TerrainFlags.Elevatable | TerrainFlags.Mountain;
             templates[(int)TerrainId.Floor] = new LandTerrain(floor);
-            templates[(int)TerrainId.Solid] = new LandTerrain(solid | TerrainFlags.Rock);
+            templates[(int)TerrainId.Solid] = new LandTerrain(solid | TerrainFlags.Rock | TerrainFlags.UnminedEarth);
             templates[(int)TerrainId.Earth] = new LandTerrain(solid | TerrainFlags.Earth | TerrainFlags.UnminedEarth);
             templates[(int)TerrainId.Powdery] = new LandTerrain(solid | TerrainFlags.SoftEarth);
             templates[(int)TerrainId.Air] = new LandTerrain(TerrainFlags.None);

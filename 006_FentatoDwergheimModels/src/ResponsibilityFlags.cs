@@ -17,28 +17,5 @@ namespace Fentato.Dwergheim.Models
 		/// There is no All member. Combine bits explicitly.
 		/// </summary>
 		Butcher     = 1 << 7,
-		Nothing        = None,
-		Construction   = Builder,
-		Leading        = Builder,
-		Mine           = Miner,
-		Mining         = Miner,
-		Dig            = Farmer,
-		Woodcutting    = Forester,
-		IsWoodworker   = Forester,
-		GatherWood     = Forester,
-		Agriculture    = Farmer,
-		Cultivating    = Farmer,
-		Vivifying      = Farmer,
-		Gather         = Farmer,
-		Stocks         = Hauler,
-		GatherItem     = Builder,
-		Prospecting    = Hauler,
-		CraftMeal      = Crafter,
-		CraftBag       = Stoker,
-		CraftExoticItem = Butcher,
-		Arming         = Crafter,
-		Pyrotechnician = Stoker,
-		Tailoring      = Butcher,
-		Clear          = Hauler,
 	}
 }

@@ -80,7 +80,11 @@ namespace Fentato.Dwergheim.Models
 		Empty                = None,
 		Zero                 = None,
 		IsFluid              = None,
-		IsOpenSpace          = Occupiable,
+		/// <summary>
+		/// What a cell of open air reads as, whole (land Air gives no flags): the network lets
+		/// such a cell be flown through, and open air over deep water is a water source.
+		/// </summary>
+		IsOpenSpace          = None,
 		OpenSpace            = Occupiable,
 		Open                 = Occupiable,
 		Unoccupied           = Occupiable,
@@ -100,9 +104,9 @@ namespace Fentato.Dwergheim.Models
 		IsUnderlying         = Solid,
 		Closed               = Solid,
 		Cavity               = Solid,
+		DEEP_WATER           = Solid,
 		Building             = IsBuilding,
 		Constructed          = IsBuilding,
-		DEEP_WATER           = IsDeepWater,
 		FilledWater          = IsDeepWater,
 		Submerged            = IsDeepWater,
 		Filled               = IsDeepWater,
@@ -113,7 +117,11 @@ namespace Fentato.Dwergheim.Models
 		Floating             = HiddenCavern,
 		IsDiscovered         = HiddenCavern,
 		Hue                  = HiddenCavern,
-		MovementProhibited   = ConstructObstruction,
+		/// <summary>
+		/// The bits the navigation network reads from a cell: a building that changes any of them
+		/// (a wall, stairs, a locked door) changes where one can go.
+		/// </summary>
+		MovementProhibited   = Occupiable | TraversableUp | TraversableDown | GroundTraversable | Solid | ConstructObstruction,
 		Dirt                 = Earth,
 		Ramps                = Ramp,
 		/// <summary>

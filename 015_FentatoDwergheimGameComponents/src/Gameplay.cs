@@ -352,6 +352,8 @@ namespace Fentato.Dwergheim.GameComponents
 
         private void CreateServer(SimUpdating? sim)
         {
+            // A world loaded or made in play replaces the one whose music and ambience still loop.
+            audio.StopAllSounds();
             string scriptDir = Path.Combine(dwergheim.Content.RootDirectory, "Scripts");
             ScriptRunning scriptRunner = factory.CreateScriptRunner(scriptDir);
             // Only a local game or a host gets authority. The last argument is false for a network

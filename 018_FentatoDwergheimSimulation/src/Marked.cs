@@ -519,13 +519,13 @@ namespace Fentato.Dwergheim.Simulation
     private bool IsSolidOrExternal(Location location)
     {
       return !location.IsWithin(this.agentWorld.Size) ||
-        this.agentWorld.TerrainFlagsAt(location) == TerrainFlags.Solid;
+        (this.agentWorld.TerrainFlagsAt(location) & TerrainFlags.Solid) == TerrainFlags.Solid;
     }
 
     private bool IsSolid(Location location)
     {
       return location.IsWithin(this.agentWorld.Size) &&
-        this.agentWorld.TerrainFlagsAt(location) == TerrainFlags.Solid;
+        (this.agentWorld.TerrainFlagsAt(location) & TerrainFlags.Solid) == TerrainFlags.Solid;
     }
 
     private bool FindMiningMarkLocations(int width, int height, TerrainFlags terrainFlags)

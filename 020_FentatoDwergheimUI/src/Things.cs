@@ -13,9 +13,9 @@ namespace Fentato.Dwergheim.UI
 
     /// <summary>
     /// The first provision of a stockpile's item toggle: the simulation lets the listed items in
-    /// when it reads the container id, and keeps them out on any other.
+    /// when it reads the "on" id, and keeps them out on any other.
     /// </summary>
-    public const ThingId BannedItemId = ThingId.CONTAINER;
+    public const ThingId BannedItemId = ThingId.On;
     public const ThingId UnbannedItemId = ThingId.Nothing;
 
     /// <summary>

@@ -63,9 +63,19 @@ namespace Fentato.Audio.Fmod
         /// </summary>
         public nint PlayLoopedSound(string name) => Start(name, true);
 
-        public void StopLoopedSound(nint handle) => instances.Remove(handle);
+        public void StopLoopedSound(nint handle)
+        {
+            if (instances.Remove(handle))
+            {
+                Log.Debug("FMOD: handle " + handle + " stopped");
+            }
+        }
 
-        public void StopAllSounds() => instances.Clear();
+        public void StopAllSounds()
+        {
+            instances.Clear();
+            Log.Debug("FMOD: all sounds stopped");
+        }
 
         public void OnExit()
         {

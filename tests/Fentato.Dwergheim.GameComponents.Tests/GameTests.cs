@@ -61,8 +61,8 @@ namespace Fentato.Dwergheim.GameComponents.Tests
 
                 Assert.Same(factory.Server, network.DataReceiver);
                 Assert.Collection(factory.Server.Commands,
-                    allow => Assert.Equal((JobCommandId.UpdateStockpileProvisions, "pile", ThingId.CONTAINER, ThingId.Axe), (allow.Cmd, allow.Stockpile.Guid, allow.Provisions[0].Item, allow.Provisions[1].Item)),
-                    ban => Assert.NotEqual(ThingId.CONTAINER, ban.Provisions[0].Item));
+                    allow => Assert.Equal((JobCommandId.UpdateStockpileProvisions, "pile", ThingId.On, ThingId.Axe), (allow.Cmd, allow.Stockpile.Guid, allow.Provisions[0].Item, allow.Provisions[1].Item)),
+                    ban => Assert.NotEqual(ThingId.On, ban.Provisions[0].Item));
                 Assert.True(network.IsShutDown);
                 Assert.Empty(game.Components.OfType<Gameplay>());
                 Assert.Single(game.Components.OfType<LaunchComponent>());

@@ -14,13 +14,13 @@ namespace Fentato.Dwergheim.Simulation.Tests
     public class RuleTests
     {
         /// <summary>
-        /// A spot is cleared at once when nobody stands on it, and fails to clear when the one on
-        /// it may not be asked.
+        /// Asking actors off a spot goes ahead at once when nobody stands on it, and when the one
+        /// on it may not be asked (a builder's site): that one is left where it stands.
         /// </summary>
         [Theory]
-        [InlineData(false, 1, true)]
-        [InlineData(true, 0, false)]
-        public void AskingActorsOffASpotNeedsItEmptyOrTheActorAskable(bool isTaken, int maxActors, bool clears)
+        [InlineData(false, 1)]
+        [InlineData(true, 0)]
+        public void AskingActorsOffASpotGoesAheadWhenNoneMayBeAsked(bool isTaken, int maxActors)
         {
             var colony = Colony.Found(new ThingId[0]);
             var members = colony.World.AllAgents.ToList();
@@ -30,8 +30,8 @@ namespace Fentato.Dwergheim.Simulation.Tests
             var ask = new AskActorsToMoveAway(spot, maxActors);
             ask.Update(Colony.Tick, members[0], colony.World);
 
-            Assert.True(ask.IsComplete);
-            Assert.Equal(clears, ask.DidSucceed);
+            Assert.True(ask.IsComplete && ask.DidSucceed);
+            Assert.Equal(isTaken, colony.World.ActorsAt(spot).Count == 1);
         }
 
         /// <summary>

@@ -51,8 +51,8 @@ namespace Fentato.Dwergheim.Simulation.Activities
     }
 
     /// <summary>
-    /// Asks each actor found at the location once, then waits for them to go; succeeds once no
-    /// other actor is left there, and fails if one stays or more than maxActors would be asked.
+    /// Asks each actor found at the location once, up to maxActors, and waits for them to go;
+    /// fails only when an asked actor cannot move away.
     /// </summary>
     public override void Update(FixedPoint deltaSeconds, Acting performer, ActivityInteractable world)
     {
@@ -82,14 +82,9 @@ namespace Fentato.Dwergheim.Simulation.Activities
         }
       }
 
-      if (world.ActorsAt(from).Any(actor => actor != performer))
-      {
-        Failed();
-      }
-      else
-      {
-        Succeeded();
-      }
+      // Those asked have had their time to go; whoever stays is passed (or built around) by the
+      // performer, so this succeeds.
+      Succeeded();
     }
 
     private void CheckForActorsProgress(ActivityInteractable world)

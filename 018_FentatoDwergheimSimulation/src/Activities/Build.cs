@@ -132,8 +132,9 @@ namespace Fentato.Dwergheim.Simulation.Activities
 
         private void BuildBuilding(Acting performer, ActivityInteractable world, List<Item> materialItems)
         {
-            // Ladders always count as wood; otherwise the first matched item sets the material.
-            ThingId targetMaterial = building == ThingId.Ladder ? ThingId.Wood : materialItems[0].Material;
+            // Ladders always count as wood; otherwise the first matched item sets the material, and
+            // a building made of no items (a ploughed field) has none, as in Building.Construct.
+            ThingId targetMaterial = building == ThingId.Ladder ? ThingId.Wood : materialItems.FirstOrDefault()?.Material ?? ThingId.Air;
             AddBuilding addBuilding = new AddBuilding(
                 Entities.Buildings.Building.Construct(
                     performer.TribeId,

@@ -162,7 +162,8 @@ namespace Fentato.Dwergheim.Simulation.Tribalism
 				{ ResponsibilityFlags.Mining, new List<Func<Item>> {pick} },
 				{ ResponsibilityFlags.Vivifying, new List<Func<Item>>() },
 				{ ResponsibilityFlags.Prospecting, new List<Func<Item>> {shovel} },
-				{ ResponsibilityFlags.Tailoring, new List<Func<Item>> {cleaver} }
+				{ ResponsibilityFlags.Tailoring, new List<Func<Item>> {cleaver} },
+				{ ResponsibilityFlags.Stoker, new List<Func<Item>>() }
 			},
 			personalityMaking,
 			random)

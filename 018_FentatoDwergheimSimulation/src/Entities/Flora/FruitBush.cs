@@ -49,6 +49,7 @@ namespace Fentato.Dwergheim.Simulation.Entities.Flora
 				partOfDayFruitAge = subDay * DwergDateTime.PeriodDuration;
 			}
 			state.FruitAgeInDays = fruitAgeInDays.RawValue;
+			fruitAgeInDays = FixedPoint.Floor(fruitAgeInDays);
 			return state;
 		}
 

@@ -90,6 +90,7 @@ namespace Fentato.Dwergheim.Simulation.Entities.Flora
 			state.Material = BaseMaterial;
 			state.TerrainFlags = (ulong)Flags;
 			state.AgeInDays = ageInDays.RawValue;
+			ageInDays = FixedPoint.Floor(ageInDays);
 			// Save version 3 means age is in days, variant and terrain flags are stored.
 			state.Version = 3;
 			state.Variant = variant;
