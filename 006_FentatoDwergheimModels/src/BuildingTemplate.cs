@@ -50,7 +50,8 @@ namespace Fentato.Dwergheim.Models
             }
 
             var passable = TerrainFlags.Floor | TerrainFlags.Walkable | TerrainFlags.Building;
-            Add(passable, Tile.Floor, 180, ThingId.Floor);
+            // A built floor is a structure: the pieces of a workshop are built on it.
+            Add(passable | TerrainFlags.Structure, Tile.Floor, 180, ThingId.Floor);
             Add(TerrainFlags.Wall | TerrainFlags.Solid | TerrainFlags.Blocking | TerrainFlags.Building, Tile.WallNSEW, 360, ThingId.Wall);
             Add(TerrainFlags.Door | passable, Tile.DoorNS, 360, ThingId.Door);
             Add(TerrainFlags.StairsUp | TerrainFlags.Walkable | TerrainFlags.Building, Tile.StairsUp, 540, ThingId.StairsUp);

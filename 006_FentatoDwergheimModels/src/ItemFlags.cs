@@ -43,7 +43,6 @@ namespace Fentato.Dwergheim.Models
 
 		MadeOfOneMaterial           = 1ul << 29,
 		Fuel                        = 1ul << 30,
-		Made                        = 1ul << 31,
 		GoalItem                    = 1ul << 32,
 		Inside                      = 1ul << 33,
 		NeedsFalling                = 1ul << 34,
@@ -90,6 +89,11 @@ namespace Fentato.Dwergheim.Models
 		IsHeld                      = IsEquipped,
 		OwnEquipped                 = IsEquipped,
 		Stockpiled                  = IsStockpiled,
+		/// <summary>
+		/// Put down for use: an ingredient a crafter delivers to a workshop is flagged so, and
+		/// the craft takes only such items.
+		/// </summary>
+		Made                        = IsStockpiled,
 		Fresh                       = IsFresh,
 		FRESH                       = IsFresh,
 		Rotten                      = IsRotten,

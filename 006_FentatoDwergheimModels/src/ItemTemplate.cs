@@ -43,7 +43,8 @@ namespace Fentato.Dwergheim.Models
 
             var material = ItemFlags.Raw | ItemFlags.Material | ItemFlags.IsMaterialForBuilding;
             var food = ItemFlags.Food | ItemFlags.Edible | ItemFlags.IsEdible;
-            Add(material, 200, ThingId.Timber, ThingId.Rubble, ThingId.Pile, ThingId.Slab, ThingId.Ore, ThingId.Bar);
+            Add(material | ItemFlags.Fuel, 200, ThingId.Timber);
+            Add(material, 200, ThingId.Rubble, ThingId.Pile, ThingId.Slab, ThingId.Ore, ThingId.Bar);
             Add(ItemFlags.Raw, 20, ThingId.Seed);
             Add(food | ItemFlags.Raw, 30, ThingId.Fruit, ThingId.Grain, ThingId.Tuber);
             Add(food, 40, ThingId.Bread);

@@ -26,7 +26,6 @@ namespace Fentato.Dwergheim.Models
 		Briar                = 1ul << 13,
 		Cave                 = 1ul << 14,
 		Cliff                = 1ul << 15,
-		Construction         = 1ul << 16,
 		Depression           = 1ul << 17,
 		Diggable             = 1ul << 18,
 		Digson               = 1ul << 19,
@@ -124,6 +123,11 @@ namespace Fentato.Dwergheim.Models
 		MovementProhibited   = Occupiable | TraversableUp | TraversableDown | GroundTraversable | Solid | ConstructObstruction,
 		Dirt                 = Earth,
 		Ramps                = Ramp,
+		/// <summary>
+		/// A ramp standing on a cell: removing ramps and stairs takes it down, a pit or trench
+		/// digs no second ramp there.
+		/// </summary>
+		Construction         = Ramp,
 		/// <summary>
 		/// An empty cell of air reads as Floored: the world scans down a column past such cells to
 		/// find the ground, and takes the space above the top of the world as Floored.

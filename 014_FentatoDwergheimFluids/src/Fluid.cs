@@ -657,7 +657,7 @@ namespace Fentato.Dwergheim.Fluids
                 pools.Add(new Location(protoPool));
             }
             // Saved volumes are ORed into empty buffers, and the terrain flags are then applied on
-            // top.
+            // top. A solid cell keeps its saved volume too, as generation can lay fluid in rock.
             foreach (var cellState in state.CellStates)
             {
                 nextCells[cellState.Index] = (byte)(
@@ -676,7 +676,7 @@ namespace Fentato.Dwergheim.Fluids
                         var index = consoleLocation.IndexIn(cellsSize);
                         var existingNextCell = nextCells[index];
                         var bit = FluidCellFromTerrain(terrainFlags, existingNextCell);
-                        nextCells[index] = bit;
+                        nextCells[index] = (byte)(bit | (existingNextCell & MaxFluid));
                     }
                 }
             }

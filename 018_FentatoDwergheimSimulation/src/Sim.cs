@@ -218,14 +218,14 @@ namespace Fentato.Dwergheim.Simulation
                 case JobCommandId.Toggle:
                     if (command.Tool == UserToolId.STOCKPILE_TOOL)
                     {
-                        // For the stockpile toggle, provision 0 only flags containers. The
-                        // provisions after it are the items to toggle.
+                        // For the stockpile toggle, provision 0 is "on" (let the items in) or
+                        // not. The provisions after it are the items to toggle.
                         world.Stocks.ToggleAllowable(command.TribeId, command.Stockpile.Guid, command.Provisions.Skip(1).Select(provision => provision.Item).ToList(), command.Provisions[0].Item == ItemId.CONTAINER, world);
                     }
                     else
                     {
-                        // Building toggles read the item from provision 0 and the container flag
-                        // from provision 1, so the command needs at least two provisions.
+                        // Building toggles read the building from provision 0 and "on" (lock,
+                        // enable) from provision 1, so the command needs at least two provisions.
                         var toggle = new DoBuildingToggle(new Location(command.LocationFrom), command.Provisions[0].Item, uiHandler, controller, isLocal, command.Provisions[1].Item == ItemId.CONTAINER);
                         world.AddBuildingTransaction(toggle, null);
                     }

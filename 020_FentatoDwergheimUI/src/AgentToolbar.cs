@@ -99,7 +99,8 @@ namespace Fentato.Dwergheim.UI
 				tileset,
 				uiTextureAtlas,
 				agentSelector,
-				toolTip
+				toolTip,
+				Orientation.Horizontal
 			);
 			BackgroundColor = Color.Transparent;
 			Content.BackgroundColor = Color.Transparent;

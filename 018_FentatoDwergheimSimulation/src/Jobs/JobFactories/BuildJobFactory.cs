@@ -230,8 +230,8 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
  
       ItemFlags skipFlags = ItemFlags.IsUnderAnActorControl;
       var what = "Build";
-      // Ploughing skips ploughable items rather than items under an actor's control, and takes its
-      // own job name.
+      // The tool the worker must carry: a ploughing tool (a spade) for ploughing, else a building
+      // tool; ploughing also takes its own job name.
       if (building == ThingId.Plough)
       {
         skipFlags = ItemFlags.Plougheable;
