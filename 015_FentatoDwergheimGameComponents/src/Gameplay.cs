@@ -851,14 +851,14 @@ namespace Fentato.Dwergheim.GameComponents
 
         /// <summary>
         /// A world passes if the clan already has script states, or if it has more than one
-        /// segment, an inspectable 3x3 area and a reachable spawn edge. When it fails, a new seed
-        /// is written back through ref so the caller can retry.
+        /// segment, the 3x3 spawn area the title asks for and a reachable spawn edge. When it
+        /// fails, a new seed is written back through ref so the caller can retry.
         /// </summary>
         public bool IsValidWorld(SimUpdating sim, ref int seed)
         {
             var isLocalDefaultStartArea = tribeStorage.LocalTribe!.Tribe.ScriptStates.Count > 0;
             var isStartAreaPresent = sim.Scriptable.SegmentCount > 1;
-            var hasMarkableArea = sim.Scriptable.HasMarkableArea(Models.UserToolId.Inspect, TerrainFlags.AndCan, 3, 3);
+            var hasMarkableArea = sim.Scriptable.HasMarkableArea(Models.UserToolId.MARK_SPAWN, TerrainFlags.DEEP_WATER, 3, 3);
             var hasAccessibleEdge = sim.Scriptable.DefaultSpawnHasAccessibleEdge();
 
             var isValid = isLocalDefaultStartArea || (isStartAreaPresent && hasMarkableArea && hasAccessibleEdge);

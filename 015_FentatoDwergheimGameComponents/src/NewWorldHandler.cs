@@ -166,12 +166,13 @@ namespace Fentato.Dwergheim.GameComponents {
             client.UpdateViewModels();
             DrawClientToTexture(client, previewRenderTarget);
 
+            // This replaces cancelCam on every frame, before the preview is shown: showing it can
+            // continue into the game, and CancelWorldPreview then cancels this frame's delay.
+            cancelCam = new CancellationTokenSource();
+            var cancelToken = cancelCam.Token;
             parameters.NewWorldReceiver.ShowPreview(previewRenderTarget);
 
-            // This replaces cancelCam on every frame. CancelWorldPreview therefore always cancels
-            // the delay that is currently pending.
-            cancelCam = new CancellationTokenSource();
-            Task.Delay(464, cancelCam.Token).ContinueWith(task => {
+            Task.Delay(464, cancelToken).ContinueWith(task => {
                 // A cancelled delay ends in the Canceled state. Checking for RanToCompletion stops
                 // the loop once the preview has been cancelled.
                 if (task.Status == TaskStatus.RanToCompletion) {
