@@ -1230,6 +1230,7 @@ namespace Fentato.Dwergheim.GameComponents
 
                     // Toolbars select by tag, so these casts must match the Tag values set above.
                     buildingBar.SelectButton((int)options.Buildings.First());
+                    client!.SetToolBuilding(toolId, options.Buildings.First());
                     toolBuildingBars[toolId] = buildingBar;
                 }
                 else if (options.Buildings.Count == 1)
@@ -1271,6 +1272,7 @@ namespace Fentato.Dwergheim.GameComponents
                     detailsGroup.AddChild(materialBar);
 
                     materialBar.SelectButton((int)options.MaterialOptions.First().Material);
+                    client!.SetToolMaterial(toolId, options.MaterialOptions.First().Material);
                     toolDetailBars[toolId] = detailsGroup;
                 }
             }

@@ -49,6 +49,8 @@ namespace Fentato.MonoGameUI
             {
                 this.Texture = ScrollBar.TroughTexture;
             }
+            // What lies outside the view is neither drawn nor reached by the pointer.
+            this.ClipsChildren = true;
             this.Content = new ScrollContent(Rectangle.Empty, orientation, spacing);
             this.AddChild(this.Content);
             if (orientation == Orientation.Vertical)

@@ -169,8 +169,8 @@ namespace Fentato.Dwergheim.Client.UserTools
                 Workshop = new WorkshopState { Guid = System.Guid.NewGuid().ToString() }
             };
             cmd.Provisions.Add(Provision.ForItem(workshopId));
-            // Material starts as ThingId.Empty and is compared here with ThingId.None. The extra
-            // material provision depends on how those two relate.
+            // The workshop volume reads the material from provision 1; the material bar's first
+            // choice is set on the tool when the bars are made, so it is there from the start.
             if (Material != ThingId.None)
             {
                 cmd.Provisions.Add(new Provision(ItemFlags.Material, Material));

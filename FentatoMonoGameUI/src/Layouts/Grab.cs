@@ -40,7 +40,11 @@ namespace Fentato.MonoGameUI.Layouts
 
         private int Along(Point point) => this.IsVertical ? point.Y : point.X;
 
-        private int Contracted => this.Along(this.contractedLocation);
+        /// <summary>
+        /// The contracted place is given from the corner of the rectangle the layout remains
+        /// within, so a sheet pulled down from above the screen starts at the rectangle's top.
+        /// </summary>
+        private int Contracted => this.Along(this.RemainWithin.Location) + this.Along(this.contractedLocation);
 
         /// <summary>
         /// The least and most places along the orientation that keep the layout within.
@@ -68,6 +72,10 @@ namespace Fentato.MonoGameUI.Layouts
 
         public void ExtendFromContracted()
         {
+            if (this.IsExtended)
+            {
+                return;
+            }
             this.grabbed.Frame.Location = this.LocationAt(this.Contracted);
             this.SlideTo(this.Extended, null);
         }

@@ -13,8 +13,8 @@ namespace Fentato.Dwergheim.Simulation.Jobs.Volumes
     internal class BuildVolume : JobVolume
     {
         /// <summary>
-        /// For each building, the target flags that mean it cannot go there; CanBeUsed throws for a
-        /// building missing from this table when it gets to the final check.
+        /// For each building, the target flags that mean it cannot go there; a building missing from
+        /// this table gets no job when CanBeUsed comes to the final check.
         /// </summary>
         private static readonly Dictionary<ThingId, TerrainFlags> terrainFlagsForNotBuilding = new Dictionary<ThingId, TerrainFlags>
         {
@@ -180,7 +180,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs.Volumes
             {
                 return (targetTerrainFlags & ~TerrainFlags.Zone) == (TerrainFlags.Air | TerrainFlags.Support);
             }
-            return targetTerrainFlags != terrainFlagsForNotBuilding[building];
+            return terrainFlagsForNotBuilding.TryGetValue(building, out var notBuilding) && targetTerrainFlags != notBuilding;
         }
 
         private bool IsBuildingAlreadyThere(Location location, ThingId building, ThingId material, ToolInteractable world)
