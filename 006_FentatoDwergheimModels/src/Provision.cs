@@ -110,13 +110,13 @@ namespace Fentato.Dwergheim.Models
         private static bool Matches(ThingId wanted, ThingId given) => wanted == ThingId.Nothing || wanted == ThingId.Anything || wanted == given;
 
         /// <summary>
-        /// Names what is needed, in the given material when the provision names none, for
+        /// Names what is needed, in the given material when the provision names none or any, for
         /// example "oak timber".
         /// </summary>
         public string ToStringWith(ThingId material)
         {
             var parts = new List<string>();
-            var madeOf = Material == ThingId.Nothing ? material : Material;
+            var madeOf = Material == ThingId.Nothing || Material == ThingId.Anything ? material : Material;
             if (madeOf != ThingId.Nothing && madeOf != ThingId.Anything)
             {
                 parts.Add(madeOf.NameOf());

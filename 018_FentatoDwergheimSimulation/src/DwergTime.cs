@@ -84,8 +84,8 @@ class DwergTime
     {
         return dateTime.GetTimeOfDay() switch
         {
-            TimeOfDay.Morning => SunlightForMorning(),
-            TimeOfDay.Forenoon => SunlightForDayPortion(FullLight),
+            TimeOfDay.Dawn => SunlightForMorning(),
+            TimeOfDay.Morning => SunlightForDayPortion(FullLight),
             TimeOfDay.Noon => SunlightForDayPortion(FullLight),
             TimeOfDay.Afternoon => SunlightForDayPortion(FullLight),
             TimeOfDay.Evening => SunlightForEvening(),
@@ -151,7 +151,7 @@ class DwergTime
 
     private Sunlight SunlightForMorning()
     {
-        FixedPoint timeOfDayProgress = this.GetTimeOfDayProgress(TimeOfDay.Morning);
+        FixedPoint timeOfDayProgress = this.GetTimeOfDayProgress(TimeOfDay.Dawn);
         // Morning brightens from Darkness towards FullLight along a relation curve of the morning
         // progress.
         float portion = Darkness + Values.RelationCurves[2].Invoke(timeOfDayProgress).FloatValue * Lightness;
@@ -172,11 +172,11 @@ class DwergTime
     {
         return timeOfDay switch
         {
-            TimeOfDay.Morning => (dateTime.Time >= DwergDateTime.DawnStart) ?
+            TimeOfDay.Dawn => (dateTime.Time >= DwergDateTime.DawnStart) ?
                     FixedPoint.FromFloat(0.5f) - (DwergDateTime.PeriodDuration - dateTime.Time) / DwergDateTime.DawnDuration :
                     FixedPoint.FromFloat(1f) + (dateTime.Time - DwergDateTime.DawnEnd) / DwergDateTime.DawnDuration,
 
-            TimeOfDay.Forenoon or TimeOfDay.Noon or TimeOfDay.Afternoon => (dateTime.Time - DwergDateTime.DawnEnd) / DwergDateTime.FullLightDuration,
+            TimeOfDay.Morning or TimeOfDay.Noon or TimeOfDay.Afternoon => (dateTime.Time - DwergDateTime.DawnEnd) / DwergDateTime.FullLightDuration,
 
             TimeOfDay.Evening => (dateTime.Time - DwergDateTime.EveningStart) / DwergDateTime.EveningDuration,
 

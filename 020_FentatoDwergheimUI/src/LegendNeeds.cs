@@ -54,7 +54,7 @@ internal class LegendNeeds : LegendTab
         // Each half is 2 pixels narrower than half the frame, which leaves a gap between the two
         // columns.
         var panelWidth = (Frame.Width / 2) - 2;
-        var panel = new LinearLayout(new Rectangle(1, 1, panelWidth, Frame.Height), Orientation.Vertical, spacing);
+        var panel = new LinearLayout(new Rectangle(1, 1, panelWidth, 0), Orientation.Vertical, spacing);
         var titleSpacer = new Layout(0, 0, panelWidth, 0);
         var titleLabel = new Label("Mood", Layout.TitleFont);
         moodBar = new LegendBar(new Point(6, 0), "IconMoodNormal", uiTextureAtlas, infoTip);

@@ -24,8 +24,7 @@ namespace Fentato.Dwergheim.Shared.UI
 
         public bool Equals(PersonalityDisplay other)
         {
-            // Archetype is compared with ==, which is reference equality unless ArchetypeState
-            // defines an operator. Throws if other is null.
+            // Throws if other is null.
             return Facets.SequenceEqual(other.Facets) && Archetype == other.Archetype;
         }
     }

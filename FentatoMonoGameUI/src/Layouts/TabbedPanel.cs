@@ -30,11 +30,13 @@ namespace Fentato.MonoGameUI.Layouts
         }
 
         /// <summary>
-        /// Adds a tab and its page; the tab selects its page before its own action runs.
+        /// Adds a tab and its page; the tab, tagged with its index, selects its page before its own
+        /// action runs.
         /// </summary>
         public void Add(GroupButton tab, Layout page)
         {
             int index = this.pages.Count;
+            tab.Tag = index;
             var action = tab.Action;
             tab.Action = sender =>
             {
