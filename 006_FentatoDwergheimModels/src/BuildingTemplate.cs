@@ -54,7 +54,7 @@ namespace Fentato.Dwergheim.Models
             Add(passable | TerrainFlags.Structure, Tile.Floor, 180, ThingId.Floor);
             Add(TerrainFlags.Wall | TerrainFlags.Solid | TerrainFlags.Blocking | TerrainFlags.Building, Tile.WallNSEW, 360, ThingId.Wall);
             Add(TerrainFlags.Door | passable, Tile.DoorNS, 360, ThingId.Door);
-            Add(TerrainFlags.StairsUp | TerrainFlags.Walkable | TerrainFlags.Building, Tile.StairsUp, 540, ThingId.StairsUp);
+            Add(TerrainFlags.StairsUp | TerrainFlags.Floor | TerrainFlags.Walkable | TerrainFlags.Building, Tile.StairsUp, 540, ThingId.StairsUp);
             Add(TerrainFlags.StairsDown | passable, Tile.StairsDown, 540, ThingId.StairsDown);
             Add(TerrainFlags.StairsUp | TerrainFlags.StairsDown | TerrainFlags.Walkable | TerrainFlags.Building, Tile.StairsUpAndDown, 540, ThingId.StairsUpDown);
             Add(TerrainFlags.Ramp | TerrainFlags.TraversableUp | TerrainFlags.Walkable | TerrainFlags.Building, Tile.RampUp, 360, ThingId.RampUp);

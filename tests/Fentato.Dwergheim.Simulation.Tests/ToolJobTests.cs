@@ -23,7 +23,7 @@ namespace Fentato.Dwergheim.Simulation.Tests
         /// Nearest first from the first member: a cell in the members' segment the tool may be used
         /// on for the building, a few steps clear of the crowd of members.
         /// </summary>
-        private static Location SpotNearTribe(Colony colony, UserToolId tool, ThingId building)
+        internal static Location SpotNearTribe(Colony colony, UserToolId tool, ThingId building)
         {
             var start = colony.World.AllAgents.First().Location;
             return colony.World.RegionContaining(start).Segment.Regions.SelectMany(region => region.Locations)
@@ -126,7 +126,7 @@ namespace Fentato.Dwergheim.Simulation.Tests
         /// <summary>
         /// Lays the items on the ground where the first member stands, as if hauled there.
         /// </summary>
-        private static void Supply(Colony colony, ThingId item, ThingId material, int count)
+        internal static void Supply(Colony colony, ThingId item, ThingId material, int count)
         {
             var at = colony.World.AllAgents.First().Location;
             for (int i = 0; i < count; i++)
@@ -153,7 +153,7 @@ namespace Fentato.Dwergheim.Simulation.Tests
         }
 
         [Fact]
-        public void StairsAreDugAndBuiltBetweenTwoLevelsThenTheUpperOneIsRemoved()
+        public void StairsAreDugAndBuiltBetweenTwoLevelsThenBothAreRemoved()
         {
             var colony = Colony.Found(new[] { ThingId.Miner, ThingId.Builder });
             var start = colony.World.AllAgents.First().Location;
@@ -171,7 +171,7 @@ namespace Fentato.Dwergheim.Simulation.Tests
             Assert.Contains(top, colony.World.FindAccessibleLocationsAdjacentTo(bottom));
 
             colony.Command(JobCommandId.ExcavateFromTo, UserToolId.ZONE_HOLLOW, top, bottom);
-            Assert.True(colony.RunUntil(() => colony.World.BuildingAt(top) == null, 900));
+            Assert.True(colony.RunUntil(() => colony.World.BuildingAt(top) == null && colony.World.BuildingAt(bottom) == null, 1200));
         }
 
         [Fact]
