@@ -48,7 +48,7 @@ namespace Fentato.Dwergheim.Models
 		IsFluidSource        = 1ul << 36,
 		MiningHazard         = 1ul << 37,
 		Mountain             = 1ul << 38,
-		Natural              = 1ul << 39,
+		Natural              = GroundTraversable,
 		Path                 = 1ul << 40,
 		Ramp                 = 1ul << 41,
 		Risky                = 1ul << 42,

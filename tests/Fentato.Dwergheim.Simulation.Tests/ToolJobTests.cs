@@ -194,6 +194,26 @@ namespace Fentato.Dwergheim.Simulation.Tests
         }
 
         [Fact]
+        public void APitIsDugIntoFlatGroundAsRampsDownToRampsUpAroundAnOpenCentre()
+        {
+            var colony = Colony.Found(new[] { ThingId.Miner });
+            var start = colony.World.AllAgents.First().Location;
+            // Open ground on the flat, all nine cells over solid ground.
+            var centre = colony.World.RegionContaining(start).Segment.Regions.SelectMany(region => region.Locations)
+                .Where(at => at.Z == start.Z && Enumerable.Range(-1, 3).All(dx => Enumerable.Range(-1, 3).All(dy => !colony.IsSolid(new Location(at.X + dx, at.Y + dy, at.Z))
+                    && colony.IsSolid(new Location(at.X + dx, at.Y + dy, at.Z - 1)) && colony.World.BuildingAt(new Location(at.X + dx, at.Y + dy, at.Z)) == null))
+                    && colony.World.AllAgents.All(agent => Location.EuclidDistanceSquared(agent.Location, at) > 8))
+                .OrderBy(at => Location.EuclidDistanceSquared(at, start)).First();
+            var edge = new Location(centre.X - 1, centre.Y, centre.Z);
+
+            // As the pits tool sends a flat drag: stretched one level down.
+            colony.Command(JobCommandId.ExcavateFromTo, UserToolId.StairsUp, new Location(centre.X - 1, centre.Y - 1, centre.Z), new Location(centre.X + 1, centre.Y + 1, centre.Z - 1));
+
+            Assert.True(colony.RunUntil(() => colony.World.BuildingAt(edge)?.Id == ThingId.RampDown && colony.World.BuildingAt(edge.Below())?.Id == ThingId.RampUp && !colony.IsSolid(centre.Below()), 1500));
+            Assert.Equal(TerrainId.Air, LandConstants.IdFromLand(colony.World.LandAt(centre)));
+        }
+
+        [Fact]
         public void AWorkshopIsBuiltThenCraftsWhatIsQueuedForItsSkillRange()
         {
             var colony = Colony.Found(new[] { ThingId.Builder, ThingId.Crafter });
