@@ -89,7 +89,10 @@ namespace Fentato.Dwergheim.Models
 		Unoccupied           = Occupiable,
 		Air                  = Occupiable,
 		Terrain              = Occupiable,
-		Hollow               = Occupiable,
+		/// <summary>
+		/// Natural solid ground under a cell: the mine tool digs a pit into flat ground over it.
+		/// </summary>
+		Hollow               = Mountain,
 		IsHorizontallyNavigable = GroundTraversable,
 		TraversableWalk      = GroundTraversable,
 		Walkable             = GroundTraversable,

@@ -10,6 +10,10 @@ using Fentato.Dwergheim.Simulation.Tribalism;
 using Fentato.MathExtensions;
 using ProtoBuf;
 
+// The simulation keeps some state in statics (the Nature tribe, the null region), as one game runs one
+// sim; the colonies of these tests therefore run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Fentato.Dwergheim.Simulation.Tests
 {
     /// <summary>
