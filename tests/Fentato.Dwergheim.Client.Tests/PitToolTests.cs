@@ -14,20 +14,27 @@ namespace Fentato.Dwergheim.Client.Tests
         class Flat : RockWorld, SimReadable
         {
             public int Level;
+            public TerrainFlags Top = LandTerrain.Templates[(int)TerrainId.Floor].Flags;
 
             public new TerrainFlags TerrainFlagsAt(Location location) =>
-                LandTerrain.Templates[(int)(location.Z == Level ? TerrainId.Floor : TerrainId.Earth)].Flags;
+                location.Z == Level ? Top : LandTerrain.Templates[(int)TerrainId.Earth].Flags;
         }
 
         /// <summary>
         /// A box dragged with the toolbar's mine tool on flat ground sends the pit tool, stretched
-        /// one level down into the earth.
+        /// one level down into the earth; on built stairs it sends their removal, on that level.
         /// </summary>
-        [Fact]
-        public void FlatGroundDragWithTheMineToolSendsAPit()
+        [Theory]
+        [InlineData(false, UserToolId.Pits, -1)]
+        [InlineData(true, UserToolId.RemoveRampsAndStairs, 0)]
+        public void DragWithTheMineToolSendsThePitOrTheStairsRemoval(bool onStairs, UserToolId expected, int levelsDown)
         {
             var player = new Player();
             var ground = new Flat();
+            if (onStairs)
+            {
+                ground.Top = (TerrainFlags)BuildingTemplate.Templates[ThingId.StairsDown].Template.TerrainFlags;
+            }
             var client = new DwergheimClient(() => ground, player, player, new Dictionary<ushort, KeyboardCommand>(), 320, 240, 16, 32);
             client.InitializeCamera();
             ground.Level = client.ViewPosition.Z;
@@ -43,9 +50,9 @@ namespace Fentato.Dwergheim.Client.Tests
 
             var command = Assert.Single(player.Commands);
             Assert.Equal(JobCommandId.ExcavateFromTo, command.Cmd);
-            Assert.Equal(UserToolId.Pits, command.Tool);
+            Assert.Equal(expected, command.Tool);
             Assert.Equal(TileUnder(press), new Location(command.LocationFrom));
-            Assert.Equal(TileUnder(release).Below(), new Location(command.LocationTo));
+            Assert.Equal(TileUnder(release) + new Location(0, 0, levelsDown), new Location(command.LocationTo));
         }
     }
 }
