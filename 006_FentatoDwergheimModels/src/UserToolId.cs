@@ -160,7 +160,7 @@ public enum UserToolId {
 	Kitchen = RemoveRampsAndStairs,
 	MineBuilding = RemoveBuildings,
 	RemoveRampUp = RemoveBuildings,
-	RemoveRampDown = RemoveBuildings,
+	RemoveRampDown = RemoveRampsAndStairs,
 	Deconstruct = RemoveBuildings,
 	ZONE_WATER = RemoveBuildings,
 	FarmRemove = Farm,

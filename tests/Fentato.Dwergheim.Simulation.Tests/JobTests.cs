@@ -71,6 +71,26 @@ namespace Fentato.Dwergheim.Simulation.Tests
         }
 
         [Fact]
+        public void AWallRaisedUnderARampTakesTheRampAboveAndLeavesNoJobBehind()
+        {
+            var colony = Colony.Found(new[] { ThingId.Miner, ThingId.Builder });
+            var start = colony.World.AllAgents.First().Location;
+            var segment = colony.World.RegionContaining(start).Segment;
+            var target = Enumerable.Range(0, Colony.Small.Width * Colony.Small.Height).Select(i => new Location(i % Colony.Small.Width, i / Colony.Small.Width, start.Z))
+                .Where(at => (colony.Sim.TerrainFlagsAt(at.Above()) & (TerrainFlags.Ramp | TerrainFlags.Submerged)) == TerrainFlags.Ramp
+                    && colony.World.ToolCanBeUsed(UserToolId.Build, at, ThingId.Wall, at, at)
+                    && colony.World.FindAccessibleLocationsAdjacentTo(at).Any(beside => colony.World.RegionContaining(beside).Segment == segment))
+                .OrderBy(at => Location.EuclidDistanceSquared(at, start)).First();
+
+            var wall = new[] { Provision.ForItem(ThingId.Wall) }.Concat(Provision.ForBuilding(ThingId.Wall).Select(_ => new Provision(ItemFlags.Raw, ThingId.Granite))).ToArray();
+            colony.Command(JobCommandId.BuildFromTo, UserToolId.Build, target, target, wall);
+
+            // The ramp's removal is done, not failed and queued again without end.
+            Assert.True(colony.RunUntil(() => colony.World.BuildingAt(target)?.Id == ThingId.Wall && colony.World.JobProxyAt(target.Above()) == null, 900));
+            Assert.Equal(TerrainFlags.None, colony.Sim.TerrainFlagsAt(target.Above()) & TerrainFlags.Ramp);
+        }
+
+        [Fact]
         public void HaulersCarryTheSpoilOfMiningToAStockpile()
         {
             var colony = Colony.Found(new[] { ThingId.Miner, ThingId.Hauler });
