@@ -26,7 +26,7 @@ namespace Fentato.Dwergheim.GameComponents.Tests
                 var world = new SimState { Version = 1, World = new WorldState { Name = "Hill" } };
                 new GameStorage().SaveGame(world, Files.NameToSavePathWithExtension("Hill"));
                 var factory = new TestFactory();
-                var game = factory.Game();
+                using var game = factory.Game();
                 var storage = new GameStorage();
                 var launch = new LaunchComponent(factory, game, storage, new UserInterface(game, new StillMouse(), null, null, null));
 
@@ -49,7 +49,7 @@ namespace Fentato.Dwergheim.GameComponents.Tests
             using (new UserFolder())
             {
                 var factory = new TestFactory();
-                var game = factory.Game();
+                using var game = factory.Game();
                 var network = new JoinedNetwork();
                 game.StartGameplay(network, new TribeStorage("peer"));
                 var gameplay = game.Components.OfType<Gameplay>().Single();

@@ -86,7 +86,7 @@ namespace Fentato.Dwergheim.GameComponents.Tests
             using (new UserFolder())
             {
                 var factory = new MenuFactory();
-                var game = factory.Game(mouse);
+                using var game = factory.Game(mouse);
                 var ui = Options(game, factory);
 
                 mouse.Click(ui, Buttons(ui.TopWindow())[0]);
@@ -116,7 +116,7 @@ namespace Fentato.Dwergheim.GameComponents.Tests
             var log = new RecordingLog();
             using (new UserFolder())
             {
-                var game = new MenuFactory().Game(mouse, new BrowserOpener());
+                using var game = new MenuFactory().Game(mouse, new BrowserOpener());
                 Log.Logger = log;
                 Environment.SetEnvironmentVariable("PATH", empty);
                 try
@@ -144,7 +144,7 @@ namespace Fentato.Dwergheim.GameComponents.Tests
             using (new UserFolder())
             {
                 var factory = new MenuFactory { Audio = DwergheimAudioPlayer.CreateInstance(Fmod, new OptionsStorage()) };
-                var game = factory.Game(mouse);
+                using var game = factory.Game(mouse);
                 game.StartGameplay(new JoinedNetwork(), new TribeStorage("peer"));
                 var gameplay = game.Components.OfType<Gameplay>().Single();
                 gameplay.Update(new GameTime());
@@ -171,7 +171,7 @@ namespace Fentato.Dwergheim.GameComponents.Tests
             {
                 var host = new OfflineHost();
                 var factory = new MenuFactory { Analytics = new GoogleAnalytics("tracker", new HttpClient(host)) };
-                var game = factory.Game(mouse);
+                using var game = factory.Game(mouse);
                 game.StartGameplay(new JoinedNetwork(), new TribeStorage("peer"));
                 game.QuitGameplay();
                 Assert.Empty(host.Forms);

@@ -23,7 +23,7 @@ namespace Fentato.Dwergheim.GameComponents.Tests
                 var clan = new StoriedTribeState { Tribe = new TribeState() };
                 clan.Tribe.Members.Add(new AgentState());
                 tribeStorage.SaveTribe(clan);
-                var game = new TestFactory().Game();
+                using var game = new TestFactory().Game();
                 game.StartGameplay(new JoinedNetwork(), tribeStorage);
                 var gameplay = game.Components.OfType<Gameplay>().Single();
                 var seed = 1;
