@@ -4,7 +4,7 @@ namespace Fentato.Dwergheim.Models
 
     /// <summary>
     /// How a plant of a material grows, keyed by that material (the crop a field is sown with,
-    /// or what world generation places: Tree and Grass for wild trees and grass). Plant is the kind it grows as (ThingId.Tree,
+    /// or what world generation places: Oak, Pine and Grass for wild trees and grass). Plant is the kind it grows as (ThingId.Tree,
     /// Grass, FruitBush, Cereal or Vegetable). The values are placeholders: temperatures in
     /// degrees, ages in days, nutrition in the units eating restores, fertility and disease
     /// resistance graded 0 to 3 (see Words.SoilFertility and Words.PlantDiseaseResistance).

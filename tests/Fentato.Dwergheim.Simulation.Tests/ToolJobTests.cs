@@ -66,6 +66,35 @@ namespace Fentato.Dwergheim.Simulation.Tests
             Assert.Contains(colony.World.ItemsAt(field), item => item.Id == ThingId.Tuber && item.Material == ThingId.Potato);
         }
 
+        [Fact]
+        public void SeedsFromAChoppedWildTreeAreSownAsATreeCropOfTheFarmTool()
+        {
+            var colony = Colony.Found(new[] { ThingId.Forester, ThingId.Farmer }, tribe =>
+            {
+                foreach (var member in tribe.Members)
+                {
+                    member.Items.Add(ItemState.MakeItem(ThingId.Spade, ThingId.Oak));
+                }
+            });
+            var start = colony.World.AllAgents.First().Location;
+            var tree = colony.World.RegionContaining(start).Segment.Regions.SelectMany(region => region.Locations)
+                .Where(at => colony.World.PlantAt(at)?.CanBeChopped() == true && at.ThreeBitPseudoRandom((byte)colony.World.PlantAt(at).BaseMaterial) <= 3
+                    && colony.World.ToolCanBeUsed(UserToolId.Harvest, at, ThingId.None, at, at))
+                .OrderBy(at => Location.EuclidDistanceSquared(at, start)).First();
+            colony.Command(JobCommandId.HarvestFromTo, UserToolId.Harvest, tree, tree);
+            Assert.True(colony.RunUntil(() => colony.World.AnyItemsAt(tree), 900));
+
+            // The farm tool offers pine and oak as tree crops.
+            var crop = colony.World.ItemsAt(tree).First(item => item.Id == ThingId.Seeds).Material;
+            Assert.Contains(crop, new[] { ThingId.MATERIAL_PINE, ThingId.MATERIAL_OAK });
+            var field = SpotNearTribe(colony, UserToolId.FarmRemove, ThingId.FieldDirt);
+            colony.Command(JobCommandId.BuildFromTo, UserToolId.FarmRemove, field, field,
+                Provision.ForItem(ThingId.FieldDirt), new Provision(ItemFlags.Raw, ThingId.Hole), new Provision(ItemFlags.Raw, ThingId.Hole), new Provision(ThingId.Seeds, crop));
+            Assert.True(colony.RunUntil(() => colony.Sim.IsFieldAt(field), 900));
+            colony.Command(JobCommandId.HarvestFromTo, UserToolId.Cut, field, field, new Provision(ThingId.Seeds, crop));
+            Assert.True(colony.RunUntil(() => colony.World.PlantAt(field)?.BaseMaterial == crop, 1800));
+        }
+
         /// <summary>
         /// The game's controller: stamps the local tribe on each command and hands it to the sim.
         /// </summary>

@@ -63,7 +63,7 @@ namespace Fentato.Dwergheim.Simulation.Tests
             var colony = Colony.Found(new[] { ThingId.Hauler });
             var (near, _) = PileSpots(colony);
             ToolJobTests.Supply(colony, ThingId.Rubble, ThingId.Granite, 2);
-            ToolJobTests.Supply(colony, ThingId.Timber, ThingId.Oak, 2);
+            ToolJobTests.Supply(colony, ThingId.Bar, ThingId.Iron, 2);
             Designate(colony, "pile", near);
             // As the filter tree sends an unchecked leaf: "off", then the item.
             var toggle = new JobCommand { Cmd = JobCommandId.UpdateStockpileProvisions, Tool = UserToolId.Stockpile, TribeId = Colony.Peer, Stockpile = new StockpileState { Guid = "pile" } };
@@ -71,7 +71,7 @@ namespace Fentato.Dwergheim.Simulation.Tests
             toggle.Provisions.Add(Provision.ForItem(ThingId.Rubble));
             colony.Sim.HandleJobCommand(toggle, true, null);
 
-            Assert.True(colony.RunUntil(() => Loose(colony, ThingId.Timber, ThingId.Oak).All(item => item.Location == near), 900));
+            Assert.True(colony.RunUntil(() => Loose(colony, ThingId.Bar, ThingId.Iron).All(item => item.Location == near), 900));
             colony.Run(200);
             Assert.All(Loose(colony, ThingId.Rubble, ThingId.Granite), item => Assert.NotEqual(near, item.Location));
         }
