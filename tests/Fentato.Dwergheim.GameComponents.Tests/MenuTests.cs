@@ -43,8 +43,7 @@ namespace Fentato.Dwergheim.GameComponents.Tests
 
         public MenuTests()
         {
-            var font = Font();
-            Layout.TitleFont = Layout.MainFont = Layout.InformationFont = Layout.HeadingFont = Layout.ItemFont = font;
+            PlayerMouse.UseBlankFonts();
         }
 
         /// <summary>
@@ -90,7 +89,7 @@ namespace Fentato.Dwergheim.GameComponents.Tests
                 var ui = Options(game, factory);
 
                 mouse.Click(ui, Buttons(ui.TopWindow())[0]);
-                var fields = Descendants(ui.TopWindow()).OfType<KeyField>().ToList();
+                var fields = PlayerMouse.Descendants(ui.TopWindow()).OfType<KeyField>().ToList();
                 var commands = Enum.GetValues<KeyboardCommand>().Distinct().Count(command => !command.IsObsolete());
                 Assert.Equal(2 * commands, fields.Count);
                 mouse.Click(ui, fields[0]);
@@ -178,7 +177,7 @@ namespace Fentato.Dwergheim.GameComponents.Tests
 
                 var ui = Options(game, factory);
                 mouse.Click(ui, Buttons(ui.TopWindow())[3]);
-                mouse.Click(ui, Descendants(ui.TopWindow()).OfType<CheckBox>().Single());
+                mouse.Click(ui, PlayerMouse.Descendants(ui.TopWindow()).OfType<CheckBox>().Single());
                 mouse.Click(ui, Buttons(ui.TopWindow())[0]);
                 game.StartGameplay(new JoinedNetwork(), new TribeStorage("peer"));
 
@@ -196,55 +195,12 @@ namespace Fentato.Dwergheim.GameComponents.Tests
         {
             var ui = game.Components.OfType<UserInterface>().Single();
             var launch = new LaunchComponent(factory, game, new GameStorage(), ui);
-            ui.PushWindow(new OptionsScreen(launch, new KeyboardMapper(factory.CreateOptionsStorage()), new Point(1280, 720), ui, Blank(), factory.GetAudioPlayer(), game.graphicsManager, factory.GetAnalytics(), factory.CreateOptionsStorage()));
+            ui.PushWindow(new OptionsScreen(launch, new KeyboardMapper(factory.CreateOptionsStorage()), new Point(1280, 720), ui, PlayerMouse.BlankSheet(), factory.GetAudioPlayer(), game.graphicsManager, factory.GetAnalytics(), factory.CreateOptionsStorage()));
             return ui;
         }
 
         private static List<Button> Buttons(Layout layout) =>
-            Descendants(layout).OfType<Button>().Where(button => button is not CheckBox).ToList();
-
-        private static IEnumerable<Layout> Descendants(Layout layout) =>
-            layout.Children.SelectMany(child => Descendants(child).Prepend(child));
-
-        private static SpriteSheet Blank() =>
-            new SpriteSheet(SpriteSheetLoader.Read(null, new StringReader("MissingIcon;0;0;0;32;32;32;32;0.5;0.5")), null, "MissingIcon");
-
-        /// <summary>
-        /// A font without a texture, each printable character 8 by 16.
-        /// </summary>
-        private static SpriteFont Font()
-        {
-            var characters = Enumerable.Range(32, 95).Select(c => (char)c).ToList();
-            var glyphs = characters.Select(_ => new Rectangle(0, 0, 8, 16)).ToList();
-            return new SpriteFont(null, glyphs, glyphs, characters, 16, 0, characters.Select(_ => new Vector3(0, 8, 0)).ToList(), '?');
-        }
-
-        /// <summary>
-        /// The player's mouse: a click is a frame with the button down over the control, then one
-        /// with it up.
-        /// </summary>
-        private class PlayerMouse : MousePressEventProviding
-        {
-            public Tuple<MouseState, MouseState> MouseStates { get; private set; }
-
-            public void Initialize(Game game) { }
-
-            public void OnNewFrame() { }
-
-            public void Click(UserInterface ui, Layout control)
-            {
-                var at = control.CalculateWorldFrame().Center;
-                Frame(ui, new MouseState(at.X, at.Y, 0, ButtonState.Pressed, 0, 0, 0, 0), new MouseState(at.X, at.Y, 0, 0, 0, 0, 0, 0));
-                Frame(ui, new MouseState(at.X, at.Y, 0, 0, 0, 0, 0, 0), new MouseState(at.X, at.Y, 0, ButtonState.Pressed, 0, 0, 0, 0));
-            }
-
-            private void Frame(UserInterface ui, MouseState current, MouseState previous)
-            {
-                MouseStates = Tuple.Create(current, previous);
-                ui.Update(new GameTime());
-                ui.PostUpdate();
-            }
-        }
+            PlayerMouse.Descendants(layout).OfType<Button>().Where(button => button is not CheckBox).ToList();
 
         /// <summary>
         /// The game's factory of the other tests, with the audio player and tracker a test gives.

@@ -30,10 +30,7 @@ namespace Fentato.Dwergheim.GameComponents.Tests
 
         public WorkshopPanelTests()
         {
-            var characters = Enumerable.Range(32, 95).Select(c => (char)c).ToList();
-            var glyphs = characters.Select(_ => new Rectangle(0, 0, 8, 16)).ToList();
-            Layout.TitleFont = Layout.MainFont = Layout.InformationFont = Layout.HeadingFont = Layout.ItemFont =
-                new SpriteFont(null, glyphs, glyphs, characters, 16, 0, characters.Select(_ => new Vector3(0, 8, 0)).ToList(), '?');
+            PlayerMouse.UseBlankFonts();
         }
 
         [Fact]
@@ -51,7 +48,7 @@ namespace Fentato.Dwergheim.GameComponents.Tests
                 ui.PushWindow(window);
 
                 // The panel and client Gameplay makes once play has a world.
-                var sheet = new SpriteSheet(SpriteSheetLoader.Read(null, new StringReader("MissingIcon;0;0;0;32;32;32;32;0.5;0.5")), null, "MissingIcon");
+                var sheet = PlayerMouse.BlankSheet();
                 var panel = new WorkshopPanel(new ControlTip(Point.Zero, new Point(1280, 800)), new Point(1280, 800), gameplay, sheet);
                 window.AddChild(panel);
                 var world = DispatchProxy.Create<SimReadable, NoWorld>();
@@ -59,10 +56,10 @@ namespace Fentato.Dwergheim.GameComponents.Tests
                 Set(gameplay, "client", new DwergheimClient(() => world, factory.Server, gameplay, new Dictionary<ushort, KeyboardCommand>(), 1280, 800, 32, 64));
 
                 gameplay.StartEditingWorkshop(new Location(2, 2, 0), new WorkshopState { Guid = "kiln", Id = ThingId.WORKSHOP_KILN, Name = "Kiln 1", Fuel = 7, Priority = StockpilePriority.Normal, IsEnabled = true, MinWorkerSkill = SkillLevel.Terrible, MaxWorkerSkill = SkillLevel.Legendary });
-                var controls = Descendants(panel).ToList();
+                var controls = PlayerMouse.Descendants(panel).ToList();
                 // Queue the kiln's craft twice, tick Repeat and untick Enabled, slide the priority to
                 // its top and the lower skill thumb to Practical, then close.
-                var craft = Descendants(controls.OfType<ScrollPanel>().Last()).OfType<Button>().First();
+                var craft = PlayerMouse.Descendants(controls.OfType<ScrollPanel>().Last()).OfType<Button>().First();
                 mouse.Click(ui, craft);
                 mouse.Click(ui, craft);
                 var boxes = controls.OfType<CheckBox>().ToList();
@@ -98,9 +95,6 @@ namespace Fentato.Dwergheim.GameComponents.Tests
         private static void Set(Gameplay gameplay, string field, object value) =>
             typeof(Gameplay).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(gameplay, value);
 
-        private static IEnumerable<Layout> Descendants(Layout layout) =>
-            layout.Children.SelectMany(child => Descendants(child).Prepend(child));
-
         /// <summary>
         /// No world: the client only places the panel.
         /// </summary>
@@ -108,33 +102,6 @@ namespace Fentato.Dwergheim.GameComponents.Tests
         {
             protected override object Invoke(MethodInfo method, object[] args) =>
                 method.ReturnType.IsValueType && method.ReturnType != typeof(void) ? Activator.CreateInstance(method.ReturnType) : null;
-        }
-
-        /// <summary>
-        /// A click is a frame with the button down over the point, then one with it up.
-        /// </summary>
-        private class PlayerMouse : MousePressEventProviding
-        {
-            public Tuple<MouseState, MouseState> MouseStates { get; private set; }
-
-            public void Initialize(Game game) { }
-
-            public void OnNewFrame() { }
-
-            public void Click(UserInterface ui, Layout control) => Click(ui, control.CalculateWorldFrame().Center);
-
-            public void Click(UserInterface ui, Point at)
-            {
-                Frame(ui, new MouseState(at.X, at.Y, 0, ButtonState.Pressed, 0, 0, 0, 0), new MouseState(at.X, at.Y, 0, 0, 0, 0, 0, 0));
-                Frame(ui, new MouseState(at.X, at.Y, 0, 0, 0, 0, 0, 0), new MouseState(at.X, at.Y, 0, ButtonState.Pressed, 0, 0, 0, 0));
-            }
-
-            private void Frame(UserInterface ui, MouseState current, MouseState previous)
-            {
-                MouseStates = Tuple.Create(current, previous);
-                ui.Update(new GameTime());
-                ui.PostUpdate();
-            }
         }
     }
 }
