@@ -154,6 +154,6 @@ namespace Fentato.Dwergheim.Models
 
         public static bool operator !=(Provision a, Provision b) => !(a == b);
 
-        public override string ToString() => $"{Item}/{Material}/{SubType}/{ItemFlags}/{MaterialFlags}";
+        public override string ToString() => ToStringWith(ThingId.Nothing);
     }
 }

@@ -26,6 +26,7 @@ namespace Fentato.Dwergheim.UI
       { UserToolId.BuildMining, "IconToolMine" },
       { UserToolId.BuildChuteDown, "IconToolMine" },
       { UserToolId.BuildChuteUp, "IconToolMine" },
+      { UserToolId.Roof, "IconToolMine" },
       { UserToolId.BuildStockpile, "IconToolStockpile" },
       { UserToolId.DesignateFarmPlot, "IconToolFarm" },
       { UserToolId.FarmRemove, "IconToolMine" },
