@@ -38,18 +38,15 @@ namespace Fentato.Dwergheim.UI.Tests
 
             var screen = new CreditsScreen(credits, new Point(1280, 800), ui, Sheets.Blank(), Sheets.Blank(), new NullDwergheimAudioPlayer());
 
-            var texts = Descendants(screen).OfType<Label>().Select(label => label.Text).ToList();
+            var texts = Sheets.Descendants(screen).OfType<Label>().Select(label => label.Text).ToList();
             Assert.All(credits.CreditGroups, group => Assert.Contains(group.Title, texts));
             Assert.All(links, link => Assert.Contains(link.Name, texts));
-            var linkButtons = Descendants(screen).OfType<Button>().Where(button => button.Parent is LinearLayout).ToList();
+            var linkButtons = Sheets.Descendants(screen).OfType<Button>().Where(button => button.Parent is LinearLayout).ToList();
             foreach (var button in linkButtons)
             {
                 button.Action(button);
             }
             Assert.Equal(links.Select(link => new Uri(link.Link)), browser.Opened);
         }
-
-        private static IEnumerable<Layout> Descendants(Layout layout) =>
-            layout.Children.SelectMany(child => Descendants(child).Prepend(child));
     }
 }

@@ -44,9 +44,6 @@ namespace Fentato.Dwergheim.UI.Tests
             Layout.TitleFont = Layout.MainFont = Layout.InformationFont = Layout.HeadingFont = Layout.ItemFont = Sheets.Font();
         }
 
-        private static IEnumerable<Layout> Descendants(Layout layout) =>
-            layout.Children.SelectMany(child => Descendants(child).Prepend(child));
-
         /// <summary>
         /// The texts shown: those of the labels whose every parent is visible.
         /// </summary>
@@ -54,7 +51,7 @@ namespace Fentato.Dwergheim.UI.Tests
             layout.Children.Where(child => child.Visible).SelectMany(child => Texts(child).Prepend((child as Label)?.Text)).Where(text => text != null);
 
         private static GroupButton Tab(Layout panel, int index) =>
-            Descendants(panel).OfType<GroupButton>().Where(button => button.Parent is not TabbedPanel && button.Parent.Parent is TabbedPanel).ElementAt(index);
+            Sheets.Descendants(panel).OfType<GroupButton>().Where(button => button.Parent is not TabbedPanel && button.Parent.Parent is TabbedPanel).ElementAt(index);
 
         private static Legend NewLegend(UIEventHandling handler) =>
             new Legend(new Rectangle(0, 0, 758, Legend.Height), handler, Stand<LayoutRegistering>(),
@@ -91,8 +88,8 @@ namespace Fentato.Dwergheim.UI.Tests
             Assert.Contains("Day 1: Greeted everyone", Texts(legend));
             Assert.Contains("Arrived at the hills", Texts(legend));
             Tab(legend, 1).Action(Tab(legend, 1));
-            var needs = Descendants(legend).OfType<LegendNeeds>().Single();
-            var modifiers = Descendants(needs).OfType<ScrollPanel>().Single();
+            var needs = Sheets.Descendants(legend).OfType<LegendNeeds>().Single();
+            var modifiers = Sheets.Descendants(needs).OfType<ScrollPanel>().Single();
             Assert.True(needs.Visible);
             Assert.True(modifiers.Frame.Height > 0 && modifiers.CalculateWorldFrame().Bottom <= needs.CalculateWorldFrame().Bottom);
             Assert.Single(modifiers.Content.Children);
@@ -109,10 +106,10 @@ namespace Fentato.Dwergheim.UI.Tests
             var handler = DispatchProxy.Create<UIEventHandling, StockpilePanelTests.Handler>();
             var legend = NewLegend(handler);
             legend.Show(Torben(), Stand<GameControlling>());
-            var adria = Descendants(legend).OfType<Button>().Single(button => button.Tag == 4001 && button is not GroupButton);
+            var adria = Sheets.Descendants(legend).OfType<Button>().Single(button => button.Tag == 4001 && button is not GroupButton);
 
             legend.Update(Torben(), Stand<GameControlling>());
-            Assert.Contains(adria, Descendants(legend));
+            Assert.Contains(adria, Sheets.Descendants(legend));
             adria.Action(adria);
 
             Assert.Contains(((StockpilePanelTests.Handler)(object)handler).Calls, call => call.Name == nameof(UIEventHandling.ShowLegend));
@@ -177,7 +174,7 @@ namespace Fentato.Dwergheim.UI.Tests
             var toast = window.Children.OfType<Toast>().Single();
             Assert.Contains("Allow tracking?", Texts(toast));
 
-            var no = Descendants(toast).OfType<Button>().Last();
+            var no = Sheets.Descendants(toast).OfType<Button>().Last();
             no.Action(no);
 
             Assert.False(allowed);

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Fentato.MonoGameUI.Layouts;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using TexturePackerLoader;
@@ -9,6 +10,12 @@ namespace Fentato.Dwergheim.UI.Tests
 {
     internal static class Sheets
     {
+        /// <summary>
+        /// Every layout below the given one, each child before its own children.
+        /// </summary>
+        internal static IEnumerable<Layout> Descendants(Layout layout) =>
+            layout.Children.SelectMany(child => Descendants(child).Prepend(child));
+
         /// <summary>
         /// A sheet without a texture whose every name falls back to one blank sprite.
         /// </summary>

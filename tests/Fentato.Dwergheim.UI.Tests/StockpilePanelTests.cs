@@ -48,12 +48,9 @@ namespace Fentato.Dwergheim.UI.Tests
         /// <summary>
         /// The box of a row the tree shows, found by its label: the groups of the expanded items.
         /// </summary>
-        private CheckBox Box(string label) => Descendants(panel)
+        private CheckBox Box(string label) => Sheets.Descendants(panel)
             .Where(layout => layout.Children.Count == 2 && layout.Children[1] is Label text && text.Text == label)
             .Select(layout => layout.Children[0]).OfType<CheckBox>().Single();
-
-        private static IEnumerable<Layout> Descendants(Layout layout) =>
-            layout.Children.SelectMany(child => Descendants(child).Prepend(child));
 
         private List<(string Name, object[] Arguments)> Calls => ((Handler)(object)handler).Calls;
 
