@@ -125,11 +125,6 @@ namespace Fentato.Dwergheim.Shared
         Dusk = Evening,
         Night1 = Evening,
         Night2 = Night,
-        /// <summary>
-        /// Not returned by DwergDateTime.GetTimeOfDay, so they lie past Count.
-        /// </summary>
-        Forenoon = Count + 1,
-        MidNight,
     }
 
     /// <summary>

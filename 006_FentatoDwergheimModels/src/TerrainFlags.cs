@@ -84,6 +84,10 @@ namespace Fentato.Dwergheim.Models
 		/// such a cell be flown through, and open air over deep water is a water source.
 		/// </summary>
 		IsOpenSpace          = None,
+		/// <summary>
+		/// What the top view scans down past to find the ground it draws: open air.
+		/// </summary>
+		Closed               = None,
 		OpenSpace            = Occupiable,
 		Open                 = Occupiable,
 		Unoccupied           = Occupiable,
@@ -104,7 +108,6 @@ namespace Fentato.Dwergheim.Models
 		IsDownwardsNavigable = TraversableDown,
 		StairsDown           = TraversableDown,
 		IsUnderlying         = Solid,
-		Closed               = Solid,
 		Cavity               = Solid,
 		DEEP_WATER           = Solid,
 		Building             = IsBuilding,

@@ -50,6 +50,20 @@ namespace Fentato.Dwergheim.Audio.Tests
         }
 
         [Fact]
+        public void NightfallBringsTheNightSetAndTheNewDayTheDaySet()
+        {
+            Host.StopAllSounds();
+            Player.PlayStartingAudio(TimeOfDay.Evening, Season.Winter);
+
+            Player.UpdateForTime(new DwergheimAudioTimeUpdate(TimeOfDay.Evening, TimeOfDay.Night, false, Season.Winter, Season.Winter, 100f, 1f));
+            var atNight = Host.Looping.Values.OrderBy(name => name).ToList();
+            Player.UpdateForTime(new DwergheimAudioTimeUpdate(TimeOfDay.Night, TimeOfDay.Dawn, true, Season.Winter, Season.Winter, 1f, 100f));
+
+            Assert.Equal(new[] { "InGame/AMB/ambWinterNight", "InGame/AMB/waterStream", "Music/winterThemeNight" }, atNight);
+            Assert.Equal(new[] { "InGame/AMB/ambWinterDay", "InGame/AMB/waterStream", "Music/winterTheme" }, Host.Looping.Values.OrderBy(name => name));
+        }
+
+        [Fact]
         public void FadeReachesItsTargetAndComesBack()
         {
             Options.Audio = Stored(1);

@@ -152,9 +152,8 @@ namespace Fentato.Dwergheim.Audio
 
         public void PlayStartingAudio(TimeOfDay timeOfDay, Season season)
         {
-            // Only midnight starts the night theme; any other time of day, including Night, starts
-            // the day theme.
-            if (timeOfDay == TimeOfDay.MidNight)
+            // Night starts the night theme; any other time of day starts the day theme.
+            if (timeOfDay == TimeOfDay.Night)
             {
                 seasonMusic = "Music/" + season.ToString().ToLowerInvariant() + "ThemeNight";
                 timeOfDayAmbience = "InGame/AMB/amb" + SeasonalNightAmbiences[(int)season] + "Night";
@@ -174,9 +173,9 @@ namespace Fentato.Dwergheim.Audio
 
         public void UpdateForTime(DwergheimAudioTimeUpdate update)
         {
-            // Night music and ambience switch only on the Night to MidNight step; the day set is
+            // Night music and ambience switch only on the Evening to Night step; the day set is
             // restored only when IsNewDay is true.
-            if (update.PreviousTimeOfDay == TimeOfDay.Night && update.CurrentTimeOfDay == TimeOfDay.MidNight)
+            if (update.PreviousTimeOfDay == TimeOfDay.Evening && update.CurrentTimeOfDay == TimeOfDay.Night)
             {
                 UpdateAmbience(SeasonalNightAmbiences[(int)update.CurrentSeason] + "Night");
                 UpdateMusic(update.CurrentSeason.ToString().ToLowerInvariant() + "ThemeNight");
