@@ -55,10 +55,10 @@ namespace Fentato.Dwergheim.Models
             Add(TerrainFlags.Wall | TerrainFlags.Solid | TerrainFlags.Blocking | TerrainFlags.Building, Tile.WallNSEW, 360, ThingId.Wall);
             Add(TerrainFlags.Door | passable, Tile.DoorNS, 360, ThingId.Door);
             Add(TerrainFlags.StairsUp | TerrainFlags.Floor | TerrainFlags.Walkable | TerrainFlags.Building, Tile.StairsUp, 540, ThingId.StairsUp);
-            Add(TerrainFlags.StairsDown | passable, Tile.StairsDown, 540, ThingId.StairsDown);
+            Add(TerrainFlags.StairsDown | TerrainFlags.Construction | passable, Tile.StairsDown, 540, ThingId.StairsDown);
             Add(TerrainFlags.StairsUp | TerrainFlags.StairsDown | TerrainFlags.Walkable | TerrainFlags.Building, Tile.StairsUpAndDown, 540, ThingId.StairsUpDown);
-            Add(TerrainFlags.Ramp | TerrainFlags.TraversableUp | TerrainFlags.Walkable | TerrainFlags.Building, Tile.RampUp, 360, ThingId.RampUp);
-            Add(TerrainFlags.Ramp | TerrainFlags.TraversableDown | TerrainFlags.Walkable | TerrainFlags.Building, Tile.RampDown, 360, ThingId.RampDown);
+            Add(TerrainFlags.Ramp | TerrainFlags.Construction | TerrainFlags.TraversableUp | TerrainFlags.Walkable | TerrainFlags.Building, Tile.RampUp, 360, ThingId.RampUp);
+            Add(TerrainFlags.Ramp | TerrainFlags.Construction | TerrainFlags.TraversableDown | TerrainFlags.Walkable | TerrainFlags.Building, Tile.RampDown, 360, ThingId.RampDown);
             Add(passable, Tile.Table, 360, ThingId.WorkBench, ThingId.CarpentryWorkshop, ThingId.Toolshop);
             Add(passable, Tile.WoodStove, 360, ThingId.WoodStove, ThingId.WoodSmelter);
             Add(passable, Tile.SoakingTub, 360, ThingId.Tub, ThingId.Tanners);

@@ -26,6 +26,11 @@ namespace Fentato.Dwergheim.Models
 		Briar                = 1ul << 13,
 		Cave                 = 1ul << 14,
 		Cliff                = 1ul << 15,
+		/// <summary>
+		/// A ramp or the top flight of stairs standing on a cell: removing ramps and stairs takes
+		/// it down with the floor or flight under it, a pit or trench digs no second ramp there.
+		/// </summary>
+		Construction         = 1ul << 16,
 		Depression           = 1ul << 17,
 		Diggable             = 1ul << 18,
 		Digson               = 1ul << 19,
@@ -129,11 +134,6 @@ namespace Fentato.Dwergheim.Models
 		MovementProhibited   = Occupiable | TraversableUp | TraversableDown | GroundTraversable | Solid | ConstructObstruction,
 		Dirt                 = Earth,
 		Ramps                = Ramp,
-		/// <summary>
-		/// A ramp standing on a cell: removing ramps and stairs takes it down, a pit or trench
-		/// digs no second ramp there.
-		/// </summary>
-		Construction         = Ramp,
 		/// <summary>
 		/// An empty cell of air reads as Floored: the world scans down a column past such cells to
 		/// find the ground, and takes the space above the top of the world as Floored.

@@ -199,8 +199,26 @@ namespace Fentato.Dwergheim.Simulation.Tests
             Assert.True(colony.RunUntil(() => colony.World.BuildingAt(top)?.Id == ThingId.StairsDown && colony.World.BuildingAt(bottom)?.Id == ThingId.StairsUp, 1200));
             Assert.Contains(top, colony.World.FindAccessibleLocationsAdjacentTo(bottom));
 
-            colony.Command(JobCommandId.ExcavateFromTo, UserToolId.ZONE_HOLLOW, top, bottom);
+            // As the mine tool over the top flight sends it: that level only.
+            colony.Command(JobCommandId.ExcavateFromTo, UserToolId.ZONE_HOLLOW, top, top);
             Assert.True(colony.RunUntil(() => colony.World.BuildingAt(top) == null && colony.World.BuildingAt(bottom) == null, 1200));
+        }
+
+        [Fact]
+        public void ABuilderAsksAMemberAsleepOnTheSiteOfAWallToMakeWay()
+        {
+            var colony = Colony.Found(new[] { ThingId.Builder }, tribe => tribe.Members[1].Needs.Single(need => need.Id == ThingId.NeedSleeping).Value = FixedPoint.FromInt(179).RawValue);
+            Assert.True(colony.RunUntil(() => colony.World.AllAgents.Any(agent => agent.IsSleeping), 600));
+            var sleeper = colony.World.AllAgents.Single(agent => agent.IsSleeping);
+            var site = sleeper.Location;
+            var material = colony.World.GroundMaterialAt(site);
+            var wall = new[] { Provision.ForItem(ThingId.Wall) }.Concat(Provision.ForBuilding(ThingId.Wall).Select(_ => new Provision(ItemFlags.Raw, material))).ToArray();
+            Supply(colony, ThingId.Rubble, material, wall.Length);
+
+            colony.Command(JobCommandId.BuildFromTo, UserToolId.Build, site, site, wall);
+
+            Assert.True(colony.RunUntil(() => colony.World.BuildingAt(site)?.Id == ThingId.Wall, 900));
+            Assert.NotEqual(site, sleeper.Location);
         }
 
         [Fact]

@@ -171,10 +171,9 @@ namespace Fentato.Dwergheim.Simulation.Jobs.JobFactories
 	
       var checkPockets = new CheckPockets(item => item.CanBuild, build);
 
-      var clearancePathDistance = 0;
       var moveItemsAwayIfNeeded = new AskActorsToMoveAway(
         at,
-        clearancePathDistance);
+        1);
 
       TerrainFlags targetFlags = 
         world.TerrainFlagsAt(at);
