@@ -49,9 +49,9 @@ namespace Fentato.Dwergheim.SinglePlayer.Main
 
         static void LoadLib(string pathFromOutput)
         {
-            // The path is resolved against the current working directory, not the executable's
-            // folder.
-            var fullPath = Path.GetFullPath(pathFromOutput);
+            // The path is resolved against the executable's folder, not the current working
+            // directory.
+            var fullPath = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, pathFromOutput));
             // LoadLibrary returns a null handle on failure; the Win32 error code must be read
             // right away, before any other interop call overwrites it. SetLastError = true is what
             // makes it readable.
