@@ -510,12 +510,16 @@ namespace Fentato.App
 
         public static implicit operator BMessenger(string signature)
         {
-            return new BMessenger((BMessenger) signature);
+            var __ret = new BMessenger();
+            __ret.SetTo(signature);
+            return __ret;
         }
 
         public static implicit operator BMessenger(BHandler handler)
         {
-            return new BMessenger((BMessenger) handler);
+            var __ret = new BMessenger();
+            __ret.SetTo(handler);
+            return __ret;
         }
     }
 }
