@@ -244,14 +244,12 @@ namespace Fentato
                 internal static extern void DragMessage(global::System.IntPtr __instance, global::System.IntPtr message, global::System.IntPtr dragRect, global::System.IntPtr replyTo);
 
                 /// <summary>
-                /// The offset travels as a BPoint.__Internal value, not a pointer. That is what
-                /// separates this entry from the rect overload when the argument types are
-                /// otherwise similar.
+                /// The offset travels as a pointer to its BPoint, as BPoint arguments do elsewhere.
                 /// </summary>
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView11DragMessageEP8BMessageP7BBitmap6BPointP8BHandler")]
-                internal static extern void DragMessage(global::System.IntPtr __instance, global::System.IntPtr message, global::System.IntPtr bitmap, global::Fentato.Interface.BPoint.__Internal offset, global::System.IntPtr replyTo);
+                internal static extern void DragMessage(global::System.IntPtr __instance, global::System.IntPtr message, global::System.IntPtr bitmap, global::System.IntPtr offset, global::System.IntPtr replyTo);
 
                 /// <summary>
                 /// dragMode sits between bitmap and offset, matching the native parameter order.
@@ -259,7 +257,7 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView11DragMessageEP8BMessageP7BBitmap12drawing_mode6BPointP8BHandler")]
-                internal static extern void DragMessage(global::System.IntPtr __instance, global::System.IntPtr message, global::System.IntPtr bitmap, global::Fentato.Interface.DrawingMode dragMode, global::Fentato.Interface.BPoint.__Internal offset, global::System.IntPtr replyTo);
+                internal static extern void DragMessage(global::System.IntPtr __instance, global::System.IntPtr message, global::System.IntPtr bitmap, global::Fentato.Interface.DrawingMode dragMode, global::System.IntPtr offset, global::System.IntPtr replyTo);
 
                 /// <summary>
                 /// Returns the matching descendant pointer, or zero. The name is marshalled as
@@ -340,17 +338,17 @@ namespace Fentato
 
                 /// <summary>
                 /// sync is passed as a plain bool parameter. The picture placement point is passed
-                /// by value.
+                /// by pointer, as elsewhere.
                 /// </summary>
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView13ClipToPictureEP8BPicture6BPointb")]
-                internal static extern void ClipToPicture(global::System.IntPtr __instance, global::System.IntPtr picture, global::Fentato.Interface.BPoint.__Internal @where, bool sync);
+                internal static extern void ClipToPicture(global::System.IntPtr __instance, global::System.IntPtr picture, global::System.IntPtr @where, bool sync);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView20ClipToInversePictureEP8BPicture6BPointb")]
-                internal static extern void ClipToInversePicture(global::System.IntPtr __instance, global::System.IntPtr picture, global::Fentato.Interface.BPoint.__Internal @where, bool sync);
+                internal static extern void ClipToInversePicture(global::System.IntPtr __instance, global::System.IntPtr picture, global::System.IntPtr @where, bool sync);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
@@ -467,13 +465,13 @@ namespace Fentato
                 internal static extern global::Fentato.Interface.ColorWhich ViewUIColor(global::System.IntPtr __instance, float* tint);
 
                 /// <summary>
-                /// Source and destination rects are passed by value as BRect.__Internal here,
-                /// unlike the IntPtr-based BRect parameters elsewhere.
+                /// Source and destination rects are passed by pointer, like the IntPtr-based BRect
+                /// parameters elsewhere.
                 /// </summary>
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView13SetViewBitmapEPK7BBitmap5BRectS3_jj")]
-                internal static extern void SetViewBitmap(global::System.IntPtr __instance, global::System.IntPtr bitmap, global::Fentato.Interface.BRect.__Internal srcRect, global::Fentato.Interface.BRect.__Internal dstRect, uint followFlags, uint options);
+                internal static extern void SetViewBitmap(global::System.IntPtr __instance, global::System.IntPtr bitmap, global::System.IntPtr srcRect, global::System.IntPtr dstRect, uint followFlags, uint options);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
@@ -492,7 +490,7 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView14SetViewOverlayEPK7BBitmap5BRectS3_P9rgb_colorjj")]
-                internal static extern int SetViewOverlay(global::System.IntPtr __instance, global::System.IntPtr overlay, global::Fentato.Interface.BRect.__Internal srcRect, global::Fentato.Interface.BRect.__Internal dstRect, global::System.IntPtr colorKey, uint followFlags, uint options);
+                internal static extern int SetViewOverlay(global::System.IntPtr __instance, global::System.IntPtr overlay, global::System.IntPtr srcRect, global::System.IntPtr dstRect, global::System.IntPtr colorKey, uint followFlags, uint options);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
@@ -946,25 +944,25 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView15DrawBitmapAsyncEPK7BBitmap5BRectS3_j")]
-                internal static extern void DrawBitmapAsync(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Interface.BRect.__Internal bitmapRect, global::Fentato.Interface.BRect.__Internal viewRect, uint options);
+                internal static extern void DrawBitmapAsync(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::System.IntPtr bitmapRect, global::System.IntPtr viewRect, uint options);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView15DrawBitmapAsyncEPK7BBitmap5BRectS3_")]
-                internal static extern void DrawBitmapAsync(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Interface.BRect.__Internal bitmapRect, global::Fentato.Interface.BRect.__Internal viewRect);
+                internal static extern void DrawBitmapAsync(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::System.IntPtr bitmapRect, global::System.IntPtr viewRect);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView15DrawBitmapAsyncEPK7BBitmap5BRect")]
-                internal static extern void DrawBitmapAsync(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Interface.BRect.__Internal viewRect);
+                internal static extern void DrawBitmapAsync(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::System.IntPtr viewRect);
 
                 /// <summary>
-                /// The _1 suffix marks the point-placement overload. The point is passed by value.
+                /// The _1 suffix marks the point-placement overload. The point is passed by pointer.
                 /// </summary>
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView15DrawBitmapAsyncEPK7BBitmap6BPoint")]
-                internal static extern void DrawBitmapAsync_1(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Interface.BPoint.__Internal @where);
+                internal static extern void DrawBitmapAsync_1(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::System.IntPtr @where);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
@@ -974,17 +972,17 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView10DrawBitmapEPK7BBitmap5BRectS3_j")]
-                internal static extern void DrawBitmap(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Interface.BRect.__Internal bitmapRect, global::Fentato.Interface.BRect.__Internal viewRect, uint options);
+                internal static extern void DrawBitmap(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::System.IntPtr bitmapRect, global::System.IntPtr viewRect, uint options);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView10DrawBitmapEPK7BBitmap5BRectS3_")]
-                internal static extern void DrawBitmap(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Interface.BRect.__Internal bitmapRect, global::Fentato.Interface.BRect.__Internal viewRect);
+                internal static extern void DrawBitmap(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::System.IntPtr bitmapRect, global::System.IntPtr viewRect);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView10DrawBitmapEPK7BBitmap5BRect")]
-                internal static extern void DrawBitmap(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Interface.BRect.__Internal viewRect);
+                internal static extern void DrawBitmap(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::System.IntPtr viewRect);
 
                 /// <summary>
                 /// Point-placement overload, suffixed the same way as its async counterpart.
@@ -992,7 +990,7 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView10DrawBitmapEPK7BBitmap6BPoint")]
-                internal static extern void DrawBitmap_1(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Interface.BPoint.__Internal @where);
+                internal static extern void DrawBitmap_1(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::System.IntPtr @where);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
@@ -1005,12 +1003,12 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView20DrawTiledBitmapAsyncEPK7BBitmap5BRect6BPoint")]
-                internal static extern void DrawTiledBitmapAsync(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Interface.BRect.__Internal viewRect, global::Fentato.Interface.BPoint.__Internal phase);
+                internal static extern void DrawTiledBitmapAsync(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::System.IntPtr viewRect, global::System.IntPtr phase);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView15DrawTiledBitmapEPK7BBitmap5BRect6BPoint")]
-                internal static extern void DrawTiledBitmap(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::Fentato.Interface.BRect.__Internal viewRect, global::Fentato.Interface.BPoint.__Internal phase);
+                internal static extern void DrawTiledBitmap(global::System.IntPtr __instance, global::System.IntPtr aBitmap, global::System.IntPtr viewRect, global::System.IntPtr phase);
 
                 /// <summary>
                 /// A single byte, so only characters that fit in one byte can be drawn this way.
@@ -1188,7 +1186,7 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView11DrawPictureEPK8BPicture6BPoint")]
-                internal static extern void DrawPicture(global::System.IntPtr __instance, global::System.IntPtr a_picture, global::Fentato.Interface.BPoint.__Internal @where);
+                internal static extern void DrawPicture(global::System.IntPtr __instance, global::System.IntPtr a_picture, global::System.IntPtr @where);
 
                 /// <summary>
                 /// Loads the picture from a file at the byte offset given. The name is marshalled
@@ -1207,7 +1205,7 @@ namespace Fentato
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                     EntryPoint="_ZN5BView16DrawPictureAsyncEPK8BPicture6BPoint")]
-                internal static extern void DrawPictureAsync(global::System.IntPtr __instance, global::System.IntPtr a_picture, global::Fentato.Interface.BPoint.__Internal @where);
+                internal static extern void DrawPictureAsync(global::System.IntPtr __instance, global::System.IntPtr a_picture, global::System.IntPtr @where);
 
                 [SuppressUnmanagedCodeSecurity]
                 [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,

@@ -100,18 +100,18 @@ namespace Fentato.Interface
         public BBitmap(Fentato.Interface.BRect bounds, uint flags, Fentato.Interface.ColorSpace colorSpace, int bytesPerRow, Fentato.Interface.ScreenId screenID)
             : this(native: null, skipVTables: false)
         {
+            // The null checks come before allocation and registration, so a null argument leaves
+            // no allocated or mapped block behind.
+            if (ReferenceEquals(bounds, null))
+                throw new global::System.ArgumentNullException(nameof(bounds), "Cannot be null because it is passed by value.");
+            if (ReferenceEquals(screenID, null))
+                throw new global::System.ArgumentNullException(nameof(screenID), "Cannot be null because it is passed by value.");
             __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BBitmap.__Internal));
             __ownsNativeInstance = true;
             // The mapping is recorded before the native constructor runs, so a virtual call made
             // during construction can find this wrapper through __GetInstance instead of throwing.
             __RecordNativeToManagedMapping(__Instance, this);
-            // The null check comes after allocation and registration, so a null bounds leaves an
-            // allocated, mapped block that was never constructed.
-            if (ReferenceEquals(bounds, null))
-                throw new global::System.ArgumentNullException(nameof(bounds), "Cannot be null because it is passed by value.");
             var __arg0 = bounds.__Instance;
-            if (ReferenceEquals(screenID, null))
-                throw new global::System.ArgumentNullException(nameof(screenID), "Cannot be null because it is passed by value.");
             var __arg6 = screenID.__Instance;
             // The screen id is passed by value, copied out of its wrapper's memory.
             __Internal.ctor(__Instance, __arg0, flags, colorSpace, bytesPerRow, *(global::Fentato.Interface.ScreenId.__Internal*) __arg6);
@@ -124,11 +124,11 @@ namespace Fentato.Interface
         public BBitmap(Fentato.Interface.BRect bounds, Fentato.Interface.ColorSpace colorSpace, bool acceptsViews = false, bool needsContiguous = false)
             : this(native: null, skipVTables: false)
         {
+            if (ReferenceEquals(bounds, null))
+                throw new global::System.ArgumentNullException(nameof(bounds), "Cannot be null because it is passed by value.");
             __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BBitmap.__Internal));
             __ownsNativeInstance = true;
             __RecordNativeToManagedMapping(__Instance, this);
-            if (ReferenceEquals(bounds, null))
-                throw new global::System.ArgumentNullException(nameof(bounds), "Cannot be null because it is passed by value.");
             var __arg0 = bounds.__Instance;
             __Internal.ctor(__Instance, __arg0, colorSpace, acceptsViews, needsContiguous);
             SetupVTables((this.GetType().FullName == "Fentato.Interface.BBitmap"));
@@ -140,11 +140,11 @@ namespace Fentato.Interface
         public BBitmap(Fentato.Interface.BBitmap source, uint flags)
             : this(native: null, skipVTables: false)
         {
+            if (ReferenceEquals(source, null))
+                throw new global::System.ArgumentNullException(nameof(source), "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BBitmap.__Internal));
             __ownsNativeInstance = true;
             __RecordNativeToManagedMapping(__Instance, this);
-            if (ReferenceEquals(source, null))
-                throw new global::System.ArgumentNullException(nameof(source), "Cannot be null because it is a C++ reference (&).");
             var __arg0 = source.__Instance;
             __Internal.ctor(__Instance, __arg0, flags);
             SetupVTables((this.GetType().FullName == "Fentato.Interface.BBitmap"));
@@ -166,14 +166,14 @@ namespace Fentato.Interface
         public BBitmap(int area, long areaOffset, Fentato.Interface.BRect bounds, uint flags, Fentato.Interface.ColorSpace colorSpace, int bytesPerRow, Fentato.Interface.ScreenId screenID)
             : this(native: null, skipVTables: false)
         {
+            if (ReferenceEquals(bounds, null))
+                throw new global::System.ArgumentNullException(nameof(bounds), "Cannot be null because it is passed by value.");
+            if (ReferenceEquals(screenID, null))
+                throw new global::System.ArgumentNullException(nameof(screenID), "Cannot be null because it is passed by value.");
             __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BBitmap.__Internal));
             __ownsNativeInstance = true;
             __RecordNativeToManagedMapping(__Instance, this);
-            if (ReferenceEquals(bounds, null))
-                throw new global::System.ArgumentNullException(nameof(bounds), "Cannot be null because it is passed by value.");
             var __arg2 = bounds.__Instance;
-            if (ReferenceEquals(screenID, null))
-                throw new global::System.ArgumentNullException(nameof(screenID), "Cannot be null because it is passed by value.");
             var __arg8 = screenID.__Instance;
             __Internal.ctor(__Instance, area, areaOffset, __arg2, flags, colorSpace, bytesPerRow, *(global::Fentato.Interface.ScreenId.__Internal*) __arg8);
             SetupVTables((this.GetType().FullName == "Fentato.Interface.BBitmap"));
@@ -515,7 +515,7 @@ namespace Fentato.Interface
             if (ReferenceEquals(point, null))
                 throw new global::System.ArgumentNullException(nameof(point), "Cannot be null because it is passed by value.");
             var __arg0 = point.__Instance;
-            var __ret = Fentato.Interface.BView.__GetOrCreateInstance(__Internal.FindView_1(__Instance, *(global::Fentato.Interface.BPoint.__Internal*) __arg0), saveInstance: true);
+            var __ret = Fentato.Interface.BView.__GetOrCreateInstance(__Internal.FindView_1(__Instance, __arg0), saveInstance: true);
             return __ret;
         }
 
@@ -719,7 +719,7 @@ namespace Fentato.Interface
 
             [SuppressUnmanagedCodeSecurity]
             [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="_ZNK7BBitmap8FindViewE6BPoint")]
-            internal static extern global::System.IntPtr FindView_1(global::System.IntPtr __instance, global::Fentato.Interface.BPoint.__Internal point);
+            internal static extern global::System.IntPtr FindView_1(global::System.IntPtr __instance, global::System.IntPtr point);
 
             [SuppressUnmanagedCodeSecurity]
             [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="_ZN7BBitmap4LockEv")]
@@ -873,8 +873,6 @@ namespace Fentato.Interface
                     {
                         if (!initialized)
                         {
-                            initialized = true;
-
                             // Records the native vtable pointer before it is overwritten below, so
                             // Dispose and the method delegates can still reach the native
                             // implementations.
@@ -906,6 +904,7 @@ namespace Fentato.Interface
                             ManagedVTables[0][5] = Thunks[4];
                             ManagedVTables[0][7] = Thunks[5];
                             ManagedVTables[0][8] = Thunks[6];
+                            initialized = true;
                         }
                     }
                 }

@@ -135,14 +135,12 @@ namespace Fentato.Interface
         protected unsafe BMenu(Fentato.Interface.BRect frame, string name, uint resizeMask, uint flags, global::Fentato.Interface.MenuLayout layout, bool resizeToFit)
             : this((void*) null)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BMenu.__Internal));
-            __ownsNativeInstance = true;
-            Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
-            // The check comes after allocation and mapping, so a null frame leaves an allocated,
-            // registered but unconstructed block behind.
             if (ReferenceEquals(frame, null))
                 throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
             var __arg0 = frame.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BMenu.__Internal));
+            __ownsNativeInstance = true;
+            Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
             Fentato.Interface.BMenu.__Internal.ctor((__Instance), __arg0, name, resizeMask, flags, layout, resizeToFit);
             SetupVTables(GetType().FullName == "Fentato.Interface.BMenu");
         }
@@ -299,9 +297,7 @@ namespace Fentato.Interface
             if (ReferenceEquals(frame, null))
                 throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
             var __arg1 = frame.__Instance;
-            // The rectangle is copied by value out of the wrapper's native storage, so later
-            // changes to frame do not affect the call.
-            var __ret = Fentato.Interface.BMenu.__Internal.AddItem_1((__Instance), __arg0, *(Fentato.Interface.BRect.__Internal*) __arg1);
+            var __ret = Fentato.Interface.BMenu.__Internal.AddItem_1((__Instance), __arg0, __arg1);
             return __ret;
         }
 
@@ -1594,11 +1590,6 @@ namespace Fentato.Interface
                     {
                         if (!initialized)
                         {
-                            // The flag is set before the tables are built, but the lock is still
-                            // held, so no other thread can observe it. A thread that skips the
-                            // lock only reads the tables after this thread has released it.
-                            initialized = true;
-
                             // Runs once per process under double-checked locking, so the first
                             // instance's native vtable pointer becomes the template for every
                             // later BMenu; all instances are assumed to share the same native
@@ -1694,6 +1685,7 @@ namespace Fentato.Interface
                             // The method cache has one entry per cloned slot (0x4F), so it stays
                             // the same length as the tables built above.
                             VTables.Methods[0] = new Delegate[0x4F];
+                            initialized = true;
                         }
                     }
                 }
@@ -1909,7 +1901,7 @@ namespace Fentato.Interface
             [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                 EntryPoint="_ZN5BMenu7AddItemEP9BMenuItem5BRect")]
             [return: MarshalAsAttribute(UnmanagedType.I1)]
-            internal static extern bool AddItem_1(global::System.IntPtr __instance, global::System.IntPtr item, global::Fentato.Interface.BRect.__Internal frame);
+            internal static extern bool AddItem_1(global::System.IntPtr __instance, global::System.IntPtr item, global::System.IntPtr frame);
 
             [SuppressUnmanagedCodeSecurity]
             [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,

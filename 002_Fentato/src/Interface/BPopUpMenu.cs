@@ -308,7 +308,7 @@ namespace Fentato.Interface
             var __arg0 = where.__Instance;
             // The point's bytes are copied into the native call, so later changes to the BPoint do
             // not affect the open menu.
-            var __ret = __Internal.Go((__Instance), *((BPoint.__Internal*) __arg0), autoInvoke, keepOpen, async);
+            var __ret = __Internal.Go((__Instance), __arg0, autoInvoke, keepOpen, async);
             // The chosen item is returned through the shared mapping and registered. Repeated
             // selections of the same native item therefore give the same wrapper. A null pointer,
             // meaning no selection, gives null.
@@ -326,7 +326,7 @@ namespace Fentato.Interface
             if (ReferenceEquals(openRect, null))
                 throw new global::System.ArgumentNullException("openRect", "Cannot be null because it is passed by value.");
             var __arg4 = openRect.__Instance;
-            var __ret = __Internal.Go((__Instance), *((BPoint.__Internal*) __arg0), autoInvoke, keepOpen, *((BRect.__Internal*) __arg4), async);
+            var __ret = __Internal.Go((__Instance), __arg0, autoInvoke, keepOpen, __arg4, async);
             return Fentato.Interface.BMenuItem.__GetOrCreateInstance(__ret, true, false);
         }
 
@@ -1082,14 +1082,12 @@ namespace Fentato.Interface
             {
                 // This is double-checked initialization. The volatile flag lets later calls skip
                 // the lock, and the second test inside the lock stops two threads that both saw
-                // false from building the tables twice. The flag is set before the tables are
-                // filled, so the body must not throw part-way, or later callers would use
-                // half-built tables.
+                // false from building the tables twice. The flag is set only after the tables
+                // are filled.
                 if (!initialized)
                     lock (ManagedVTables) {
                         if (!initialized)
                         {
-                            initialized = true;
                             // The first instance's original native table pointer is stored here.
                             // Every later instance then shares it as the table to call into for
                             // base behaviour, so all instances are assumed to have the same native
@@ -1181,6 +1179,7 @@ namespace Fentato.Interface
                             ManagedVTables[0][78] = Thunks[65];
                             ManagedVTables[0][79] = Thunks[66];
                             VTables.Methods[0] = new Delegate[82];
+                            initialized = true;
                         }
                     }
                 // Every wrapped object gets its first pointer-sized word replaced by one of two
@@ -1389,12 +1388,12 @@ namespace Fentato.Interface
             [SuppressUnmanagedCodeSecurity]
             [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                 EntryPoint="_ZN10BPopUpMenu2GoE6BPointbbb")]
-            internal static extern global::System.IntPtr Go(global::System.IntPtr __instance, Fentato.Interface.BPoint.__Internal where, bool autoInvoke, bool keepOpen, bool async);
+            internal static extern global::System.IntPtr Go(global::System.IntPtr __instance, global::System.IntPtr where, bool autoInvoke, bool keepOpen, bool async);
 
             [SuppressUnmanagedCodeSecurity]
             [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                 EntryPoint="_ZN10BPopUpMenu2GoE6BPointbb5BRectb")]
-            internal static extern global::System.IntPtr Go(global::System.IntPtr __instance, Fentato.Interface.BPoint.__Internal where, bool autoInvoke, bool keepOpen, Fentato.Interface.BRect.__Internal openRect, bool async);
+            internal static extern global::System.IntPtr Go(global::System.IntPtr __instance, global::System.IntPtr where, bool autoInvoke, bool keepOpen, global::System.IntPtr openRect, bool async);
 
             [SuppressUnmanagedCodeSecurity]
             [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,

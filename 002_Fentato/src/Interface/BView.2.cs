@@ -51,7 +51,7 @@ namespace Fentato.Interface
             var __arg2 = viewRect.__Instance;
             // The rectangles are dereferenced into their native structs and copied onto the call,
             // so later changes to the managed objects do not affect this draw.
-            __Internal.DrawBitmapAsync(__Instance, __arg0, *((BRect.__Internal*)__arg1), *((BRect.__Internal*)__arg2), options);
+            __Internal.DrawBitmapAsync(__Instance, __arg0, __arg1, __arg2, options);
         }
 
         public unsafe void DrawBitmapAsync(BBitmap aBitmap, BRect bitmapRect, BRect viewRect)
@@ -63,7 +63,7 @@ namespace Fentato.Interface
             if (ReferenceEquals(viewRect, null))
                 throw new global::System.ArgumentNullException("viewRect", "Cannot be null because it is passed by value.");
             var __arg2 = viewRect.__Instance;
-            __Internal.DrawBitmapAsync(__Instance, __arg0, *((BRect.__Internal*)__arg1), *((BRect.__Internal*)__arg2));
+            __Internal.DrawBitmapAsync(__Instance, __arg0, __arg1, __arg2);
         }
 
         public unsafe void DrawBitmapAsync(BBitmap aBitmap, BRect viewRect)
@@ -72,7 +72,7 @@ namespace Fentato.Interface
             if (ReferenceEquals(viewRect, null))
                 throw new global::System.ArgumentNullException("viewRect", "Cannot be null because it is passed by value.");
             var __arg1 = viewRect.__Instance;
-            __Internal.DrawBitmapAsync(__Instance, __arg0, *((BRect.__Internal*)__arg1));
+            __Internal.DrawBitmapAsync(__Instance, __arg0, __arg1);
         }
 
         public unsafe void DrawBitmapAsync(BBitmap aBitmap, BPoint where)
@@ -83,7 +83,7 @@ namespace Fentato.Interface
             var __arg1 = where.__Instance;
             // This overload uses the point-taking native entry, which is why it differs from the
             // rectangle forms.
-            __Internal.DrawBitmapAsync_1(__Instance, __arg0, *((BPoint.__Internal*)__arg1));
+            __Internal.DrawBitmapAsync_1(__Instance, __arg0, __arg1);
         }
 
         public void DrawBitmapAsync(BBitmap aBitmap)
@@ -103,7 +103,7 @@ namespace Fentato.Interface
             if (ReferenceEquals(viewRect, null))
                 throw new global::System.ArgumentNullException("viewRect", "Cannot be null because it is passed by value.");
             var __arg2 = viewRect.__Instance;
-            __Internal.DrawBitmap(__Instance, __arg0, *((BRect.__Internal*)__arg1), *((BRect.__Internal*)__arg2), options);
+            __Internal.DrawBitmap(__Instance, __arg0, __arg1, __arg2, options);
         }
 
         public unsafe void DrawBitmap(BBitmap aBitmap, BRect bitmapRect, BRect viewRect)
@@ -115,7 +115,7 @@ namespace Fentato.Interface
             if (ReferenceEquals(viewRect, null))
                 throw new global::System.ArgumentNullException("viewRect", "Cannot be null because it is passed by value.");
             var __arg2 = viewRect.__Instance;
-            __Internal.DrawBitmap(__Instance, __arg0, *((BRect.__Internal*)__arg1), *((BRect.__Internal*)__arg2));
+            __Internal.DrawBitmap(__Instance, __arg0, __arg1, __arg2);
         }
 
         public unsafe void DrawBitmap(BBitmap aBitmap, BRect viewRect)
@@ -124,7 +124,7 @@ namespace Fentato.Interface
             if (ReferenceEquals(viewRect, null))
                 throw new global::System.ArgumentNullException("viewRect", "Cannot be null because it is passed by value.");
             var __arg1 = viewRect.__Instance;
-            __Internal.DrawBitmap(__Instance, __arg0, *((BRect.__Internal*)__arg1));
+            __Internal.DrawBitmap(__Instance, __arg0, __arg1);
         }
 
         public unsafe void DrawBitmap(BBitmap aBitmap, BPoint where)
@@ -134,7 +134,7 @@ namespace Fentato.Interface
                 throw new global::System.ArgumentNullException("@where", "Cannot be null because it is passed by value.");
             var __arg1 = where.__Instance;
             // This is the point-taking native entry, as in DrawBitmapAsync.
-            __Internal.DrawBitmap_1(__Instance, __arg0, *((BPoint.__Internal*)__arg1));
+            __Internal.DrawBitmap_1(__Instance, __arg0, __arg1);
         }
 
         public void DrawBitmap(BBitmap aBitmap)
@@ -153,7 +153,7 @@ namespace Fentato.Interface
             if (ReferenceEquals(phase, null))
                 throw new global::System.ArgumentNullException("phase", "Cannot be null because it is passed by value.");
             var __arg2 = phase.__Instance;
-            __Internal.DrawTiledBitmapAsync(__Instance, __arg0, *((BRect.__Internal*)__arg1), *((BPoint.__Internal*)__arg2));
+            __Internal.DrawTiledBitmapAsync(__Instance, __arg0, __arg1, __arg2);
         }
 
         public unsafe void DrawTiledBitmap(BBitmap aBitmap, BRect viewRect, BPoint phase)
@@ -166,7 +166,7 @@ namespace Fentato.Interface
             if (ReferenceEquals(phase, null))
                 throw new global::System.ArgumentNullException("phase", "Cannot be null because it is passed by value.");
             var __arg2 = phase.__Instance;
-            __Internal.DrawTiledBitmap(__Instance, __arg0, *((BRect.__Internal*)__arg1), *((BPoint.__Internal*)__arg2));
+            __Internal.DrawTiledBitmap(__Instance, __arg0, __arg1, __arg2);
         }
 
         /// <summary>
@@ -707,7 +707,7 @@ namespace Fentato.Interface
             if (ReferenceEquals(where, null))
                 throw new global::System.ArgumentNullException("@where", "Cannot be null because it is passed by value.");
             var __arg1 = where.__Instance;
-            __Internal.DrawPicture(__Instance, __arg0, *((BPoint.__Internal*)__arg1));
+            __Internal.DrawPicture(__Instance, __arg0, __arg1);
         }
 
         public void DrawPicture(string filename, long offset, BPoint where)
@@ -732,7 +732,7 @@ namespace Fentato.Interface
             if (ReferenceEquals(where, null))
                 throw new global::System.ArgumentNullException("@where", "Cannot be null because it is passed by value.");
             var __arg1 = where.__Instance;
-            __Internal.DrawPictureAsync(__Instance, __arg0, *((BPoint.__Internal*)__arg1));
+            __Internal.DrawPictureAsync(__Instance, __arg0, __arg1);
         }
 
         public void DrawPictureAsync(string filename, long offset, BPoint where)

@@ -247,14 +247,14 @@ namespace Fentato.Interface
         public BView(Fentato.Interface.BRect frame, string name, uint resizingMode, uint flags)
             : this((void*) IntPtr.Zero, true)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BView.__Internal));
-            __ownsNativeInstance = true;
-            BArchivable.__RecordNativeToManagedMapping(__Instance, this);
             // A frame is required because the native constructor takes the rectangle by value. A
             // null frame is rejected only after the block is allocated and the mapping recorded.
             if (ReferenceEquals(frame, null))
                 throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
             var __arg0 = frame.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BView.__Internal));
+            __ownsNativeInstance = true;
+            BArchivable.__RecordNativeToManagedMapping(__Instance, this);
             global::Fentato.Interface.BView.__Internal.ctor(__Instance, __arg0, name, resizingMode, flags);
             SetupVTables(this.GetType().FullName == "Fentato.Interface.BView");
         }
@@ -539,9 +539,7 @@ namespace Fentato.Interface
                 throw new global::System.ArgumentNullException("offset", "Cannot be null because it is passed by value.");
             var __arg2 = offset.__Instance;
             var __arg3 = ReferenceEquals(replyTo, null) ? global::System.IntPtr.Zero : replyTo.__Instance;
-            // The point is dereferenced and passed by value, so native code gets a copy and later
-            // changes to offset do not affect the drag.
-            __Internal.DragMessage(__Instance, __arg0, __arg1, *(Fentato.Interface.BPoint.__Internal*) __arg2, __arg3);
+            __Internal.DragMessage(__Instance, __arg0, __arg1, __arg2, __arg3);
         }
         
         public void DragMessage(Fentato.App.BMessage message, Fentato.Interface.BBitmap bitmap, Fentato.Interface.DrawingMode dragMode, Fentato.Interface.BPoint offset, Fentato.App.BHandler replyTo = null)
@@ -552,7 +550,7 @@ namespace Fentato.Interface
                 throw new global::System.ArgumentNullException("offset", "Cannot be null because it is passed by value.");
             var __arg2 = offset.__Instance;
             var __arg3 = ReferenceEquals(replyTo, null) ? global::System.IntPtr.Zero : replyTo.__Instance;
-            __Internal.DragMessage(__Instance, __arg0, __arg1, dragMode, *(Fentato.Interface.BPoint.__Internal*) __arg2, __arg3);
+            __Internal.DragMessage(__Instance, __arg0, __arg1, dragMode, __arg2, __arg3);
         }
         
         public Fentato.Interface.BView FindView(string name)
@@ -706,8 +704,8 @@ namespace Fentato.Interface
             if (ReferenceEquals(where, null))
                 throw new global::System.ArgumentNullException("@where", "Cannot be null because it is passed by value.");
             var __arg1 = where.__Instance;
-            // The point is copied by value. A null picture becomes a zero pointer.
-            __Internal.ClipToPicture(__Instance, __arg0, *(Fentato.Interface.BPoint.__Internal*) __arg1, sync);
+            // A null picture becomes a zero pointer.
+            __Internal.ClipToPicture(__Instance, __arg0, __arg1, sync);
         }
         
         public void ClipToInversePicture(Fentato.Interface.BPicture picture, Fentato.Interface.BPoint where, bool sync = true)
@@ -716,7 +714,7 @@ namespace Fentato.Interface
             if (ReferenceEquals(where, null))
                 throw new global::System.ArgumentNullException("@where", "Cannot be null because it is passed by value.");
             var __arg1 = where.__Instance;
-            __Internal.ClipToInversePicture(__Instance, __arg0, *(Fentato.Interface.BPoint.__Internal*) __arg1, sync);
+            __Internal.ClipToInversePicture(__Instance, __arg0, __arg1, sync);
         }
         
         public void ClipToRect(Fentato.Interface.BRect rect)
@@ -860,7 +858,7 @@ namespace Fentato.Interface
             if (ReferenceEquals(dstRect, null))
                 throw new global::System.ArgumentNullException("dstRect", "Cannot be null because it is passed by value.");
             var __arg2 = dstRect.__Instance;
-            __Internal.SetViewBitmap(__Instance, __arg0, *(Fentato.Interface.BRect.__Internal*) __arg1, *(Fentato.Interface.BRect.__Internal*) __arg2, followFlags, options);
+            __Internal.SetViewBitmap(__Instance, __arg0, __arg1, __arg2, followFlags, options);
         }
         
         public void SetViewBitmap(Fentato.Interface.BBitmap bitmap, uint followFlags, uint options = 3)
@@ -886,7 +884,7 @@ namespace Fentato.Interface
             // Unlike the rectangles, a null colorKey is not rejected and becomes a zero pointer.
             // The int result is the native status, returned unchanged.
             var __arg3 = ReferenceEquals(colorKey, null) ? global::System.IntPtr.Zero : colorKey.__Instance;
-            var __ret = __Internal.SetViewOverlay(__Instance, __arg0, *(Fentato.Interface.BRect.__Internal*) __arg1, *(Fentato.Interface.BRect.__Internal*) __arg2, __arg3, followFlags, options);
+            var __ret = __Internal.SetViewOverlay(__Instance, __arg0, __arg1, __arg2, __arg3, followFlags, options);
             return __ret;
         }
     }
