@@ -823,7 +823,7 @@ namespace Fentato.Interface
         private static void _SetLayoutDelegateHook(global::System.IntPtr __instance, global::System.IntPtr layout)
         {
             var ___target = BCheckBox.__GetInstance(__instance);
-            var __marshalset = Fentato.Interface.BLayout.__GetOrCreateInstance(layout, false, false);
+            var __marshalset = Fentato.Interface.BLayout.__GetOrCreateInstance(layout, false, true);
             ___target.SetLayout(__marshalset);
         }
         
@@ -1128,11 +1128,10 @@ namespace Fentato.Interface
                     {
                         if (!initialized)
                         {
-                            // The flag is set before the tables are built, and the build runs
+                            // The flag is set only after the tables are built, and the build runs
                             // inside the lock. A second thread sees the flag only after taking the
                             // lock or after this block has finished. The volatile read outside the
                             // lock skips locking on every later call.
-                            initialized = true;
                             
                             {
                                 // This keeps the original native table pointer. Dispose writes it
@@ -1239,6 +1238,7 @@ namespace Fentato.Interface
                                 // filled on demand by GetMethodDelegate.
                                 VTables.Methods[0] = new global::System.Delegate[89];
                             }
+                            initialized = true;
                         }
                     }
                 }
