@@ -808,6 +808,10 @@ namespace Fentato.Interface
                     __arg4[__i4] = ReferenceEquals(__element, null) ? new global::Fentato.Support.BString.__Internal() : *(Fentato.Support.BString.__Internal*) __element.__Instance;
                 }
             Fentato.Interface.BFont.__Internal.GetTruncatedStrings(__Instance, stringArray, numStrings, mode, width, __arg4);
+            if (!ReferenceEquals(resultArray, null))
+                for (uint __i4 = 0; __i4 < ((global::System.Array) resultArray).Length; ++__i4)
+                    if (!ReferenceEquals(resultArray[__i4], null))
+                        *(Fentato.Support.BString.__Internal*) resultArray[__i4].__Instance = __arg4[__i4];
         }
 
         /// <summary>
@@ -894,6 +898,10 @@ namespace Fentato.Interface
                     __arg3[__i3] = ReferenceEquals(__element, null) ? new global::Fentato.Interface.BPoint.__Internal() : *(Fentato.Interface.BPoint.__Internal*) __element.__Instance;
                 }
             Fentato.Interface.BFont.__Internal.GetEscapements_1(__Instance, __arg0, numChars, __arg2, __arg3);
+            if (!ReferenceEquals(escapementArray, null))
+                for (uint __i3 = 0; __i3 < ((global::System.Array) escapementArray).Length; ++__i3)
+                    if (!ReferenceEquals(escapementArray[__i3], null))
+                        *(Fentato.Interface.BPoint.__Internal*) escapementArray[__i3].__Instance = __arg3[__i3];
         }
 
         /// <summary>
@@ -925,6 +933,14 @@ namespace Fentato.Interface
                     __arg4[__i4] = ReferenceEquals(__element, null) ? new global::Fentato.Interface.BPoint.__Internal() : *(Fentato.Interface.BPoint.__Internal*) __element.__Instance;
                 }
             Fentato.Interface.BFont.__Internal.GetEscapements(__Instance, __arg0, numChars, __arg2, __arg3, __arg4);
+            if (!ReferenceEquals(escapementArray, null))
+                for (uint __i3 = 0; __i3 < ((global::System.Array) escapementArray).Length; ++__i3)
+                    if (!ReferenceEquals(escapementArray[__i3], null))
+                        *(Fentato.Interface.BPoint.__Internal*) escapementArray[__i3].__Instance = __arg3[__i3];
+            if (!ReferenceEquals(offsetArray, null))
+                for (uint __i4 = 0; __i4 < ((global::System.Array) offsetArray).Length; ++__i4)
+                    if (!ReferenceEquals(offsetArray[__i4], null))
+                        *(Fentato.Interface.BPoint.__Internal*) offsetArray[__i4].__Instance = __arg4[__i4];
         }
 
         /// <summary>
@@ -948,6 +964,10 @@ namespace Fentato.Interface
                     __arg2[__i2] = ReferenceEquals(__element, null) ? new global::Fentato.Interface.EdgeInfo.__Internal() : *(Fentato.Interface.EdgeInfo.__Internal*) __element.__Instance;
                 }
             Fentato.Interface.BFont.__Internal.GetEdges(__Instance, __arg0, numBytes, __arg2);
+            if (!ReferenceEquals(edgeArray, null))
+                for (uint __i2 = 0; __i2 < ((global::System.Array) edgeArray).Length; ++__i2)
+                    if (!ReferenceEquals(edgeArray[__i2], null))
+                        *(Fentato.Interface.EdgeInfo.__Internal*) edgeArray[__i2].__Instance = __arg2[__i2];
         }
 
         /// <summary>
@@ -979,6 +999,10 @@ namespace Fentato.Interface
                     __arg3[__i3] = ReferenceEquals(__element, null) ? new global::Fentato.Interface.BRect.__Internal() : *(Fentato.Interface.BRect.__Internal*) __element.__Instance;
                 }
             Fentato.Interface.BFont.__Internal.GetBoundingBoxesAsGlyphs(__Instance, __arg0, numChars, mode, __arg3);
+            if (!ReferenceEquals(boundingBoxArray, null))
+                for (uint __i3 = 0; __i3 < ((global::System.Array) boundingBoxArray).Length; ++__i3)
+                    if (!ReferenceEquals(boundingBoxArray[__i3], null))
+                        *(Fentato.Interface.BRect.__Internal*) boundingBoxArray[__i3].__Instance = __arg3[__i3];
         }
 
         /// <summary>
@@ -1002,6 +1026,10 @@ namespace Fentato.Interface
                     __arg4[__i4] = ReferenceEquals(__element, null) ? new global::Fentato.Interface.BRect.__Internal() : *(Fentato.Interface.BRect.__Internal*) __element.__Instance;
                 }
             Fentato.Interface.BFont.__Internal.GetBoundingBoxesAsString(__Instance, __arg0, numChars, mode, __arg3, __arg4);
+            if (!ReferenceEquals(boundingBoxArray, null))
+                for (uint __i4 = 0; __i4 < ((global::System.Array) boundingBoxArray).Length; ++__i4)
+                    if (!ReferenceEquals(boundingBoxArray[__i4], null))
+                        *(Fentato.Interface.BRect.__Internal*) boundingBoxArray[__i4].__Instance = __arg4[__i4];
         }
 
         /// <summary>
@@ -1025,6 +1053,10 @@ namespace Fentato.Interface
                     __arg5[__i5] = ReferenceEquals(__element, null) ? new global::Fentato.Interface.BRect.__Internal() : *(Fentato.Interface.BRect.__Internal*) __element.__Instance;
                 }
             Fentato.Interface.BFont.__Internal.GetBoundingBoxesForStrings(__Instance, stringArray, numStrings, mode, __arg4, __arg5);
+            if (!ReferenceEquals(boundingBoxArray, null))
+                for (uint __i5 = 0; __i5 < ((global::System.Array) boundingBoxArray).Length; ++__i5)
+                    if (!ReferenceEquals(boundingBoxArray[__i5], null))
+                        *(Fentato.Interface.BRect.__Internal*) boundingBoxArray[__i5].__Instance = __arg5[__i5];
         }
 
         /// <summary>
