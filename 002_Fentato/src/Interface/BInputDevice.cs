@@ -40,8 +40,7 @@ namespace Fentato.Interface
             }
 
             /// <summary>
-            /// Copy constructor entry point. It is declared here, but the managed copy constructor
-            /// below copies raw bytes and never calls it.
+            /// Copy constructor entry point, called by the managed copy constructor below.
             /// </summary>
             [SuppressUnmanagedCodeSecurity]
             [DllImport("FentatoGlue", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
@@ -185,16 +184,16 @@ namespace Fentato.Interface
         }
 
         /// <summary>
-        /// Allocates this wrapper's own 32 bytes and copies the source object's bytes into them. No
-        /// native copy constructor runs, so any pointers such as fName end up shared with the
-        /// source. The source must not be null and must still hold live memory.
+        /// Allocates this wrapper's own 32 bytes and runs the native copy constructor on them with
+        /// the source object, so pointers such as fName are not shared with the source. The source
+        /// must not be null and must still hold live memory.
         /// </summary>
         public BInputDevice(global::Fentato.Interface.BInputDevice _0)
         {
             __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BInputDevice.__Internal));
             __ownsNativeInstance = true;
             __RecordNativeToManagedMapping(__Instance, this);
-            *((global::Fentato.Interface.BInputDevice.__Internal*) __Instance) = *((global::Fentato.Interface.BInputDevice.__Internal*) _0.__Instance);
+            __Internal.cctor(__Instance, _0.__Instance);
         }
 
         /// <summary>
