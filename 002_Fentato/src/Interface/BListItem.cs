@@ -490,9 +490,6 @@ namespace Fentato.Interface
                     {
                         if (!initialized)
                         {
-                            // The flag is set before the tables are built. This is safe against
-                            // other threads only because they wait on the lock before reading.
-                            initialized = true;
 
                             VTables.Tables = new global::System.IntPtr[] {
                                 ((global::System.IntPtr*) instance)[0]};
@@ -516,6 +513,10 @@ namespace Fentato.Interface
                             ManagedVTables[0][8] = Thunks[6];
                             ManagedVTables[0][9] = Thunks[7];
                             VTables.Methods[0] = new Delegate[14];
+
+                            // The flag is set only after the tables are built, so threads that
+                            // skip the lock always see complete tables.
+                            initialized = true;
                         }
                     }
                 }
