@@ -469,7 +469,6 @@ namespace Fentato
                             // build the tables only once.
                             if (!initialized)
                             {
-                                initialized = true;
                                 // Keeps the native vtable pointer. Dispose writes it back before
                                 // running the native destructor, so the destructor does not
                                 // re-enter managed hooks.
@@ -561,6 +560,7 @@ namespace Fentato
                                 // Cache of 86 entries, one per cloned slot, for delegates resolved
                                 // from the table.
                                 VTables.Methods[0] = new System.Delegate[86];
+                                initialized = true;
                             }
                         }
                     }
@@ -674,17 +674,17 @@ namespace Fentato
             public unsafe BControl(global::Fentato.Interface.BRect frame, string name, string label, global::Fentato.App.BMessage message, uint resizingMode, uint flags)
                 : this((global::Fentato.Interface.BControl.__Internal*) null)
             {
-                // The mapping is recorded before the native constructor runs, because that
-                // constructor may call virtuals that reach __GetInstance.
-                __Instance = Marshal.AllocHGlobal(368);
-                __ownsNativeInstance = true;
-                global::Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
                 // A null frame throws only after the block is allocated and registered. That block
                 // is not constructed, and the exception leaves it in place.
                 if (frame is null)
                     throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
                 var __arg0 = frame.__Instance;
                 var __arg3 = ReferenceEquals(message, null) ? global::System.IntPtr.Zero : message.__Instance;
+                // The mapping is recorded before the native constructor runs, because that
+                // constructor may call virtuals that reach __GetInstance.
+                __Instance = Marshal.AllocHGlobal(368);
+                __ownsNativeInstance = true;
+                global::Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
                 __Internal.ctor(__Instance, __arg0, name, label, __arg3, resizingMode, flags);
                 // An exact BControl has no overrides to reach, so only the destructor is routed. A
                 // subclass gets the full table so that its overrides are called from native code.
@@ -1024,7 +1024,7 @@ namespace Fentato
             {
                 // Invoker virtuals are called with the BInvoker sub-object pointer, __Instance +
                 // 272, as "this".
-                var __ret = __VTables.GetMethodDelegate<global::Fentato.Interface.Delegates.Func_int___IntPtr___IntPtr>(0, 2, 0)((__Instance + 272), message is null ? global::System.IntPtr.Zero : message.__Instance);
+                var __ret = Marshal.GetDelegateForFunctionPointer<global::Fentato.Interface.Delegates.Func_int___IntPtr___IntPtr>((*(global::System.IntPtr**) (__Instance + 272))[2])((__Instance + 272), message is null ? global::System.IntPtr.Zero : message.__Instance);
                 return __ret;
             }
 
@@ -1045,7 +1045,7 @@ namespace Fentato
 
             public virtual int SetTarget(global::Fentato.App.BHandler handler, global::Fentato.App.BLooper looper = null)
             {
-                var __ret = __VTables.GetMethodDelegate<global::Fentato.Interface.Delegates.Func_int___IntPtr___IntPtr___IntPtr>(0, 3, 0)((__Instance + 272), handler is null ? global::System.IntPtr.Zero : handler.__Instance, looper is null ? global::System.IntPtr.Zero : looper.__Instance);
+                var __ret = Marshal.GetDelegateForFunctionPointer<global::Fentato.Interface.Delegates.Func_int___IntPtr___IntPtr___IntPtr>((*(global::System.IntPtr**) (__Instance + 272))[3])((__Instance + 272), handler is null ? global::System.IntPtr.Zero : handler.__Instance, looper is null ? global::System.IntPtr.Zero : looper.__Instance);
                 return __ret;
             }
 
@@ -1053,7 +1053,7 @@ namespace Fentato
             {
                 // Throws on null because the native call takes the messenger by value.
                 var __arg0 = messenger is null ? throw new global::System.ArgumentNullException("messenger", "Cannot be null because it is passed by value.") : messenger.__Instance;
-                var __ret = __VTables.GetMethodDelegate<global::Fentato.Interface.Delegates.Func_int___IntPtr___IntPtr>(0, 4, 0)((__Instance + 272), __arg0);
+                var __ret = Marshal.GetDelegateForFunctionPointer<global::Fentato.Interface.Delegates.Func_int___IntPtr___IntPtr>((*(global::System.IntPtr**) (__Instance + 272))[4])((__Instance + 272), __arg0);
                 return __ret;
             }
 
@@ -1088,7 +1088,7 @@ namespace Fentato
 
             public virtual int SetHandlerForReply(global::Fentato.App.BHandler handler)
             {
-                var __ret = __VTables.GetMethodDelegate<global::Fentato.Interface.Delegates.Func_int___IntPtr___IntPtr>(0, 5, 0)((__Instance + 272), handler is null ? global::System.IntPtr.Zero : handler.__Instance);
+                var __ret = Marshal.GetDelegateForFunctionPointer<global::Fentato.Interface.Delegates.Func_int___IntPtr___IntPtr>((*(global::System.IntPtr**) (__Instance + 272))[5])((__Instance + 272), handler is null ? global::System.IntPtr.Zero : handler.__Instance);
                 return __ret;
             }
 

@@ -505,7 +505,7 @@ namespace Fentato
                 // BInvoker methods use the address 16 bytes into the object, where its second
                 // vtable pointer lies after the 8-byte vptr_BArchivable, 4-byte token and 4-byte
                 // padding (8 + 4 + 4 = 16).
-                var __ret = __VTables.GetMethodDelegate<global::Fentato.Interface.Delegates.Func_int___IntPtr___IntPtr>(0, 2, 0)((__Instance + 16), __arg0);
+                var __ret = Marshal.GetDelegateForFunctionPointer<global::Fentato.Interface.Delegates.Func_int___IntPtr___IntPtr>((*(global::System.IntPtr**) (__Instance + 16))[2])((__Instance + 16), __arg0);
                 return __ret;
             }
 
@@ -525,7 +525,7 @@ namespace Fentato
             {
                 var __arg0 = handler is null ? global::System.IntPtr.Zero : handler.__Instance;
                 var __arg1 = looper is null ? global::System.IntPtr.Zero : looper.__Instance;
-                var __ret = __VTables.GetMethodDelegate<global::Fentato.Interface.Delegates.Func_int___IntPtr___IntPtr___IntPtr>(0, 3, 0)((__Instance + 16), __arg0, __arg1);
+                var __ret = Marshal.GetDelegateForFunctionPointer<global::Fentato.Interface.Delegates.Func_int___IntPtr___IntPtr___IntPtr>((*(global::System.IntPtr**) (__Instance + 16))[3])((__Instance + 16), __arg0, __arg1);
                 return __ret;
             }
 
@@ -536,7 +536,7 @@ namespace Fentato
                 if (ReferenceEquals(messenger, null))
                     throw new global::System.ArgumentNullException("messenger", "Cannot be null because it is passed by value.");
                 var __arg0 = messenger.__Instance;
-                var __ret = __VTables.GetMethodDelegate<global::Fentato.Interface.Delegates.Func_int___IntPtr___IntPtr>(0, 4, 0)((__Instance + 16), __arg0);
+                var __ret = Marshal.GetDelegateForFunctionPointer<global::Fentato.Interface.Delegates.Func_int___IntPtr___IntPtr>((*(global::System.IntPtr**) (__Instance + 16))[4])((__Instance + 16), __arg0);
                 return __ret;
             }
 
@@ -569,7 +569,7 @@ namespace Fentato
             public virtual int SetHandlerForReply(global::Fentato.App.BHandler handler)
             {
                 var __arg0 = handler is null ? global::System.IntPtr.Zero : handler.__Instance;
-                var __ret = __VTables.GetMethodDelegate<global::Fentato.Interface.Delegates.Func_int___IntPtr___IntPtr>(0, 5, 0)((__Instance + 16), __arg0);
+                var __ret = Marshal.GetDelegateForFunctionPointer<global::Fentato.Interface.Delegates.Func_int___IntPtr___IntPtr>((*(global::System.IntPtr**) (__Instance + 16))[5])((__Instance + 16), __arg0);
                 return __ret;
             }
 
@@ -899,12 +899,6 @@ namespace Fentato
                         {
                             if (!initialized)
                             {
-                                // The flag is set before the tables are filled, but other threads
-                                // cannot see the half-built tables because they take the same lock
-                                // and re-check; callers outside the lock only proceed once the
-                                // flag is true after a full build.
-                                initialized = true;
-
                                 // The original native vtable pointer is captured from the first
                                 // instance set up, before it is overwritten below; Dispose
                                 // restores slot 0 from it so the native destructor runs through
@@ -953,6 +947,7 @@ namespace Fentato
                                 ManagedVTables[0][29] = Thunks[19];
                                 ManagedVTables[0][30] = Thunks[15];
                                 VTables.Methods[0] = new Delegate[36];
+                                initialized = true;
                             }
                         }
                     }

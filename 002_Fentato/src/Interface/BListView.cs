@@ -715,11 +715,17 @@ public partial class BListView : BView, IBInvoker, IDisposable
         return new BListView(data);
     }
 
+    private static unsafe nint __InvokerSlot(nint instance, int slot)
+    {
+        // Reads a function pointer from the BInvoker subobject's own vtable at byte 272.
+        return (*(nint**)(instance + 272))[slot];
+    }
+
     public virtual int SetMessage(BMessage message)
     {
         // Index 2 is counted in the BInvoker subobject's table, reached through the adjusted
         // pointer, and not in the BListView table.
-        var method = __VTables.GetMethodDelegate<Delegates.Func_int___IntPtr___IntPtr>(0, 2, 0);
+        var method = Marshal.GetDelegateForFunctionPointer<Delegates.Func_int___IntPtr___IntPtr>(__InvokerSlot(__Instance, 2));
         nint messagePtr = message == null ? IntPtr.Zero : message.__Instance;
         // 272 is the byte offset of vptr_BInvoker in __Internal, where the BInvoker base subobject
         // starts. Every BInvoker call must pass that address as its this pointer, not the
@@ -739,7 +745,7 @@ public partial class BListView : BView, IBInvoker, IDisposable
 
     public virtual int SetTarget(BHandler handler, BLooper looper = null)
     {
-        var method = __VTables.GetMethodDelegate<Delegates.Func_int___IntPtr___IntPtr___IntPtr>(0, 3, 0);
+        var method = Marshal.GetDelegateForFunctionPointer<Delegates.Func_int___IntPtr___IntPtr___IntPtr>(__InvokerSlot(__Instance, 3));
         nint handlerPtr = handler == null ? IntPtr.Zero : handler.__Instance;
         nint looperPtr = looper == null ? IntPtr.Zero : looper.__Instance;
         return method.Invoke(__Instance + 272, handlerPtr, looperPtr);
@@ -747,7 +753,7 @@ public partial class BListView : BView, IBInvoker, IDisposable
 
     public virtual int SetTarget(BMessenger messenger)
     {
-        var method = __VTables.GetMethodDelegate<Delegates.Func_int___IntPtr___IntPtr>(0, 4, 0);
+        var method = Marshal.GetDelegateForFunctionPointer<Delegates.Func_int___IntPtr___IntPtr>(__InvokerSlot(__Instance, 4));
         if (messenger is null)
             throw new ArgumentNullException("messenger", "Cannot be null because it is passed by value.");
         nint messengerPtr = messenger.__Instance;
@@ -782,7 +788,7 @@ public partial class BListView : BView, IBInvoker, IDisposable
 
     public virtual int SetHandlerForReply(BHandler handler)
     {
-        var method = __VTables.GetMethodDelegate<Delegates.Func_int___IntPtr___IntPtr>(0, 5, 0);
+        var method = Marshal.GetDelegateForFunctionPointer<Delegates.Func_int___IntPtr___IntPtr>(__InvokerSlot(__Instance, 5));
         nint handlerPtr = handler == null ? IntPtr.Zero : handler.__Instance;
         return method.Invoke(__Instance + 272, handlerPtr);
     }
@@ -2151,7 +2157,6 @@ public partial class BListView : BView, IBInvoker, IDisposable
                 {
                     if (!initialized)
                     {
-                        initialized = true;
                         // Keeps the native vtable pointer of the first instance, taken before it
                         // is overwritten below. The returned VTables object reports this as the
                         // original table.
@@ -2266,6 +2271,7 @@ public partial class BListView : BView, IBInvoker, IDisposable
 
                         // The method cache is sized to the 97 slots cloned above.
                         VTables.Methods[0] = new Delegate[97];
+                        initialized = true;
                     }
                 }
             }
