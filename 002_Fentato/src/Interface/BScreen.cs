@@ -413,6 +413,9 @@ namespace Fentato.Interface
 
         public BScreen(global::Fentato.Interface.ScreenId id)
         {
+            // A null id throws here, before any allocation, because the id struct must be
+            // dereferenced to be passed by value.
+            var __arg0 = *((Fentato.Interface.ScreenId.__Internal*) (id == null ? throw new global::System.ArgumentNullException("id", "Cannot be null because it is passed by value.") : id.__Instance));
             // Allocates raw memory for the native object. The native constructor below then
             // initialises it in place.
             __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BScreen.__Internal));
@@ -421,9 +424,8 @@ namespace Fentato.Interface
             // The mapping is recorded before the native constructor runs, so the address is
             // already known while the object is being built.
             __RecordNativeToManagedMapping(__Instance, this);
-            // A null id throws here, because the id struct must be dereferenced to be passed by
-            // value.
-            global::Fentato.Interface.BScreen.__Internal.ctor((global::System.IntPtr) __Instance, *((Fentato.Interface.ScreenId.__Internal*) (id == null ? throw new global::System.ArgumentNullException("id", "Cannot be null because it is passed by value.") : id.__Instance)));
+            // The id struct read above is passed by value.
+            global::Fentato.Interface.BScreen.__Internal.ctor((global::System.IntPtr) __Instance, __arg0);
         }
 
         public BScreen(global::Fentato.Interface.BWindow window)
