@@ -100,6 +100,8 @@ namespace Fentato.MathExtensions
 				--result;
 			}
 
+			result += 0x8000;
+
 			return new FixedPoint((int)(result >> 16));
 		}
 
@@ -147,7 +149,7 @@ namespace Fentato.MathExtensions
 
 		public int CompareTo(FixedPoint other)
 		{
-			return FloatValue.CompareTo(other.FloatValue);
+			return raw.CompareTo(other.raw);
 		}
 
 		/// <summary>
