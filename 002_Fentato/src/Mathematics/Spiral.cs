@@ -4,7 +4,8 @@ namespace Fentato.Mathematics
 {
 	/// <summary>
 	/// Visits cells spiralling clockwise out from (width/2, height/2) over a square of side
-	/// max(width, height), skipping offsets outside the grid. The action returns true to stop.
+	/// max(width, height) rounded up to odd, skipping offsets outside the grid. The action
+	/// returns true to stop.
 	/// </summary>
 	public class Spiral
 	{
@@ -27,7 +28,9 @@ namespace Fentato.Mathematics
 			this.action = action;
 
 			// HACKS: https://stackoverflow.com/questions/398299/looping-in-a-spiral
-			t = Math.Max(width, height);
+			// An odd side reaches as far left and up as right and down, so an even grid's column
+			// and row zero are visited too.
+			t = Math.Max(width, height) | 1;
 			maxI = t * t;
 			x = y = dx = 0;
 			dy = -1;
@@ -48,7 +51,7 @@ namespace Fentato.Mathematics
 			// the same cell first.
 			while (progress < maxI)
 			{
-				if (-width / 2 <= x && x <= width / 2 && -height / 2 <= y && y <= height / 2)
+				if (-width / 2 <= x && x <= (width - 1) / 2 && -height / 2 <= y && y <= (height - 1) / 2)
 				{
 					if (action(x + width / 2, y + height / 2))
 					{
