@@ -403,9 +403,9 @@ namespace Fentato.Storage
         {
             // 56 is the byte offset of vptr_BDataIO inside __Internal: 8 for vptr_BStatable, 16 +
             // 16 for the two four-uint arrays, 12 for the three ints (ending at 52), then 4 bytes
-            // of padding to align the pointer. Flush is dispatched through that second vtable at
-            // slot 4, so the adjusted pointer must be passed, not __Instance.
-            var __ret = __VTables.GetMethodDelegate<Func_int___IntPtr>(0, 4, 0)(__Instance + 56);
+            // of padding to align the pointer. Flush is slot 4 of that second vtable, which is slot
+            // 34 of the combined table, so the adjusted pointer must be passed, not __Instance.
+            var __ret = __VTables.GetMethodDelegate<Func_int___IntPtr>(0, 34, 0)(__Instance + 56);
             return __ret;
         }
 
@@ -661,10 +661,8 @@ namespace Fentato.Storage
                     {
                         if (!initialized)
                         {
-                            // The flag is set before the tables are filled. This is sound only
-                            // because the lock is held, and the outer check is repeated inside the
-                            // lock.
-                            initialized = true;
+                            // The flag is set only after the tables are filled, so a thread that
+                            // skips the lock always sees complete tables.
                             VTables.Tables = new IntPtr[] { native->vptr_BStatable };
                             VTables.Methods = new Delegate[1][];
                             // The destructor-only table redirects just the destructor slots (1 and
@@ -702,6 +700,7 @@ namespace Fentato.Storage
                             managedVTables[0][50] = Thunks[7];
                             managedVTables[0][51] = Thunks[8];
                             VTables.Methods[0] = new Delegate[65];
+                            initialized = true;
                         }
                     }
                 }
