@@ -135,6 +135,9 @@ public abstract unsafe partial class BPositionIO : BDataIO, IBPositionIO
 
         ((void**) __Instance)[0] = (void*) __VTables.Tables[0];
 
+        if (callNativeDtor)
+            __VTables.GetMethodDelegate<global::Fentato.Support.Delegates.Action___IntPtr>(0, 0, 0)(__Instance);
+
         if (__ownsNativeInstance)
             Marshal.FreeHGlobal(__Instance);
 
@@ -366,7 +369,6 @@ public abstract unsafe partial class BPositionIO : BDataIO, IBPositionIO
                 {
                     if (!initialized)
                     {
-                        initialized = true;
                         // As in BDataIO, the first instance's vptr becomes the shared original
                         // table for every BPositionIO.
                         VTables.Tables = new nint[] { *(nint*) instance };
@@ -391,6 +393,7 @@ public abstract unsafe partial class BPositionIO : BDataIO, IBPositionIO
                         // The delegate cache matches the 35-slot table, so slot 20 used by SetSize
                         // is within range.
                         VTables.Methods[0] = new Delegate[35];
+                        initialized = true;
                     }
                 }
             }
