@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Ink.Runtime;
 using Fentato.Audio;
@@ -44,7 +45,7 @@ namespace Fentato.Dwergheim.Scripted
         private string taskDescription;
         private int pauseAfter;
         private string waitingForDeathId;
-        private Location lastAwaitedLocation;
+        private Location lastAwaitedLocation = Location.OffMap;
         private UserWaitingFrameState userWaitingFrame;
 
         private static readonly FixedPoint NoMaxDuration = FixedPoint.FromInt(-1);
@@ -64,6 +65,10 @@ namespace Fentato.Dwergheim.Scripted
             // story or finder.
             if (IsComplete)
             {
+                foreach (var spawn in state.AgentSpawns)
+                {
+                    agentSpawns[spawn.ScriptId] = spawn;
+                }
                 return;
             }
 
@@ -291,10 +296,11 @@ namespace Fentato.Dwergheim.Scripted
             // frames the mover when it arrives.
             if (waitingForMove != null)
             {
+                var moveScriptId = waitingForMove.ScriptId;
                 sim.Move(PeerId, waitingForMove.ScriptId, waitingForMove.Type,
                          waitingForMove.DestinationScriptIdentifier, () =>
                          {
-                            FrameWithoutWaitingForUser(new[] { waitingForMove.ScriptId },
+                            FrameWithoutWaitingForUser(new[] { moveScriptId },
                                                        isLocal, isInstant: false,
                                                        continueScript: true);
                          });
@@ -1426,7 +1432,7 @@ namespace Fentato.Dwergheim.Scripted
             {
                 duration = FixedPoint.FromInt(intDuration);
             }
-            else if (float.TryParse(rawDuration, out var floatDuration))
+            else if (float.TryParse(rawDuration, NumberStyles.Float, CultureInfo.InvariantCulture, out var floatDuration))
             {
                 duration = FixedPoint.FromFloat(floatDuration);
             }
