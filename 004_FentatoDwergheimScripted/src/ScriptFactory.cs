@@ -74,6 +74,7 @@ namespace Fentato.Dwergheim.Scripted
 				// tribe owner's identity.
 				if (tutorialState == null)
 				{
+					if (tribeState.Flags.Contains(TribeFlags.SkipAllTutorials)) continue;
 					return CreateScript(tutorialName, tribeState.OwnerIdentity, sim, ui);
 				}
 				if (!tutorialState.IsComplete)
