@@ -42,7 +42,7 @@ namespace Fentato.Dwergheim.Scripted
 			tribeScripts.Add(tribeScript);
 			// Keeping tribes ordered by peer id makes every peer update them in the same order
 			// whatever order they joined in.
-			tribeScripts.Sort((a, b) => a.PeerId.CompareTo(b.PeerId));
+			tribeScripts.Sort((a, b) => string.CompareOrdinal(a.PeerId, b.PeerId));
 		}
 
 		public void Spawn(string localPeerId)
