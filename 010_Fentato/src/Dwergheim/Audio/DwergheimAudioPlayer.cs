@@ -171,6 +171,7 @@ namespace Dwergheim.Audio
 				audioPlayer.StopSound(replacementMusic);
 			}
 			replacementMusic = musicName;
+			restoreMusicDelay = 0f;
 			if (!string.IsNullOrEmpty(seasonMusic))
 			{
 				audioPlayer.StopSound(seasonMusic);
