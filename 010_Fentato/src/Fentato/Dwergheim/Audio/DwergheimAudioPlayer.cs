@@ -572,12 +572,12 @@ namespace Fentato.Dwergheim.Audio
         private void RestoreDelayedMusic(float deltaSeconds)
         {
             // Counts down only while a restore is pending; season music starts on the frame the
-            // delay crosses zero.
+            // delay crosses zero, unless it is already playing.
             if (restoreMusicDelay > 0)
             {
                 restoreMusicDelay -= deltaSeconds;
 
-                if (restoreMusicDelay <= 0)
+                if (restoreMusicDelay <= 0 && seasonMusicHandle == IntPtr.Zero)
                 {
                     seasonMusicHandle = audioPlayer.PlayLoopedSound(seasonMusic);
                 }
