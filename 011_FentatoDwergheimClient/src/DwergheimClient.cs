@@ -100,10 +100,8 @@ public class DwergheimClient : LevelChanging, AgentFollowing
 
 	public void LeftMouseButtonPressed(System.Drawing.Point cursor)
 	{
-		// Turns a raw pixel position into tile coordinates by adding the scroll offset and
-		// dividing by tile size. With TileSize 16, PixelOffset.X 40 and cursor.X 25, X is (25 +
-		// 40) / 16 = 4. Integer division rounds toward zero, and Z is always 0 here.
-		Location at = new Location((cursor.X + PixelOffset.X) / TileSize, (cursor.Y + PixelOffset.Y) / TileSize, 0);
+		// Turns a raw pixel position into a view location the same way the matching release does.
+		Location at = renderer.CursorViewLocation(cursor);
 		input.LeftMouseButtonPressed(at, cursor);
 	}
 
