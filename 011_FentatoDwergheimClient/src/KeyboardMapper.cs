@@ -329,8 +329,7 @@ namespace Fentato.Dwergheim.Client
       foreach (var command in this.keyCommandMaps.Keys)
       {
         var ours = this.keyCommandMaps[command];
-        var theirs = this.originalKeyCommandMaps[command];
-        if (!ours.Equals(theirs))
+        if (!this.originalKeyCommandMaps.TryGetValue(command, out var theirs) || !ours.Equals(theirs))
         {
           return true;
         }
