@@ -298,7 +298,9 @@ namespace Fentato.Dwergheim.Client
                     this.viewDepth,
                     (int)Math.Ceiling(this.ScreenHeight / (float)this.TileSize));
             }
-            var focus = this.camera.Position + this.camera.Size / 2;
+            var focus = this.ViewAxis == ViewAxis.Z
+                ? this.camera.Position + this.camera.Size / 2
+                : new Location(this.camera.Position.X + this.camera.Size.Width / 2, this.camera.Position.Y, this.camera.Position.Z - this.camera.Size.Depth / 2);
             this.FocusCamera(size, focus);
         }
 
@@ -343,9 +345,9 @@ namespace Fentato.Dwergheim.Client
                 var width = centroidWidth + margin * 2;
                 var height = centroidHeight + margin * 2;
 
-                // Pick the larger fitting tile size across the two axes, bounded by MinTileSize
+                // Pick the smaller fitting tile size across the two axes, bounded by MinTileSize
                 // and DefaultTileSize. The selection is padded by a 5-tile margin on each side.
-                var tileSize = Math.Max((int)Math.Max(this.ScreenWidth / (float) width, this.ScreenHeight / (float) height),
+                var tileSize = Math.Max((int)Math.Min(this.ScreenWidth / (float) width, this.ScreenHeight / (float) height),
                     this.MinTileSize);
                 tileSize = Math.Min(tileSize, this.DefaultTileSize);
                 this.CenterCameraOn(centroid.Centroid, tileSize, isInstant);
@@ -986,7 +988,7 @@ namespace Fentato.Dwergheim.Client
             // Wait for the background build so the buffer is never swapped while the task is still
             // writing into it. Exceptions from the task are logged and then dropped, and the swap
             // still happens.
-            if (this.viewModelTask?.Status == TaskStatus.Running)
+            if (this.viewModelTask != null && !this.viewModelTask.IsCompleted)
             {
                 try
                 {
@@ -1112,7 +1114,7 @@ namespace Fentato.Dwergheim.Client
                 for (var y = 0; y < sim.Size.Height; y++)
                 {
                     var worldLocation = new Location(locations.X, y, locations.Z);
-                    buffer.ViewModels[y] = sim.CreateViewModelAt(worldLocation, false);
+                    buffer.ViewModels[sim.Size.Height - y - 1] = sim.CreateViewModelAt(worldLocation, false);
                 }
                 buffer.Count = sim.Size.Height;
             }
@@ -1236,7 +1238,7 @@ namespace Fentato.Dwergheim.Client
                     }
                     else
                     {
-                        var viewModel = sim.CreateViewModelAt(tool.CursorPosition, false);
+                        var viewModel = sim.CreateViewModelAt(screenPosition, false);
                         buffer[bufferIndex] = CursorViewModelOver(viewModel, tool.CursorTileAt(screenPosition), canUseAtScreenPosition);
                     }
                 }
