@@ -84,7 +84,7 @@ namespace Fentato.Dwergheim.Client.UserTools
             base.HandleAltRelease(at);
         }
 
-        private void SetToolTypeForLocation(Location to)
+        protected override void SetToolTypeForLocation(Location to)
         {
             var prevToolId = toolId;
             // Only the three door tool ids are remapped; any other tool id is left unchanged.
