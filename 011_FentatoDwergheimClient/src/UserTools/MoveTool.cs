@@ -75,7 +75,9 @@ namespace Fentato.Dwergheim.Client.UserTools
             if (AmSelectingAgents())
             {
                 // if there are agents below the view level, count them as part of this selection
-                var selectTo = new Location(at.X, at.Y, System.Math.Max(at.Z, client.ViewPosition.Z));
+                var selectTo = client.ViewAxis == ViewAxis.Side ?
+                    new Location(at.X, at.Y, System.Math.Max(at.Z, client.ViewPosition.Z)) :
+                    at; // if offered a top down view, default to just a 2D x/y selection
                 ui.SetMoveGroupToAgentsInVolume(client.HighlightVolume.From, selectTo);
                 StopSelectingAgents();
             }
