@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -77,8 +78,8 @@ namespace Fentato.Dwergheim.Cloud.Client
             const string algorithm = "AWS4-HMAC-SHA256";
             const string serviceName = "lambda";
             var now = DateTime.UtcNow;
-            string dateStamp = now.ToString("yyyyMMdd");
-            string amzdate = now.ToString("yyyyMMddTHHmmss") + "Z";
+            string dateStamp = now.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
+            string amzdate = now.ToString("yyyyMMddTHHmmss", CultureInfo.InvariantCulture) + "Z";
             var credentialScope = string.Format("{0}/{1}/{2}/aws4_request", dateStamp, region, serviceName);
             
             // Signed headers are listed lower-cased, in ordinal order.
