@@ -52,7 +52,7 @@ namespace Fentato.Dwergheim.GameComponents
         public FrameRateCounter(Game game)
             : base(game)
         {
-            content = game.Content;
+            content = new ContentManager(game.Services, game.Content.RootDirectory);
             stopWatch = new Stopwatch();
             // Only the most recently constructed counter is reachable through Instance.
             instance = this;
@@ -68,7 +68,7 @@ namespace Fentato.Dwergheim.GameComponents
         protected override void LoadContent()
         {
             spriteBatch = new SpriteBatch(GraphicsDevice);
-            spriteFont = Game.Content.Load<SpriteFont>("Fonts/Item");
+            spriteFont = content.Load<SpriteFont>("Fonts/Item");
 
             // Started here so the first Update has an interval to measure.
             stopWatch.Start();
