@@ -1451,7 +1451,7 @@ namespace Fentato.Dwergheim.GameComponents
                 }
                 else
                 {
-                    audio.Fade(1.2f, 0, RCurve.Logarithmic, RCurve.Logarithmic);
+                    audio.Fade(1.2f, 1, RCurve.Sigmoid, RCurve.Sigmoid);
                 }
             }
 
