@@ -264,17 +264,17 @@ namespace Fentato.Dwergheim.GameComponents.Launch
                     // tick in this order: the lobby must exist before it can join, and joining
                     // must be set up before connecting.
                     dwergheim.EnqueueUpdateAction(() => OnLanGames());
-                    dwergheim.EnqueueUpdateAction(() => lobby.OnJoinLanGame());
-                    dwergheim.EnqueueUpdateAction(() =>lobby.ConnectToHostLobby(continueOptions.LanHostIpAddress));
+                    dwergheim.EnqueueUpdateAction(() => lobby?.OnJoinLanGame());
+                    dwergheim.EnqueueUpdateAction(() =>lobby?.ConnectToHostLobby(continueOptions.LanHostIpAddress));
                     break;
                 case ContinueType.LAN_HOST:
                     dwergheim.EnqueueUpdateAction(() => OnLanGames());
-                    dwergheim.EnqueueUpdateAction(() => lobby.OnHostLanGame());
+                    dwergheim.EnqueueUpdateAction(() => lobby?.OnHostLanGame());
 
                     // Hosting is set up before the continued game is restored, and the game starts
                     // only after both, matching the order of the queued actions.
-                    dwergheim.EnqueueUpdateAction(() => lobby.OnHostContinueLanGame(continueOptions));
-                    dwergheim.EnqueueUpdateAction(() => lobby.OnStartGame());
+                    dwergheim.EnqueueUpdateAction(() => lobby?.OnHostContinueLanGame(continueOptions));
+                    dwergheim.EnqueueUpdateAction(() => lobby?.OnStartGame());
                     break;
                 case ContinueType.CLOUD_GAME:
                     // The cloud screen is pushed by the first queued action; the connect call
