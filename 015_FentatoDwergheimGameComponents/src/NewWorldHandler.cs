@@ -158,6 +158,9 @@ namespace Fentato.Dwergheim.GameComponents {
         /// animation.
         /// </summary>
         private void RenderWorld(DwergheimClient client, Models.Location cameraPosition, Models.Location direction, Models.WorldSize worldSize) {
+            if (previewRenderTarget == null) {
+                return;
+            }
             Models.Location center = cameraPosition + new Models.Location(client.WorldSize.Width/2, client.WorldSize.Height/2, 0);
             // The palette is tinted with a fixed sunlight value so that every frame of the preview
             // is lit the same.
