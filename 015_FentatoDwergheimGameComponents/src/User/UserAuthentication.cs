@@ -127,7 +127,7 @@ namespace Fentato.Dwergheim.GameComponents.User {
                 updatePasswordScreen = null;
                 loginScreen.OnPasswordUpdated(email);
 			} catch (Exception e) {
-                loginScreen.OnError("Unable to update password. Error: " + e.Message);
+                updatePasswordScreen.OnError("Unable to update password. Error: " + e.Message);
 			}
         }
 
