@@ -108,9 +108,8 @@ namespace Fentato.Dwergheim.Generation
 
 			var flags = TerrainAt(location).Flags;
 
-			// If every cell in the column is empty, the loop steps k to -1 and looks up a location
-			// below the map.
-			while (flags == TerrainFlags.None && k >= 0)
+			// If every cell in the column is empty, the loop stops at the bottom level.
+			while (flags == TerrainFlags.None && k > 0)
 			{
 				k--;
 				location = new Location(i, j, k);
