@@ -579,7 +579,7 @@ namespace Fentato.Dwergheim.Generation
 					// A seed at int.MaxValue loses to any real bed point. If the bed is empty, the
 					// seed itself is returned.
 					var closestRiverPoint = river.Bed.Aggregate(new Location(int.MaxValue), (closest, current)
-						=> Location.EuclidDistanceSquared(gameboardPoint, current) < Location.EuclidDistanceSquared(gameboardPoint, closest) ? current : closest);
+						=> closest == new Location(int.MaxValue) || Location.EuclidDistanceSquared(gameboardPoint, current) < Location.EuclidDistanceSquared(gameboardPoint, closest) ? current : closest);
 					var distanceFromRiverSquared = Location.EuclidDistance(gameboardPoint, closestRiverPoint);
 					// The layer caps grow with distance from the river. At distance 3, igneous is
 					// capped at water table + 5, sedimentary at + 2 and soil at + 0, so rock
@@ -879,7 +879,7 @@ namespace Fentato.Dwergheim.Generation
 				{
 					var location = new Location(x, y, z);
 					var closestRiverPoint = river.Bed.Aggregate(new Location(int.MaxValue), (closest, current)
-					=> Location.EuclidDistanceSquared(location, current) < Location.EuclidDistanceSquared(location, closest) ? current : closest);
+					=> closest == new Location(int.MaxValue) || Location.EuclidDistanceSquared(location, current) < Location.EuclidDistanceSquared(location, closest) ? current : closest);
 					var distanceFromRiver = Location.EuclidDistance(location, closestRiverPoint);
 					if (distanceFromRiver <= 4)
 						oreOrNot = ThingId.RichSoilBlock;

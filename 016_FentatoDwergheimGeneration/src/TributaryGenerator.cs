@@ -121,6 +121,10 @@ namespace Fentato.Dwergheim.Generation
             // with no water, that sentinel is returned unchanged.
             var closestWater = river.Water.Aggregate(new Location(int.MaxValue), (closest, current) =>
             {
+                if (closest == new Location(int.MaxValue))
+                {
+                    return current;
+                }
                 int distanceFromClosestSquared = Location.EuclidDistanceSquared(closest, peak);
                 int distanceFromCurrentSquared = Location.EuclidDistanceSquared(current, peak);
                 return distanceFromCurrentSquared < distanceFromClosestSquared ? current : closest;
