@@ -37,10 +37,10 @@ namespace Fentato.Dwergheim.Server
         public bool IsConnecting { get; private set; }
 
         /// <summary>
-        /// The public constructor captures the current synchronization context, so it must be built
-        /// on a thread that has one.
+        /// The public constructor runs the network read loop on the default task scheduler, off the
+        /// calling thread.
         /// </summary>
-        public ClientLobbyNetworker(NetworkCreating networkMaker, int port, string localPeerId): this(networkMaker, port, localPeerId, TaskScheduler.FromCurrentSynchronizationContext())
+        public ClientLobbyNetworker(NetworkCreating networkMaker, int port, string localPeerId): this(networkMaker, port, localPeerId, TaskScheduler.Default)
         {
         }
 
@@ -58,6 +58,7 @@ namespace Fentato.Dwergheim.Server
             didHostRespond = false;
             IsConnecting = false;
             wasShutdownRequested = false;
+            hasGameStarted = false;
             client = networkMaker.CreateClientLobbyPeer(port);
             // The read loop runs on the given scheduler; ServiceQueuedActions is the hand-off back
             // to the owning thread.
@@ -85,7 +86,7 @@ namespace Fentato.Dwergheim.Server
             if (discoverTimer > DiscoveryDelayThreshold && !IsConnecting)
             {
                 discoverTimer = 0.0f;
-                client.DiscoverLocalPeers(port);
+                client?.DiscoverLocalPeers(port);
             }
 
             // Resends the connection request every 3 seconds until Approve sets didHostRespond.
@@ -114,12 +115,13 @@ namespace Fentato.Dwergheim.Server
         {
             // connectingTo must be a literal IP address; IPAddress.Parse throws on anything else.
             var endpoint = new IPEndPoint(IPAddress.Parse(connectingTo), port);
-            var message = client.CreateMessage();
+            var message = client?.CreateMessage();
+            if (message == null) return;
             // The local peer id travels in a discovery response to the host's endpoint rather than
             // a connect; the host is expected to connect back and be approved in
             // ApproveValidPeerConnection.
             message.Write(LocalPeerId);
-            client.SendDiscoveryResponse(message, endpoint);
+            client?.SendDiscoveryResponse(message, endpoint);
         }
 
         bool didHostRespond;
@@ -366,7 +368,7 @@ namespace Fentato.Dwergheim.Server
                 RemotePeerIdentities = peerIdentities;
             });
             // The first peer list received marks the game start; later lists only update peers.
-            // hasGameStarted is never reset, even by SetupClient.
+            // hasGameStarted is reset only by SetupClient.
             if (!hasGameStarted)
             {
                 queuedActions.Enqueue(() =>

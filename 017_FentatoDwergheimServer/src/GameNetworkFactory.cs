@@ -49,10 +49,9 @@ namespace Fentato.Dwergheim.Server
             bool isHost,
             bool isClientCloudGame)
         {
-            // The scheduler is captured from the calling thread's synchronization context, so this
-            // must run on a thread that has one, such as the UI thread.
+            // The message loop runs on the default task scheduler, off the calling thread.
             return new PeerToPeerNetworker(
-                TaskScheduler.FromCurrentSynchronizationContext(),
+                TaskScheduler.Default,
                 networkMaker,
                 lobbyNetworking,
                 isHost,

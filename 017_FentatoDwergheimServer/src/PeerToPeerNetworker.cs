@@ -236,7 +236,7 @@ namespace Fentato.Dwergheim.Server
                             Log.Trace("     Peer:- Discovering peer: " + remotePeerIdentity.EndPoint.Address.ToString().SanitiseForLogging());
                             discoverTimer = 0;
                             discoveringPeer = remotePeerIdentity.Id;
-                            server.DiscoverKnownPeer(remotePeerIdentity.EndPoint);
+                            server?.DiscoverKnownPeer(remotePeerIdentity.EndPoint);
                         }
                         else if (failedToDiscoverPeers.Count > 0 && !IsHost)
                         {
@@ -520,9 +520,10 @@ namespace Fentato.Dwergheim.Server
             Log.Trace("     Peer:- Client sending unconnected data to host at: " + lobbyNetworking.HostPeerIpAddress);
             // The size given is only the initial capacity. The peer id string is written into the
             // message after it.
-            var message = server.CreateMessage(1);
+            var message = server?.CreateMessage(1);
+            if (message == null) return;
             message.Write(LocalPeerId);
-            server.SendUnconnectedMessage(message, lobbyNetworking.HostPeerIpAddress, port);
+            server?.SendUnconnectedMessage(message, lobbyNetworking.HostPeerIpAddress, port);
         }
 
         internal void ProcessServerMessages()
