@@ -33,7 +33,7 @@ namespace Fentato.Dwergheim.Server {
 
         public HostLobbyNetworkListening Listener { get; set; }
 
-        public HostLobbyNetworker(NetworkCreating networkMaker, int lobbyPort, int gamePort, string localPeerId, byte[] serverDescription) : this(networkMaker, lobbyPort, gamePort, localPeerId, serverDescription, TaskScheduler.FromCurrentSynchronizationContext()) { }
+        public HostLobbyNetworker(NetworkCreating networkMaker, int lobbyPort, int gamePort, string localPeerId, byte[] serverDescription) : this(networkMaker, lobbyPort, gamePort, localPeerId, serverDescription, TaskScheduler.Default) { }
 
         public HostLobbyNetworker(NetworkCreating networkMaker, int lobbyPort, int gamePort, string localPeerId, byte[] serverDescription, TaskScheduler scheduler) {
             this.networkMaker = networkMaker;
@@ -50,8 +50,7 @@ namespace Fentato.Dwergheim.Server {
             wasShutdownRequested = false;
             server = networkMaker.CreateHostLobbyServer(lobbyPort);
             // StartServer runs on the given scheduler. With the default constructor this is the
-            // caller's synchronization context, so the constructor must be called where a context
-            // exists.
+            // thread pool, so the server loop stays off the caller's thread.
             serverThread = Task.Factory.StartNew(StartServer, CancellationToken.None, TaskCreationOptions.None, scheduler);
         }
 
@@ -71,7 +70,7 @@ namespace Fentato.Dwergheim.Server {
         }
 
         public void OnStartGame() {
-            SendPeerIdentitiesToClients();
+            lock (privateEndpointsForGame) SendPeerIdentitiesToClients();
             // The flag is set only after the full identity list is sent. Joins and leaves after
             // this point are announced individually rather than folded into a resend.
             isGameRunning = true;
@@ -95,9 +94,8 @@ namespace Fentato.Dwergheim.Server {
                 
                 var message = MakePeerIdentitiesMessage(identities);
                 
-                // The indexers here and on privateEndpointsForGame throw if a connection was
-                // removed on the server task while this loop runs, because both collections are
-                // read without a lock.
+                // The indexers here and on privateEndpointsForGame are safe because the caller
+                // holds the lock that guards changes to both collections.
                 server.SendMessage(message, connections[client]);
 
                 var lobbyClient = new PeerIdentity(client.Id, privateEndpointsForGame[client.Id]);
@@ -111,8 +109,10 @@ namespace Fentato.Dwergheim.Server {
             {
                 connection.Disconnect("Exiting");
             }
-            connections.Clear();
-            privateEndpointsForGame.Clear();
+            lock (privateEndpointsForGame) {
+                connections.Clear();
+                privateEndpointsForGame.Clear();
+            }
 
             RemotePeerIdentities = new PeerIdentities();
             // The pauses give the disconnect and shutdown messages time to go out before the
@@ -235,8 +235,10 @@ namespace Fentato.Dwergheim.Server {
             var remoteIdentity = connections.Keys.FirstOrDefault(pid => pid.EndPoint.Port == port && pid.EndPoint.Address.ToString() == ip);
             if (remoteIdentity != null) {
                 Log.Trace("    LobbyServer:- peer-id: " + remoteIdentity.Id + " Disconnected");
-                connections.TryRemove(remoteIdentity, out _);
-                privateEndpointsForGame.Remove(remoteIdentity.Id);
+                lock (privateEndpointsForGame) {
+                    connections.TryRemove(remoteIdentity, out _);
+                    privateEndpointsForGame.Remove(remoteIdentity.Id);
+                }
                 QueueClientsChange();
                 if (isGameRunning) SendRemovePeerIdToExistingClients(remoteIdentity.Id);
             } else {
@@ -280,6 +282,7 @@ namespace Fentato.Dwergheim.Server {
                 var newPeerId = peerState.Id;
                 // A null id, the host's own id, or an id already in the lobby is refused, so ids
                 // stay unique among connected peers.
+                lock (privateEndpointsForGame) {
                 if (newPeerId == null || newPeerId == LocalPeerId || privateEndpointsForGame.ContainsKey(newPeerId)) {
                     message.SenderConnection.Disconnect("Peer id already in use");
                     Log.Trace("    LobbyServer:- Refused peer with unavailable peer-id: " + (newPeerId ?? string.Empty).SanitiseForLogging());
@@ -300,6 +303,7 @@ namespace Fentato.Dwergheim.Server {
                 // Add throws on a duplicate id. This cannot happen because of the check above, as
                 // long as this method is only reached from the server task.
                 privateEndpointsForGame.Add(newPeerId, new IPEndPoint(remoteId.EndPoint.Address, gamePort));
+                }
              
                 QueueClientsChange();
             }
