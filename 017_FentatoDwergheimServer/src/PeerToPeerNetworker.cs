@@ -45,6 +45,7 @@ namespace Fentato.Dwergheim.Server
         private readonly ConcurrentQueue<ReceivedData> receivedDataBuffer;
         private readonly int connectivityWaitDurationInMilliseconds;
         private DataReceiving _dataReceiver;
+        private readonly object receiveLock = new object();
         private NetworkPeering server;
         private Task serverThread;
         private float discoverTimer;
@@ -72,14 +73,17 @@ namespace Fentato.Dwergheim.Server
             get => _dataReceiver;
             set
             {
-                _dataReceiver = value;
-                if (_dataReceiver != null)
+                lock (receiveLock)
                 {
-                    // The queued data is replayed before newer data can be delivered, which keeps
-                    // messages in their original order.
-                    while (receivedDataBuffer.TryDequeue(out var receivedData))
+                    _dataReceiver = value;
+                    if (_dataReceiver != null)
                     {
-                        _dataReceiver.ReceiveData(receivedData.Data, receivedData.SenderId);
+                        // The queued data is replayed before newer data can be delivered, which keeps
+                        // messages in their original order.
+                        while (receivedDataBuffer.TryDequeue(out var receivedData))
+                        {
+                            _dataReceiver.ReceiveData(receivedData.Data, receivedData.SenderId);
+                        }
                     }
                 }
             }
@@ -764,13 +768,16 @@ namespace Fentato.Dwergheim.Server
 
             // Game data that arrives before a receiver is set is queued. Setting DataReceiver then
             // replays it in arrival order.
-            if (DataReceiver == null)
+            lock (receiveLock)
             {
-                receivedDataBuffer.Enqueue(new ReceivedData(kvp.Key.Id, senderData));
-                return;
-            }
+                if (DataReceiver == null)
+                {
+                    receivedDataBuffer.Enqueue(new ReceivedData(kvp.Key.Id, senderData));
+                    return;
+                }
 
-            DataReceiver.ReceiveData(senderData, kvp.Key.Id);
+                DataReceiver.ReceiveData(senderData, kvp.Key.Id);
+            }
         }
 
         private void SendDoNatPunch(List<string> natPunchers, PeerIdentity punchToIdentity)
