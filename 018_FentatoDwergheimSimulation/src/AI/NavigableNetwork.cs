@@ -259,7 +259,8 @@ namespace Fentato.Dwergheim.Simulation.AI
 
 			foreach (var region in emptiedRegions)
 			{
-				region.HasWaterSource = false;
+				region.HasWaterSource = region.Locations.Any(location =>
+					Models.Directions.Cardinals.Any(cardinal => network.IsWaterSource(location + cardinal)));
 			}
 
 			foreach (var region in enteredRegions)
@@ -620,8 +621,7 @@ namespace Fentato.Dwergheim.Simulation.AI
 		}
 
 		/// <summary>
-		/// Handles only the first foreign neighbour of each region; later regions in the list pick
-		/// up the remaining merges.
+		/// Merges the segment of every foreign neighbour of each region into one segment.
 		/// </summary>
 		private void MergeConnectedSegments(List<Region> newRegions)
 		{
@@ -635,8 +635,6 @@ namespace Fentato.Dwergheim.Simulation.AI
 					}
 
 					MergeSmallerSegmentIntoLarger(neighbour.Segment, region.Segment);
-					// We'll handle the rest of our connections when these merged segments are visited, which will be soon!
-					break;
 				}
 			}
 		}
@@ -779,7 +777,7 @@ namespace Fentato.Dwergheim.Simulation.AI
 				{
 					region
 				};
-			regions.IntersectWith(otherRegionAllNeighbours);
+			regions.IntersectWith(otherRegionAllNeighbours.Concat(new[] {otherRegion}));
 			
 			return regions.Count > 0;
 		}
