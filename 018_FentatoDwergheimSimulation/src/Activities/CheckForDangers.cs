@@ -45,5 +45,11 @@ namespace Fentato.Dwergheim.Simulation.Activities
                 }
             }
         }
+
+        public override void Reset()
+        {
+            progress = MathExtensions.FixedPoint.Zero;
+            base.Reset();
+        }
     }
 }
