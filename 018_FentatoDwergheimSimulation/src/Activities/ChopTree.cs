@@ -76,8 +76,8 @@ namespace Fentato.Dwergheim.Simulation.Activities
             }
 
             // Progress keeps growing until the transaction callback finishes the activity, so this
-            // branch can queue removal again on later updates.
-            if (progress >= chopDuration)
+            // branch only queues removal on the update where progress first reaches the duration.
+            if (progress >= chopDuration && progress - addedProgress < chopDuration)
             {
                 RemoveTree(performer, world, tree);
                 world.PlaySound("InGame/SFX/treeFalling", location);
