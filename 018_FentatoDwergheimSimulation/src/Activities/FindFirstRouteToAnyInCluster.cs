@@ -75,9 +75,9 @@ namespace Fentato.Dwergheim.Simulation.Activities
 
             if (routeFinder == null)
             {
-                // Planning estimates always use a plain FindRoute to the first destination, even
-                // in subclasses; the instance then gets reused by Update.
-                routeFinder = new FindRoute(() => destinations[0]);
+                // Planning estimates use the same finder as Update, aimed at the current
+                // destination; the instance then gets reused by Update.
+                routeFinder = CreateRouteFinder(() => destinations[Math.Min(progress, destinations.Count - 1)]);
             }
 
             return routeFinder.EstimatedUpdatesRemaining(performer, inWorld);
