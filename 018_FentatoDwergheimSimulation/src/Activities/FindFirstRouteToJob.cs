@@ -56,9 +56,9 @@ namespace Fentato.Dwergheim.Simulation.Activities
                 }
                 else if (destinations.Count > 1)
                 {
-                    // With several positions the first is skipped and only the rest are searched;
-                    // for example, 4 positions give a search over the last 3.
-                    List<Location> adjacentLocations = destinations.GetRange(1, destinations.Count - 1);
+                    // With several positions all of them are searched;
+                    // for example, 4 positions give a search over all 4.
+                    List<Location> adjacentLocations = destinations.GetRange(0, destinations.Count);
                     finder = new FindFirstRouteToAnyInCluster(() => adjacentLocations);
                 }
                 else if (destinations.Count == 1)
