@@ -133,7 +133,8 @@ namespace Fentato.Dwergheim.Simulation.Activities
         {
             if (routeFinder == null)
             {
-                return EstimateUpdatesFromEndpoints(performer.Location, targetLocationFunc());
+                return EstimateUpdatesFromEndpoints(performer.Location,
+                    targetLocationFunc != null ? targetLocationFunc() : targetLocation);
             }
 
             return routeFinder.EstimatedUpdatesRemaining(performer, inWorld);
