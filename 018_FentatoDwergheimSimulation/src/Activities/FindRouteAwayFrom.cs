@@ -108,6 +108,7 @@ namespace Fentato.Dwergheim.Simulation.Activities
         public override void Reset()
         {
             routeFinder?.Reset();
+            routeFinder = null;
             route = null;
             locationsToFleeTo = null;
             base.Reset();
@@ -195,9 +196,9 @@ namespace Fentato.Dwergheim.Simulation.Activities
                 int result;
                 if (aToDanger > aToPerformer)
                 {
-                    // When both are on the safe side, a comes first unless b is further from the
-                    // danger.
-                    result = bToDanger <= bToPerformer || bToDanger <= aToDanger ? -1 : 1;
+                    // When both are on the safe side, the one further from the danger comes
+                    // first.
+                    result = bToDanger <= bToPerformer || bToDanger < aToDanger ? -1 : bToDanger > aToDanger ? 1 : 0;
                 }
                 else if (bToDanger > bToPerformer)
                 {
