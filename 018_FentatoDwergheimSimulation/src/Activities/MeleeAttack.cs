@@ -63,7 +63,7 @@ namespace Fentato.Dwergheim.Simulation.Activities
             FixedPoint defend = target.EffectiveSkill(Skills.Aggression);
             // An attacker much stronger than the defender is still held to at least 5% of
             // Values.Max; one much weaker still has a threshold no higher than 95%.
-            FixedPoint threshold = FixedPoint.Clamp(aggressive - defend, MinAttackChance, MaxAttackChance);
+            FixedPoint threshold = FixedPoint.Clamp(defend - aggressive, MinAttackChance, MaxAttackChance);
 
             // roll dice for this attack
             FixedPoint roll = world.RollSkillCheck(performer.Location);
