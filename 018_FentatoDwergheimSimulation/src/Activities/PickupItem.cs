@@ -64,7 +64,10 @@ namespace Fentato.Dwergheim.Simulation.Activities
                         ItemPickedUp = null;
                         // The item leaves the performer's inventory only once the add transaction
                         // completes.
-                        world.AddItemTransaction(new AddItem(item, performer.Location), _ => performer.Remove(item));
+                        world.AddItemTransaction(new AddItem(item, performer.Location), didSucceed => {
+                            if (didSucceed)
+                                performer.Remove(item);
+                        });
                     }
                 }
             }
