@@ -143,6 +143,11 @@ namespace Fentato.Dwergheim.Simulation.Activities
 
                     // Jump back onto currently updated route
                     var route = routeFunc();
+                    if (route == null)
+                    {
+                        Failed(Provision.NoRoute);
+                        return;
+                    }
                     // The search only looks forward, so a performer who ends up on an earlier
                     // route index counts as off the route.
                     while (progress < route.Count && performer.Location != route[progress]) { progress++; }
