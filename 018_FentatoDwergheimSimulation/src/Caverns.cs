@@ -84,19 +84,28 @@ internal class Caverns
     }
 
     /// <summary>
-    /// Removing before recursing is what stops the walk: a location already revealed fails Remove,
-    /// so cycles end. Depth grows with the size of the connected cave, one stack frame per revealed
-    /// cell.
+    /// Removing before visiting neighbours is what stops the walk: a location already revealed fails
+    /// Remove, so cycles end. Pending locations are kept on an explicit stack, so call depth does not
+    /// grow with the size of the connected cave.
     /// </summary>
     private void RecurseReveal(Location location, HashSet<Location> revealedLocations, TerrainFlagging world)
     {
-        if (hiddenLocations.Remove(location))
-        {
-            revealedLocations.Add(location);
+        Stack<Location> pending = new();
+        pending.Push(location);
 
-            foreach (Location neighbour in AccessibleNeighboursOf(location, world))
+        while (pending.Count > 0)
+        {
+            Location current = pending.Pop();
+            if (hiddenLocations.Remove(current))
             {
-                RecurseReveal(neighbour, revealedLocations, world);
+                revealedLocations.Add(current);
+
+                // Pushed last to first, so they pop in the order the recursive walk visited them.
+                List<Location> neighbours = AccessibleNeighboursOf(current, world);
+                for (int i = neighbours.Count - 1; i >= 0; i--)
+                {
+                    pending.Push(neighbours[i]);
+                }
             }
         }
     }
