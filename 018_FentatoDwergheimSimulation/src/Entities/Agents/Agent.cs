@@ -3260,13 +3260,14 @@ namespace Fentato.Dwergheim.Simulation.Entities.Agents
                 ImproveMood();
                 companion.ImproveMood();
             }
-            if (Likes(companion) > MostLikedAmongst(company) && Likes(companion) > MostLikedAmongst(world.Agents.AllAgentsExcluding(companion)) &&
-                companion.Likes(this) > companion.MostLikedAmongst(company) && companion.Likes(this) > companion.MostLikedAmongst(world.Agents.AllAgentsExcluding(this)))
+            IEnumerable<Agent> otherCompany = company.Where(a => a != companion);
+            if (Likes(companion) > MostLikedAmongst(otherCompany) && Likes(companion) > MostLikedAmongst(world.Agents.AllAgentsExcluding(companion)) &&
+                companion.Likes(this) > companion.MostLikedAmongst(otherCompany) && companion.Likes(this) > companion.MostLikedAmongst(world.Agents.AllAgentsExcluding(this)))
             {
                 ImproveRelationship(companion, deltaSeconds * Relationship.LargeChange * Likes(companion) * companion.Likes(this), ThingId.ScienceEntertain);
                 companion.ImproveRelationship(this, deltaSeconds * Relationship.LargeChange * Likes(companion) * companion.Likes(this), ThingId.ScienceEntertain);
             }
-            else if (Likes(companion) > MostLikedAmongst(company) && companion.Likes(this) > companion.MostLikedAmongst(company))
+            else if (Likes(companion) > MostLikedAmongst(otherCompany) && companion.Likes(this) > companion.MostLikedAmongst(otherCompany))
             {
                 ImproveRelationship(companion, deltaSeconds * Relationship.MediumChange * Likes(companion) * companion.Likes(this), ThingId.ScienceEntertain);
                 companion.ImproveRelationship(this, deltaSeconds * Relationship.MediumChange * Likes(companion) * companion.Likes(this), ThingId.ScienceEntertain);
