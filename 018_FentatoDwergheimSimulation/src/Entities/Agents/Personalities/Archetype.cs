@@ -50,10 +50,9 @@ namespace Fentato.Dwergheim.Simulation.Entities.Agents.Personalities
 				}).ToArray();
 			});
 
-			// Only the first five adjectives are counted as the divisor, while every adjective is
-			// summed, so six adjectives give their sum divided by five; an empty list divides by
-			// one and stays all zero.
-			var adjectiveCount = Math.Max(1, Math.Min(Archetype.FactorCount, adjectives.Count()));
+			// Every adjective is summed and the sum is divided by the number of adjectives; an
+			// empty list divides by one and stays all zero.
+			var adjectiveCount = Math.Max(1, adjectives.Count());
 			var averages = factors.Select(x => x / FixedPoint.FromInt(adjectiveCount)).ToArray();
 
 			return new Archetype(averages[0], averages[1], averages[2], averages[3], averages[4]);
@@ -79,9 +78,9 @@ namespace Fentato.Dwergheim.Simulation.Entities.Agents.Personalities
 			
 			foreach (var adjective in adjectives)
 			{
-				// Every adjective is eased toward the first adjective's correlations, not its own;
-				// the loop variable is only used as the facet whose appearance stops the easing.
-				var primaryValues = Facet.Correlations[primaryFacet];
+				// Every adjective is eased toward its own correlations; the loop variable is also
+				// the facet whose appearance stops the easing.
+				var primaryValues = Facet.Correlations[adjective];
 				// EndEaseRate shrinks by the start rate on every adjective, so later adjectives
 				// get a shorter easing loop: 0.152 becomes 0.134 on the first pass and 0.116 on
 				// the second.
@@ -346,6 +345,7 @@ namespace Fentato.Dwergheim.Simulation.Entities.Agents.Personalities
 			else if (Facets.Count == 1)
 			{
 				Facets.Add(allOrdered[1].Item1);
+				Facets.Add(allOrdered[2].Item1);
 			}
 			else if (Facets.Count == 0)
 			{
