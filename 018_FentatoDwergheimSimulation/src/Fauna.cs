@@ -145,8 +145,9 @@ namespace Fentato.Dwergheim.Simulation
 
             // If the location lookup fails, every list is scanned. When the animal is in none,
             // false is returned and nothing changes.
-            if (!fauna.TryGetValue(animal.Location, out List<Animal> animals))
+            if (!fauna.TryGetValue(animal.Location, out List<Animal> animals) || !animals.Contains(animal))
             {
+                animals = null;
                 // But the location and the mapped position can differ...
                 foreach (KeyValuePair<Location, List<Animal>> kvp in fauna)
                 {
@@ -556,8 +557,10 @@ namespace Fentato.Dwergheim.Simulation
                     Location location = kvp.Key;
                     List<Animal> animalList = kvp.Value;
 
+                    Animal removed = animalList.Find((Animal animal) => animal.UniqueId == animalId);
                     if (animalList.RemoveAll((Animal animal) => animal.UniqueId == animalId) > 0)
                     {
+                        spawner.OnAnimalRemoved(removed.Id);
                         if (animalList.Count == 0)
                         {
                             emptyLocations.Add(location);
