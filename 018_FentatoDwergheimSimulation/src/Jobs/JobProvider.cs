@@ -674,7 +674,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs
 					proxy.Job = null;
 				}
 			} else if (!proxy.HasJob || jobQueue.Remove(proxy.Job!)) {
-				proxy.CreateJob(destinations[0], world);
+				proxy.CreateJob(location, world);
 				jobQueue.Add(proxy.Job!);
 			}
 		}
