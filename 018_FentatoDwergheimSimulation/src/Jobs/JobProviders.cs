@@ -225,11 +225,11 @@ namespace Fentato.Dwergheim.Simulation.Jobs {
             Workable result = moveJobProvider.JobFor(agent.Id, inWorld);
             if (result == null) {
                 // The order of defaultResponsibilityOrder decides which duty is served first, and
-                // the first provider that returns a job wins. The indexer below throws if the
-                // agent has a responsibility in this order that has no registered provider.
+                // the first provider that returns a job wins. A responsibility in this order that
+                // has no registered provider is skipped.
                 foreach (var responsibility in defaultResponsibilityOrder) {
-                    if (agent.HasResponsibility(responsibility)) {
-                        WorkProviding workProvider = workForResponsibilities[responsibility];
+                    if (agent.HasResponsibility(responsibility)
+                        && workForResponsibilities.TryGetValue(responsibility, out var workProvider)) {
                         // Only other agents who share this responsibility are passed to the
                         // provider to compete for the job.
                         IEnumerable<Agent> eligibleAgents
