@@ -639,7 +639,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs
 		private void RemoveMoveProxy(Workable job)
 		{
 			var location = job.Location;
-			var agentMoveProxy = moveJobProxies.FirstOrDefault(kv => kv.Value.OriginalLocation == location);
+			var agentMoveProxy = moveJobProxies.FirstOrDefault(kv => kv.Value.OriginalLocation == location && kv.Value.Proxy.Job == job);
 			// When nothing matches, FirstOrDefault returns a default pair whose key casts to 0.
 			// That pair is ignored.
 			if ((int)agentMoveProxy.Key != 0 && agentMoveProxy.Value.Proxy.Job == job) {

@@ -205,7 +205,7 @@ namespace Fentato.Dwergheim.Simulation.Jobs
             Location forLocation = job.Location;
             // Searches by the stored tile, not the followed one, because the job was made at the
             // stored tile.
-            KeyValuePair<ThingId, MoveJobProxy> foundMoveProxy = moveJobProxies.FirstOrDefault(agentMoveProxy => agentMoveProxy.Value.OriginalLocation == forLocation);
+            KeyValuePair<ThingId, MoveJobProxy> foundMoveProxy = moveJobProxies.FirstOrDefault(agentMoveProxy => agentMoveProxy.Value.OriginalLocation == forLocation && agentMoveProxy.Value.Proxy.Job == job);
             // A key of 0 means FirstOrDefault found nothing.
             if ((int)foundMoveProxy.Key != 0 && foundMoveProxy.Value.Proxy.Job == job && moveJobProxies.Remove(foundMoveProxy.Key))
             {
