@@ -54,6 +54,11 @@ namespace Fentato.Dwergheim.Simulation.Jobs.Volumes
 
                 foreach (var destination in possibleDestinations)
                 {
+                    if (agentsMoving.Count == 0)
+                    {
+                        break;
+                    }
+
                     var agents = world.AgentsAt(destination);
                     // With no selected unit standing here, the first remaining unit takes this
                     // spot.
