@@ -77,8 +77,8 @@ namespace Fentato.Dwergheim.Simulation.Jobs.Volumes
                 return result;
             }
 
-            Tool floorTool = Tool.Tools[(int)UserToolId.Construct];
-            Tool constructTool = Tool.Tools[(int)UserToolId.Floor];
+            Tool floorTool = Tool.Tools[(int)UserToolId.Floor];
+            Tool constructTool = Tool.Tools[(int)UserToolId.Construct];
             ThingId workshop = jobGroup.Provisions[0].Item;
 
             for (int z = max.Z; z >= min.Z; z--)
