@@ -437,10 +437,10 @@ namespace Fentato.Dwergheim.Simulation.Jobs {
             if (jobProxies.TryGetValue(locatedProxy.Location, out JobProxy jobProxy)) {
                 // The job is removed before CreateJob so the sorted set can still find it under
                 // its old priority.
-                jobQueue.Remove(jobProxy.Job);
-
-                jobProxy.CreateJob(locatedProxy.Location, world);
-                jobQueue.Add(jobProxy.Job);
+                if (!jobProxy.HasJob || jobQueue.Remove(jobProxy.Job)) {
+                    jobProxy.CreateJob(locatedProxy.Location, world);
+                    jobQueue.Add(jobProxy.Job);
+                }
             }
         }
 
