@@ -114,6 +114,7 @@ namespace Fentato.Dwergheim.Simulation
         {
             var navigationChanges = new HashSet<Location>();
             var changes = new HashSet<Location>();
+            var previousTerrain = terrainTransactions.Count > 0 ? (byte[])terrain.Clone() : terrain;
             // Completions run in the order transactions were added, each seeing the terrain as
             // earlier transactions left it.
             foreach (var kvp in terrainTransactions)
@@ -128,11 +129,12 @@ namespace Fentato.Dwergheim.Simulation
 
             terrainTransactions.Clear();
 
-            // Each changed cell is XORed in once after all transactions, using only its final
-            // value, since the set removes duplicates.
+            // Each changed cell has its earlier value XORed out and its final value XORed in once
+            // after all transactions, since the set removes duplicates.
             foreach (var change in changes)
             {
-                Checksum ^= terrain[change.IndexIn(Size)];
+                var index = change.IndexIn(Size);
+                Checksum ^= (ulong)(previousTerrain[index] ^ terrain[index]);
             }
 
             return navigationChanges;
