@@ -41,8 +41,8 @@ namespace Fentato.Dwergheim.Simulation
       new Dictionary<string, Dictionary<string, TribeMarks>>();
 
     /// <summary>
-    /// Scratch set refilled by every search. The active mark built from a search holds this same
-    /// set, so clearing it before the next search also empties that mark's locations.
+    /// Scratch set refilled by every search. The active mark built from a search holds its own
+    /// copy of this set.
     /// </summary>
     private readonly HashSet<Location> markLocations = new HashSet<Location>();
 
@@ -232,7 +232,8 @@ namespace Fentato.Dwergheim.Simulation
           }
 
           // Save the mark for assigning tasks to people
-          var taskMark = new TribeMarks(tribeId, tool, name, this.entryPoint, this.markLocations);
+          var taskMark = new TribeMarks(
+            tribeId, tool, name, this.entryPoint, new HashSet<Location>(this.markLocations));
           this.tribeMarks[tribeId] = taskMark;
 
           break;
@@ -538,6 +539,7 @@ namespace Fentato.Dwergheim.Simulation
       }
 
       // Non solid mining only has the one location to mine.
+      this.markLocations.Clear();
       this.markLocations.Add(this.entryPoint);
       return this.markLocations.Count == width * height;
     }
