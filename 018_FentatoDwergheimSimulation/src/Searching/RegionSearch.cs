@@ -119,9 +119,9 @@ namespace Fentato.Dwergheim.Simulation.Searching
                 searchingFrom = adjacentLocation;
                 break;
             }
-            // Looks only at the last adjacent region examined. If that one is inaccessible, or
-            // there were no adjacent tiles, the performer's region is used.
-            if (adjacentRegion.Segment.Id == -1)
+            // Looks only at the last adjacent region examined. If that one is inaccessible, is in
+            // a different segment, or there were no adjacent tiles, the performer's region is used.
+            if (adjacentRegion.Segment.Id == -1 || adjacentRegion.Segment.Id != performerRegion.Segment.Id)
             {
                 searchingFrom = performerLocation;
                 adjacentRegion = performerRegion;
