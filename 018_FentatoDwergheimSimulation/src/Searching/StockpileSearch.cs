@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Fentato.Dwergheim.Models;
 using Fentato.Dwergheim.Simulation.AI;
 using Fentato.Dwergheim.Simulation.Entities.Items;
@@ -41,8 +42,8 @@ namespace Fentato.Dwergheim.Simulation.Searching
             stockpileCentroid = stockpileLocations.Aggregate(Location.Zero, (accum, next) => accum + next) / stockpileLocations.Count;
             regionQueue = new Queue<Region>();
             searchedRegions = new HashSet<Region>();
-            // The set's comparer treats two regions at the same block distance as equal, so only
-            // one of them is kept.
+            // The set's comparer orders regions at the same block distance by a per-instance
+            // order, so each of them is kept.
             regionsContainingItemsToStock = new SortedSet<Region>(new ByDistanceFrom(stockpileCentroid));
             stockpileSegmentId = -1;
         }
@@ -158,6 +159,8 @@ namespace Fentato.Dwergheim.Simulation.Searching
     internal class ByDistanceFrom : IComparer<Region>
     {
         private readonly Location location;
+        private readonly ConditionalWeakTable<Region, object> order = new ConditionalWeakTable<Region, object>();
+        private long nextOrder;
     
         internal ByDistanceFrom(Location location)
         {
@@ -167,11 +170,21 @@ namespace Fentato.Dwergheim.Simulation.Searching
 
         /// <summary>
         /// The arguments are compared in reverse order, so the sort runs from the greatest distance
-        /// down. Equal distances return 0.
+        /// down. Distinct regions at equal distances are ordered by when this comparer first saw them.
         /// </summary>
         public int Compare(Region r1, Region r2)
         {
-            return Location.BlockDistance(location, r2.Centroid).CompareTo(Location.BlockDistance(location, r1.Centroid));
+            var byDistance = Location.BlockDistance(location, r2.Centroid).CompareTo(Location.BlockDistance(location, r1.Centroid));
+            if (byDistance != 0 || ReferenceEquals(r1, r2))
+            {
+                return byDistance;
+            }
+            return OrderOf(r1).CompareTo(OrderOf(r2));
+        }
+
+        private long OrderOf(Region region)
+        {
+            return (long)order.GetValue(region, _ => nextOrder++);
         }
     }
 }
