@@ -393,7 +393,7 @@ namespace Fentato.Dwergheim.Simulation.Stock
 					}
 					// Half the id range is the switch point. For example, with 20 ids the limit is
 					// 10, and an 11th whitelisted type flips the list into a blacklist of the
-					// remaining ids, which keeps the stored list short. The flag is set to false
+					// remaining ids, which keeps the stored list short. The flag is inverted
 					// here, and the complement is stored alongside it.
 					int allItemsCount = (ThingId.ItemStockingEnd - ThingId.ItemStocking) / 2;
 					if (itemTypes.Count > allItemsCount)
@@ -406,7 +406,7 @@ namespace Fentato.Dwergheim.Simulation.Stock
 								types.Add(id);
 							}
 						}
-						isItemTypesBlacklist = false;
+						isItemTypesBlacklist = !isItemTypesBlacklist;
 						itemTypes.Clear();
 						itemTypes.AddRange(types);
 					}
@@ -439,7 +439,7 @@ namespace Fentato.Dwergheim.Simulation.Stock
 								materials.Add(id);
 							}
 						}
-						isMaterialTypesBlacklist = false;
+						isMaterialTypesBlacklist = !isMaterialTypesBlacklist;
 						materialTypes.Clear();
 						materialTypes.AddRange(materials);
 					}
