@@ -35,14 +35,14 @@ namespace Fentato.Dwergheim.Simulation.Tools
                 cache.Clear();
 
                 // Doubling the span lets a spiral centred on the start reach every corner whatever
-                // corner the drag began from. A 3 by 2 span gives 6 by 4.
-                int width = 2 * (volumeMax.X - volumeMin.X);
-                int height = 2 * (volumeMax.Y - volumeMin.Y);
+                // corner the drag began from. A 3 by 2 span gives 7 by 5.
+                int width = 2 * (volumeMax.X - volumeMin.X) + 1;
+                int height = 2 * (volumeMax.Y - volumeMin.Y) + 1;
 
                 Location start = volumeStart;
 
                 // If the start tile can't be used, the nearest usable tile inside the volume
-                // becomes the seed. With none, the cache bounds stay old and false is returned.
+                // becomes the seed. With none, the cache bounds are reset and false is returned.
                 if (CanBeUsed(start, building, world) || Spiral.LoopClockwiseFromCentre(width, height, (x, y) =>
                 {
                     Location spiralLocation = new Location(start.X + x - width / 2, start.Y + y - height / 2, start.Z);
@@ -68,6 +68,8 @@ namespace Fentato.Dwergheim.Simulation.Tools
                 }
                 else
                 {
+                    cacheMin = Location.Anywhere;
+                    cacheMax = Location.Anywhere;
                     return false;
                 }
             }
