@@ -376,7 +376,7 @@ namespace Fentato.Dwergheim.Simulation.Tribalism
 			// it gives an empty result.
 			if (jobItems.TryGetValue (responsibility, out var factories))
 			{
-				return factories.Select (factory => factory ()).ToList ();
+				return factories == null ? new List<Item> () : factories.Select (factory => factory ()).ToList ();
 			}
 			return null;
 		}
