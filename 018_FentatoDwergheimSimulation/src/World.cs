@@ -1262,7 +1262,7 @@ namespace Fentato.Dwergheim.Simulation
             if (floorPlantPart != null)
             {
                 tiles |= (ulong)floorPlantPart.Tile << 8 * count;
-                colors |= (uint)floorPlantPart.Color << 8 * count;
+                colors |= (ulong)floorPlantPart.Color << 8 * count;
                 ++count;
             }
             var floorAnimalPart = fauna.CreateViewModelAt(location);
@@ -1280,7 +1280,7 @@ namespace Fentato.Dwergheim.Simulation
                     if (aboveAnimalPart != null)
                     {
                         tiles |= (ulong)aboveAnimalPart.Tile << 8 * count;
-                        colors |= (uint)aboveAnimalPart.Color << 8 * count;
+                        colors |= (ulong)aboveAnimalPart.Color << 8 * count;
                         ++count;
                     }
                 }
@@ -1300,7 +1300,7 @@ namespace Fentato.Dwergheim.Simulation
                     if (aboveAgentPart != null)
                     {
                         tiles |= (ulong)aboveAgentPart.Tile << 8 * count;
-                        colors |= (uint)aboveAgentPart.Color << 8 * count;
+                        colors |= (ulong)aboveAgentPart.Color << 8 * count;
                         ++count;
                     }
                 }
@@ -1311,7 +1311,7 @@ namespace Fentato.Dwergheim.Simulation
                 tiles |= (ulong)buildingPart.Tile << 8 * count;
                 // Flags use 2 bits per layer, while tiles and colors use 8.
                 flags |= (ushort)((int)buildingPart.Flags << 2 * count);
-                colors |= (uint)buildingPart.Color << 8 * count;
+                colors |= (ulong)buildingPart.Color << 8 * count;
                 ++count;
             }
             
@@ -1323,13 +1323,13 @@ namespace Fentato.Dwergheim.Simulation
                 if (stockpilePart != null)
                 {
                     tiles |= (ulong)stockpilePart.Tile << 8 * count;
-                    colors |= (uint)stockpilePart.Color << 8 * count;
+                    colors |= (ulong)stockpilePart.Color << 8 * count;
                     ++count;
                 }
                 if (itemPart != null)
                 {
                     tiles |= (ulong)itemPart.Tile << 8 * count;
-                    colors |= (uint)itemPart.Color << 8 * count;
+                    colors |= (ulong)itemPart.Color << 8 * count;
                     ++count;
                 }
             }
@@ -1338,24 +1338,24 @@ namespace Fentato.Dwergheim.Simulation
                 if (itemPart != null)
                 {
                     tiles |= (ulong)itemPart.Tile << 8 * count;
-                    colors |= (uint)itemPart.Color << 8 * count;
+                    colors |= (ulong)itemPart.Color << 8 * count;
                     ++count;
                 }
                 tiles |= (ulong)jobPart.Tile << 8 * count;
-                colors |= (uint)jobPart.Color << 8 * count;
+                colors |= (ulong)jobPart.Color << 8 * count;
                 ++count;
             }
             
             if (floorAnimalPart != null)
             {
                 tiles |= (ulong)floorAnimalPart.Tile << 8 * count;
-                colors |= (uint)floorAnimalPart.Color << 8 * count;
+                colors |= (ulong)floorAnimalPart.Color << 8 * count;
                 ++count;
             }
             if (agent != null)
             {
                 tiles |= (ulong)agent.Tile << 8 * count;
-                colors |= (uint)agent.Color << 8 * count;
+                colors |= (ulong)agent.Color << 8 * count;
                 ++count;
             }
             
@@ -1365,7 +1365,7 @@ namespace Fentato.Dwergheim.Simulation
                 var waterPart = this.water.CreateViewModelForDepth(water);
                 ++perFrameWaterTileCount;
                 tiles |= (ulong)waterPart.Tile << 8 * count;
-                colors |= (uint)waterPart.Color << 8 * count;
+                colors |= (ulong)waterPart.Color << 8 * count;
                 ++count;
                 // Show what lies beneath shallow water on an open block top.
                 if (!isElevation && count < 8 && !single && landPart.Tile == Tile.BlockTop && buildingPart == null && location.Z > 0)
@@ -1379,7 +1379,7 @@ namespace Fentato.Dwergheim.Simulation
                     {
                         var shadowPart = this.water.CreateViewModelForDepth(water);
                         tiles |= (ulong)shadowPart.Tile << 8 * count;
-                        colors |= (uint)shadowPart.Color << 8 * count;
+                        colors |= (ulong)shadowPart.Color << 8 * count;
                         ++count;
                     }
                 }
@@ -1401,7 +1401,7 @@ namespace Fentato.Dwergheim.Simulation
                         --count;
                     }
                     tiles |= (ulong)stockSite.Tile << 8 * count;
-                    colors |= (uint)stockSite.Color << 8 * count;
+                    colors |= (ulong)stockSite.Color << 8 * count;
                     ++count;
                 }
             }
