@@ -102,6 +102,7 @@ namespace Fentato.Dwergheim.Storage
                 catch
                 {
                     // Older file did not have StoriedTribeState, just TribeState
+                    stream.Position = 0;
                     var tribe = SimpleSerializer.FromStream<TribeState>(stream);
                     LocalTribe = new StoriedTribeState
                     {
