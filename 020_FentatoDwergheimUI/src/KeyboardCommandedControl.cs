@@ -21,6 +21,8 @@ namespace Fentato.Dwergheim.UI
         private readonly Button button;
         private readonly SpriteSheet uiTextureAtlas;
         private readonly LinearLayout keysLayout;
+        /// The state a running flash will restore, or null when no flash is running
+        private ControlState? flashRestoreState;
 
         public KeyboardCommandedControl(Button button, List<Keys> keys, SpriteSheet uiTextureAtlas)
         {
@@ -66,6 +68,10 @@ namespace Fentato.Dwergheim.UI
                     destinationState = ControlState.Pressed;
                 }
             }
+            if (flashRestoreState.HasValue && button.State == ControlState.Highlighted)
+            {
+                destinationState = flashRestoreState.Value;
+            }
 
             // The button stays Highlighted for 0.45 seconds, then the completion callback restores
             // the saved state.
@@ -74,6 +80,7 @@ namespace Fentato.Dwergheim.UI
                 .Function((portion, layout) => ((layout as Button).State = ControlState.Highlighted),
                     layout =>
                     {
+                        flashRestoreState = null;
                         if (layout is GroupButton)
                         {
                             (layout as GroupButton).State = destinationState;
@@ -92,6 +99,10 @@ namespace Fentato.Dwergheim.UI
             // older animation later and reset the state too soon. Nothing runs if the button is
             // not in a window.
             button.ParentWindow?.CancelAnimations(button);
+            if (button.ParentWindow != null)
+            {
+                flashRestoreState = destinationState;
+            }
             button.ParentWindow?.Add(animation);
         }
 
