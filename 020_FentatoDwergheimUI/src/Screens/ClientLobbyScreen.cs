@@ -142,8 +142,16 @@ namespace Fentato.Dwergheim.UI.Screens
 
     public void HostsDidChange(List<LanHostDisplay> hosts)
     {
+      // The selection follows the selected host to its new index; a host that has gone leaves no
+      // selection, so the first host is selected instead.
+      var selectedHost = selectedHostIndex >= 0 && selectedHostIndex < lanHostButtons.Count ? lanHostButtons[selectedHostIndex].Display : null;
       CreateLanHostButtons(hosts);
+      selectedHostIndex = -1;
       scrollPanel.ReplaceContent(lanHostButtons);
+      if (selectedHost != null && hosts.Contains(selectedHost))
+      {
+        SelectButton(hosts.IndexOf(selectedHost));
+      }
       UpdateSelection();
     }
 
