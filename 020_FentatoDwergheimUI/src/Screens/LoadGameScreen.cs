@@ -39,9 +39,9 @@ namespace Fentato.Dwergheim.UI.Screens
             var scrollPanel = new ScrollPanel(new Rectangle(0, 0, contentWidth, contentHeight), Orientation.Vertical, 4, true, false, true);
             scrollPanel.Content.BackgroundColor = new Color(0xFF849FA8);
 
-            // Each file button takes a 408-pixel slot. Content narrower than 408 gives zero per
-            // row, and the row loop below would then never advance.
-            int itemsPerRow = contentWidth / 408;
+            // Each file button takes a 408-pixel slot. Content narrower than 408 still gets one per
+            // row, so the row loop below always advances.
+            int itemsPerRow = Math.Max(1, contentWidth / 408);
 
             for (int i = 0; i < gameFileButtons.Count; i += itemsPerRow)
             {

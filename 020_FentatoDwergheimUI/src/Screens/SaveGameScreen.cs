@@ -52,9 +52,9 @@ namespace Fentato.Dwergheim.UI.Screens
                 contentHugsBounds: true);
             panel.Content.BackgroundColor = new Color(0xFF849FA8);
 
-            // Each grid cell is 408 pixels wide. A panel narrower than 408 gives zero columns, and
-            // the loop below would then never advance.
-            int columnCount = panelWidth / 408;
+            // Each grid cell is 408 pixels wide. A panel narrower than 408 still gets one column,
+            // so the loop below always advances.
+            int columnCount = Math.Max(1, panelWidth / 408);
             for (int i = 0; i < this.gameFileButtons.Count; i += columnCount)
             {
                 LinearLayout row = new LinearLayout(new Rectangle(4, 0, 408 * columnCount, 100), Orientation.Horizontal, 4);
