@@ -147,7 +147,11 @@ namespace Fentato.Dwergheim.UI.Screens
             Label label = new Label(fieldLabel, InformationFont);
             int fieldWidth = form.Frame.Width - (int) (InformationFont.MeasureString(fieldLabel).X + FormLayout.FormMargin);
             TextField input = new TextField(new Rectangle(0, 0, fieldWidth, TextFieldHeight), (text) => {
-                modalTextFieldAction?.TextAction(text);
+                if (modalTextFieldAction != null)
+                {
+                    ui.PopWindow();
+                    modalTextFieldAction.TextAction(text);
+                }
             }, selectAllOnFocus: true);
             label.Text = fieldLabel;
             form.AddChild(label);
