@@ -147,8 +147,9 @@ namespace Fentato.Dwergheim.UI.Screens.User
 			// 5000 m accuracy is enough to pick a regional world and lets a coarse fix arrive
 			// sooner.
 			this.geolocator.DesiredAccuracyInMeters = 5000;
-			// The continuation runs off the UI thread, and Result rethrows if the request failed.
-			this.geolocator.RequestAccessAsync().ContinueWith(accessStatusTask => this.OnGeoAccessChanged(accessStatusTask.Result));
+			// The continuation runs off the UI thread, so handling is queued onto the update loop;
+			// a failed or cancelled request counts as unspecified access.
+			this.geolocator.RequestAccessAsync().ContinueWith(accessStatusTask => this.updateActioner.EnqueueUpdateAction(() => this.OnGeoAccessChanged(accessStatusTask.IsFaulted || accessStatusTask.IsCanceled ? GeolocationAccessStatus.Unspecified : accessStatusTask.Result)));
 		}
 
 		public override void OnPopped()
@@ -174,6 +175,10 @@ namespace Fentato.Dwergheim.UI.Screens.User
 					// through the update actioner to touch the label on the update loop.
 					this.geolocator.GetGeopositionAsync().ContinueWith(geoPositionTask => {
 						this.updateActioner.EnqueueUpdateAction(() => {
+							if (geoPositionTask.IsFaulted || geoPositionTask.IsCanceled) {
+								this.ShowLocationRequired();
+								return;
+							}
 							this.OnGeoPositionChanged(geoPositionTask.Result);
 						});
 
