@@ -626,8 +626,9 @@ namespace Fentato.Dwergheim.UI
 
         private void CopyQueue(object button)
         {
-            // Copy the clipboard directly
-            clipboard = uiHandler.GetWorkshopState(workshopGuid)?.WorkQueues;
+            // Copy the queue into separate items
+            var queues = uiHandler.GetWorkshopState(workshopGuid)?.WorkQueues;
+            clipboard = queues == null ? null : CloneQueue(queues);
             UpdatePasteButtonEnabled();
         }
 
@@ -636,11 +637,27 @@ namespace Fentato.Dwergheim.UI
             // Ensure that the item individual item count occurances are updated
             if (clipboard != null)
             {
-                // The pasted items are shared objects, so count changes in one workshop can show
-                // up in another that was pasted from it.
-                SetWorkQueue(clipboard);                
+                // The pasted items are separate copies, so count changes in one workshop do not
+                // show up in another.
+                SetWorkQueue(CloneQueue(clipboard));                
                 uiHandler.UpdateWorkshopQueue(workshopGuid, workshopQueueItems);
             }
+        }
+
+        private static List<WorkshopQueueItem> CloneQueue(IEnumerable<WorkshopQueueItem> items)
+        {
+            var copy = new List<WorkshopQueueItem>();
+            foreach (var item in items)
+            {
+                var clone = new WorkshopQueueItem
+                {
+                    Count = item.Count,
+                    Item = item.Item
+                };
+                clone.Provisions.AddRange(item.Provisions);
+                copy.Add(clone);
+            }
+            return copy;
         }
 
         private void ClearQueue(object button)
