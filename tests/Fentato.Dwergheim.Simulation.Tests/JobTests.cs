@@ -91,6 +91,18 @@ namespace Fentato.Dwergheim.Simulation.Tests
         }
 
         [Fact]
+        public void MinedLandKeepsTheChecksumOfItsTerrain()
+        {
+            var colony = Colony.Found(new[] { ThingId.Miner });
+            var target = colony.MinableCellNearTribe();
+            colony.Command(JobCommandId.ExcavateFromTo, UserToolId.Mine, target, target);
+            Assert.True(colony.RunUntil(() => !colony.IsSolid(target), 600));
+
+            var land = ((SimReadable)colony.Sim).State().World.Land;
+            Assert.Equal(land.Terrain.Aggregate(0ul, (checksum, cell) => checksum ^ cell), land.Checksum);
+        }
+
+        [Fact]
         public void HaulersCarryTheSpoilOfMiningToAStockpile()
         {
             var colony = Colony.Found(new[] { ThingId.Miner, ThingId.Hauler });
