@@ -139,14 +139,14 @@ namespace App {
 
         public AppInfo(Fentato.App.AppInfo _0)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.App.AppInfo.__Internal));
-            __ownsNativeInstance = true;
-            __RecordNativeToManagedMapping(__Instance, this);
             // The native parameter is a C++ reference, so a null argument throws
             // ArgumentNullException.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.App.AppInfo.__Internal));
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(__Instance, this);
             __Internal.cctor((__Instance), __arg0);
         }
 

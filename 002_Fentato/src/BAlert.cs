@@ -996,7 +996,6 @@ namespace Fentato
                         {
                             if (!initialized)
                             {
-                                initialized = true;
                                 VTables.Tables = new System.IntPtr[1];
                                 VTables.Tables[0] = *(global::System.IntPtr*) (instance + 0);
                                 VTables.Methods = new global::System.Delegate[1][];
@@ -1046,6 +1045,7 @@ namespace Fentato
                                 ManagedVTables[0][45] = Thunks[0 * 33 + 32];
                                 // One delegate cache entry for each of the 58 cloned slots.
                                 VTables.Methods[0] = new global::System.Delegate[58];
+                                initialized = true;
                             }
                         }
                     }

@@ -175,17 +175,14 @@ namespace Fentato
 
             public BAutolock(global::Fentato.Support.BLocker locker)
             {
-                __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Support.BAutolock.__Internal));
-                __ownsNativeInstance = true;
-                // The mapping and allocation come before the null check, so a throw here leaves
-                // the block allocated and mapped until the finalizer runs.
-                __RecordNativeToManagedMapping(__Instance, this);
-                
                     // The native constructor takes a reference, so a zero pointer cannot be passed
                     // on.
                     if (locker is null)
                         throw new global::System.ArgumentNullException("locker", "Cannot be null because it is a C++ reference (&).");
                 var __arg0 = locker is null ? global::System.IntPtr.Zero : ((global::Fentato.Support.BLocker) locker).__Instance;
+                __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Support.BAutolock.__Internal));
+                __ownsNativeInstance = true;
+                __RecordNativeToManagedMapping(__Instance, this);
                 __Internal.ctor_1(__Instance, __arg0);
             }
 

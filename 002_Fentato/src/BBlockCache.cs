@@ -252,9 +252,6 @@ namespace Fentato
                         {
                             if (!initialized)
                             {
-                                // The flag is set before the tables are filled, so a thread on the
-                                // unlocked path can see it true before the tables are ready.
-                                initialized = true;
                                 // Saves the native table pointer of the first instance seen; every
                                 // later instance shares these tables.
                                 VTables.Tables = new System.IntPtr[] {
@@ -268,8 +265,7 @@ namespace Fentato
                                 ManagedVTables[0] = CppSharp.Runtime.VTables.CloneTable(SafeHandles, instance, 0, 6, 2);
                                 ManagedVTables[0][1] = Thunks[0];
                                 VTables.Methods[0] = new System.Delegate[6];
-
-
+                                initialized = true;
                             }
                         }
                     }

@@ -394,6 +394,13 @@ namespace Fentato
             // <param name="flags">Flags for the new button.</param>
             public BButton(Fentato.Interface.BRect frame, string name, string label, Fentato.App.BMessage message, uint resizingMode, uint flags = 2717908992) : this((void*) IntPtr.Zero, false)
             {
+                // Frame goes to the native constructor by value, so null cannot be expressed and
+                // is rejected.
+                if (ReferenceEquals(frame, null))
+                    throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
+                var __arg0 = frame.__Instance;
+                // A null message is passed as a zero pointer.
+                var __arg2 = ReferenceEquals(message, null) ? global::System.IntPtr.Zero : message.__Instance;
                 // The size of __Internal decides how much memory the native constructor may write.
                 // It must equal the native object size.
                 __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BButton.__Internal));
@@ -401,13 +408,6 @@ namespace Fentato
                 // The wrapper is recorded before the native constructor runs, so a hook reached
                 // afterwards can resolve this instance.
                 Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
-                // Frame goes to the native constructor by value, so null cannot be expressed and
-                // is rejected. By then the memory is already allocated and recorded.
-                if (ReferenceEquals(frame, null))
-                    throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
-                var __arg0 = frame.__Instance;
-                // A null message is passed as a zero pointer.
-                var __arg2 = ReferenceEquals(message, null) ? global::System.IntPtr.Zero : message.__Instance;
                 __Internal.ctor(__Instance, __arg0, name, label, __arg2, resizingMode, flags);
                 // Instances of exactly this type get only the destructor patch, since they have no
                 // managed overrides. Subclasses get the full table so their overrides receive
@@ -1679,10 +1679,6 @@ namespace Fentato
                         {
                             if (!initialized)
                             {
-                                // The flag is set inside the lock and checked again after taking
-                                // it, so the shared tables are built once even when several
-                                // buttons are first set up on different threads at the same time.
-                                initialized = true;
                                 // This records the native table pointer read from the first
                                 // instance before any instance is patched. Every later instance
                                 // shares this snapshot as its original table.
@@ -1788,6 +1784,7 @@ namespace Fentato
                                 // This holds one cache entry for each of the 90 slots in the
                                 // copied table.
                                 VTables.Methods[0] = new global::System.Delegate[90];
+                                initialized = true;
                             }
                         }
                     }

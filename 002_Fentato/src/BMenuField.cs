@@ -307,6 +307,12 @@ namespace Fentato
             public BMenuField(global::Fentato.Interface.BRect frame, string name, string label, global::Fentato.Interface.BMenu menu, uint resizingMode, uint flags = 570425344u)
                 : this((void*) null, false)
             {
+                if (ReferenceEquals(frame, null))
+                    throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
+                var __arg0 = frame.__Instance;
+                // A null menu is passed to native code as a null pointer. What the native
+                // constructor does with it is up to the native side.
+                var __arg3 = menu is null ? global::System.IntPtr.Zero : menu.__Instance;
                 // The block is sized to __Internal, 336 bytes. The native constructor builds the
                 // object in place, so that struct's size must not fall below the native object's
                 // size.
@@ -315,14 +321,6 @@ namespace Fentato
                 // The mapping is recorded before the native constructor runs. Virtual calls made
                 // by the native constructor can then find this wrapper in __GetInstance.
                 global::Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
-                // The frame is checked only after the allocation and the mapping. If it throws,
-                // the block has already been allocated and stays in the map.
-                if (ReferenceEquals(frame, null))
-                    throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
-                var __arg0 = frame.__Instance;
-                // A null menu is passed to native code as a null pointer. What the native
-                // constructor does with it is up to the native side.
-                var __arg3 = menu is null ? global::System.IntPtr.Zero : menu.__Instance;
                 global::Fentato.Interface.BMenuField.__Internal.ctor(__Instance, __arg0, name, label, __arg3, resizingMode, flags);
                 // The full managed table is installed only when the runtime type is exactly
                 // BMenuField. Subclasses get only the destructor rerouted. The string compare
@@ -334,13 +332,13 @@ namespace Fentato
             public BMenuField(global::Fentato.Interface.BRect frame, string name, string label, global::Fentato.Interface.BMenu menu, bool fixed_size, uint resizingMode, uint flags = 570425344u)
                 : this((void*) null, false)
             {
-                __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BMenuField.__Internal));
-                __ownsNativeInstance = true;
-                global::Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
                 if (ReferenceEquals(frame, null))
                     throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
                 var __arg0 = frame.__Instance;
                 var __arg3 = menu is null ? global::System.IntPtr.Zero : menu.__Instance;
+                __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BMenuField.__Internal));
+                __ownsNativeInstance = true;
+                global::Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
                 global::Fentato.Interface.BMenuField.__Internal.ctor(__Instance, __arg0, name, label, __arg3, fixed_size, resizingMode, flags);
                 SetupVTables(GetType().FullName == "Fentato.Interface.BMenuField");
             }
@@ -1386,13 +1384,6 @@ namespace Fentato
                         {
                             if (!initialized)
                             {
-                                // The flag is set before the tables are built, but only inside the
-                                // lock. The second check of `initialized` is what keeps two
-                                // threads from cloning twice. A thread that sees the flag outside
-                                // the lock can skip ahead to the pointer write while the tables
-                                // are still being filled. `volatile` only orders the reads and
-                                // writes of the flag itself.
-                                initialized = true;
                                 // The original native vtable pointer is kept so that Dispose can
                                 // put it back before the destructor runs.
                                 VTables.Tables = new global::System.IntPtr[] { *(global::System.IntPtr*)(instance + 0) };
@@ -1485,6 +1476,7 @@ namespace Fentato
                                 // The delegate cache is sized to the 73 cloned slots. A slot index
                                 // at or above 73 cannot be cached here.
                                 VTables.Methods[0] = new global::System.Delegate[73];
+                                initialized = true;
                             }
                         }
                     }

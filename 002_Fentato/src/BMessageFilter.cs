@@ -397,7 +397,6 @@ namespace Fentato
                         {
                             if (!initialized)
                             {
-                                initialized = true;
                                 // Keeps the first instance's native vtable so Dispose and base
                                 // calls can go back to it.
                                 VTables.Tables = new global::System.IntPtr[] { *(global::System.IntPtr*) (instance + 0) };
@@ -413,6 +412,7 @@ namespace Fentato
                                 // code.
                                 ManagedVTables[0][2] = Thunks[1];
                                 VTables.Methods[0] = new Delegate[7];
+                                initialized = true;
                             }
                         }
                     }

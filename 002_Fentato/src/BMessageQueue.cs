@@ -364,7 +364,6 @@ namespace Fentato
                         {
                             if (!initialized)
                             {
-                                initialized = true;
                                 VTables.Tables = new global::System.IntPtr[] { *(global::System.IntPtr*) (instance + 0) };
                                 VTables.Methods = new Delegate[1][];
 
@@ -375,6 +374,7 @@ namespace Fentato
                                 ManagedVTables[0] = CppSharp.Runtime.VTables.CloneTable(SafeHandles, instance, 0, 7, 2);
                                 ManagedVTables[0][1] = Thunks[0];
                                 VTables.Methods[0] = new Delegate[7];
+                                initialized = true;
                             }
                         }
                     }

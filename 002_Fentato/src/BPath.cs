@@ -105,15 +105,12 @@ namespace Fentato
             public BPath(global::Fentato.Storage.BPath path)
                 : this((global::Fentato.Storage.BPath.__Internal*) null)
             {
-                __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Storage.BPath.__Internal));
-                __ownsNativeInstance = true;
-                __RecordNativeToManagedMapping(__Instance, this);
-                // The null check runs after allocation and mapping, so an ArgumentNullException
-                // here leaves the block allocated and mapped; the finalizer's Dispose then frees
-                // it without a native destructor having run.
                 if (ReferenceEquals(path, null))
                     throw new global::System.ArgumentNullException("path", "Cannot be null because it is a C++ reference (&).");
                 var __arg0 = path.__Instance;
+                __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Storage.BPath.__Internal));
+                __ownsNativeInstance = true;
+                __RecordNativeToManagedMapping(__Instance, this);
                 global::Fentato.Storage.BPath.__Internal.cctor((global::System.IntPtr) __Instance, __arg0);
                 SetupVTables(GetType().FullName == "Fentato.Storage.BPath");
             }
@@ -630,12 +627,6 @@ namespace Fentato
                         {
                             if (!initialized)
                             {
-                                // The flag is set before the tables are built. Other threads are
-                                // held off by the lock until this block ends, but a throw inside
-                                // the block would leave the flag set with the tables only half
-                                // built.
-                                initialized = true;
-
                                 // The first instance's original vtable pointer is captured once
                                 // and shared by every later instance. It is read before the
                                 // instance's slot is overwritten below, so it still points at the
@@ -677,7 +668,7 @@ namespace Fentato
                                 ManagedVTables[0][7] = Thunks[6];
 
                                 VTables.Methods[0] = new Delegate[15];
-
+                                initialized = true;
                             }
                         }
                     }

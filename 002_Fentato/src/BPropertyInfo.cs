@@ -458,7 +458,6 @@ namespace App {
                     {
                         if (!initialized)
                         {
-                            initialized = true;
                             // The first instance's native table is recorded as the original for
                             // all instances.
                             VTables.Tables = new IntPtr[] { *(IntPtr*) (instance + 0) };
@@ -477,6 +476,7 @@ namespace App {
                             ManagedVTables[0][7] = Thunks[6];
                             ManagedVTables[0][10] = Thunks[7];
                             VTables.Methods[0] = new System.Delegate[17];
+                            initialized = true;
                         }
                     }
                 }

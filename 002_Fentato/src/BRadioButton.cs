@@ -300,17 +300,17 @@ namespace Fentato
             public BRadioButton(global::Fentato.Interface.BRect frame, string name, string label, global::Fentato.App.BMessage message, uint resizingMode, uint flags = 570425344U)
                 : this((void*) null)
             {
-                __Instance = Marshal.AllocHGlobal(384);
-                __ownsNativeInstance = true;
-                // The mapping is recorded before the native constructor runs, so virtual calls
-                // made during native construction can already resolve to this wrapper.
-                global::Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
                 // frame is passed to native code by value, so it must not be null.
                 if (ReferenceEquals(frame, null))
                     throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
                 var __arg0 = frame.__Instance;
                 // A null message is passed to native code as a null pointer.
                 var __arg1 = ReferenceEquals(message, null) ? global::System.IntPtr.Zero : message.__Instance;
+                __Instance = Marshal.AllocHGlobal(384);
+                __ownsNativeInstance = true;
+                // The mapping is recorded before the native constructor runs, so virtual calls
+                // made during native construction can already resolve to this wrapper.
+                global::Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
                 __Internal.ctor(__Instance, __arg0, name, label, __arg1, resizingMode, flags);
                 // When the object is exactly BRadioButton, only the destructor is hooked. A
                 // subclass has its type name differ and gets the full table, so its managed
@@ -1371,7 +1371,6 @@ namespace Fentato
                         {
                             if (!initialized)
                             {
-                                initialized = true;
                                 // Keeps the original native table pointer in the shared VTables
                                 // result. Dispose writes this value back before it calls the
                                 // native destructor, so all instances rely on it being the
@@ -1472,6 +1471,7 @@ namespace Fentato
                                 // end up in the same managed Invoke override.
                                 ManagedVTables[0][82] = Thunks[58];
                                 VTables.Methods[0] = new System.Delegate[88];
+                                initialized = true;
                             }
                         }
                     }

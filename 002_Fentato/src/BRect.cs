@@ -145,12 +145,12 @@ namespace Fentato
             /// </summary>
             public BRect(Fentato.Interface.BRect other)
             {
-                __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
-                __ownsNativeInstance = true;
-                __RecordNativeToManagedMapping(__Instance, this);
                 if (ReferenceEquals(other, null))
                     throw new global::System.ArgumentNullException("other", "Cannot be null because it is a C++ reference (&).");
                 var __phother = other.__Instance;
+                __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
+                __ownsNativeInstance = true;
+                __RecordNativeToManagedMapping(__Instance, this);
                 __Internal.cctor((__Instance), __phother);
             }
 
@@ -171,15 +171,15 @@ namespace Fentato
             /// </summary>
             public BRect(Fentato.Interface.BPoint leftTop, Fentato.Interface.BPoint rightBottom)
             {
-                __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
-                __ownsNativeInstance = true;
-                __RecordNativeToManagedMapping(__Instance, this);
                 if (ReferenceEquals(leftTop, null))
                     throw new global::System.ArgumentNullException("leftTop", "Cannot be null because it is passed by value.");
                 var __phleftTop = leftTop.__Instance;
                 if (ReferenceEquals(rightBottom, null))
                     throw new global::System.ArgumentNullException("rightBottom", "Cannot be null because it is passed by value.");
                 var __phrightBottom = rightBottom.__Instance;
+                __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
+                __ownsNativeInstance = true;
+                __RecordNativeToManagedMapping(__Instance, this);
                 __Internal.ctor((__Instance), __phleftTop, __phrightBottom);
             }
 
@@ -189,15 +189,15 @@ namespace Fentato
             /// </summary>
             public BRect(Fentato.Interface.BPoint leftTop, Fentato.Interface.BSize size)
             {
-                __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
-                __ownsNativeInstance = true;
-                __RecordNativeToManagedMapping(__Instance, this);
                 if (ReferenceEquals(leftTop, null))
                     throw new global::System.ArgumentNullException("leftTop", "Cannot be null because it is passed by value.");
                 var __phleftTop = leftTop.__Instance;
                 if (ReferenceEquals(size, null))
                     throw new global::System.ArgumentNullException("size", "Cannot be null because it is passed by value.");
                 var __phsize = size.__Instance;
+                __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
+                __ownsNativeInstance = true;
+                __RecordNativeToManagedMapping(__Instance, this);
                 __Internal.ctor_1((__Instance), __phleftTop, __phsize);
             }
 

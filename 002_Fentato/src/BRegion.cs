@@ -386,7 +386,7 @@ namespace Fentato
                 public static unsafe CppSharp.Runtime.VTables SetupVTables(IntPtr instance, bool destructorOnly = false)
                 {
                     // Double-checked initialization. The flag is volatile and is set inside the
-                    // lock before the tables are built. The original vtable pointer is captured
+                    // lock after the tables are built. The original vtable pointer is captured
                     // only from the first instance that reaches here, and every later instance
                     // reuses the cloned tables.
                     if (!initialized)
@@ -395,8 +395,6 @@ namespace Fentato
                         {
                             if (!initialized)
                             {
-                                initialized = true;
-
                                 // Saves the native vtable pointer as it is before it gets patched.
                                 // Dispose writes this value back into the instance so the native
                                 // destructor dispatches through the native table and not the
@@ -418,6 +416,7 @@ namespace Fentato
                                 ManagedVTables[0][1] = Thunks[0];
 
                                 VTables.Methods[0] = new Delegate[4];
+                                initialized = true;
                             }
                         }
                     }
@@ -545,29 +544,26 @@ namespace Fentato
 
             public unsafe BRegion(global::Fentato.Interface.BRegion other) : this((global::Fentato.Interface.BRegion.__Internal*) null)
             {
-                __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BRegion.__Internal));
-                __ownsNativeInstance = true;
-                // The mapping is recorded before the null check. If other is null, the exception
-                // leaves the allocated block and the map entry behind with no native object
-                // constructed in it.
-                __RecordNativeToManagedMapping(__Instance, this);
                 // A C++ reference cannot be null, so null is rejected before the native copy
                 // constructor reads from it.
                 if (ReferenceEquals(other, null))
                     throw new global::System.ArgumentNullException("other", "Cannot be null because it is a C++ reference (&).");
                 var __arg0 = other.__Instance;
+                __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BRegion.__Internal));
+                __ownsNativeInstance = true;
+                __RecordNativeToManagedMapping(__Instance, this);
                 __Internal.cctor(__Instance, __arg0);
                 SetupVTables(GetType().FullName == "Fentato.Interface.BRegion");
             }
 
             public unsafe BRegion(global::Fentato.Interface.BRect rect) : this((global::Fentato.Interface.BRegion.__Internal*) null)
             {
-                __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BRegion.__Internal));
-                __ownsNativeInstance = true;
-                __RecordNativeToManagedMapping(__Instance, this);
                 if (ReferenceEquals(rect, null))
                     throw new global::System.ArgumentNullException("rect", "Cannot be null because it is passed by value.");
                 var __arg0 = rect.__Instance;
+                __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BRegion.__Internal));
+                __ownsNativeInstance = true;
+                __RecordNativeToManagedMapping(__Instance, this);
                 __Internal.ctor_1(__Instance, __arg0);
                 SetupVTables(GetType().FullName == "Fentato.Interface.BRegion");
             }

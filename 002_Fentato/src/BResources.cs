@@ -363,12 +363,11 @@ namespace Fentato {
 
         public BResources(global::Fentato.Storage.BResources _0)
         {
+            // A null source throws before any memory is allocated.
+            var __arg0 = ReferenceEquals(_0, null) ? throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).") : _0.__Instance;
             __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Storage.BResources.__Internal));
             __ownsNativeInstance = true;
             __RecordNativeToManagedMapping(__Instance, this);
-            // A null source throws before the native copy constructor runs, but the block
-            // allocated and mapped just above is not released on that path.
-            var __arg0 = ReferenceEquals(_0, null) ? throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).") : _0.__Instance;
             __Internal.cctor(__Instance, __arg0);
             SetupVTables(GetType().FullName == "Fentato.Storage.BResources");
         }
@@ -634,11 +633,6 @@ namespace Fentato {
                     {
                         if (!initialized)
                         {
-                            // Set before the tables below are filled, but only while the lock is
-                            // held, so a second thread re-checking inside the lock skips the
-                            // setup; a thread that sees it outside the lock may use the tables
-                            // before they are complete.
-                            initialized = true;
                             VTables.Tables = new IntPtr[] { *(IntPtr*) instance };
                             VTables.Methods = new Delegate[1][];
                             // Both managed tables are cloned from the first instance's own native
@@ -652,6 +646,7 @@ namespace Fentato {
                             ManagedVTables[0] = CppSharp.Runtime.VTables.CloneTable(SafeHandles, instance, 0, 12, 2);
                             ManagedVTables[0][1] = Thunks[0];
                             VTables.Methods[0] = new Delegate[12];
+                            initialized = true;
                         }
                     }
                 }

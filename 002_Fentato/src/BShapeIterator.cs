@@ -145,14 +145,12 @@ namespace Fentato
             
             public BShapeIterator(global::Fentato.Interface.BShapeIterator _0)
             {
-                __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BShapeIterator.__Internal));
-                __ownsNativeInstance = true;
-                // Recorded before the null check, so a null argument leaves the mapping and the
-                // allocated block in place until Dispose or the finalizer removes them.
-                __RecordNativeToManagedMapping(__Instance, this);
                 if (ReferenceEquals(_0, null))
                     throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
                 var __arg0 = _0.__Instance;
+                __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BShapeIterator.__Internal));
+                __ownsNativeInstance = true;
+                __RecordNativeToManagedMapping(__Instance, this);
                 global::Fentato.Interface.BShapeIterator.__Internal.cctor(__Instance, __arg0);
                 SetupVTables(GetType().FullName == "Fentato.Interface.BShapeIterator");
             }
@@ -358,11 +356,6 @@ namespace Fentato
                         {
                             if (!initialized)
                             {
-                                // Set before the tables are built, so a second thread that sees
-                                // the flag early could skip the lock and read ManagedVTables[0]
-                                // while it is still null; keep this order in mind when touching
-                                // the double-checked lock.
-                                initialized = true;
                                 VTables.Tables = new global::System.IntPtr[] {
                                     *(global::System.IntPtr*) instance
                                 };
@@ -386,6 +379,7 @@ namespace Fentato
                                 ManagedVTables[0][5] = Thunks[4];
                                 ManagedVTables[0][6] = Thunks[5];
                                 VTables.Methods[0] = new System.Delegate[12];
+                                initialized = true;
                             }
                         }
                     }

@@ -25,11 +25,6 @@ namespace Fentato
                         {
                             if (!initialized)
                             {
-                                // Only code inside the lock reads this flag before the tables are
-                                // filled in, so a second thread that waits on the lock sees
-                                // complete tables.
-                                initialized = true;
-
                                 // Table 0 keeps the vtable pointer the native constructor
                                 // installed. Dispose writes it back into the object, and the base
                                 // implementations of overridden virtuals are looked up through it.
@@ -79,6 +74,7 @@ namespace Fentato
                                 // so any slot index used with GetMethodDelegate must stay below
                                 // 32.
                                 VTables.Methods[0] = new global::System.Delegate[32];
+                                initialized = true;
                             }
                         }
                     }

@@ -575,14 +575,6 @@ namespace Fentato
                 uint flags = 637534208)
                 : this((void*) null)
             {
-                // The buffer is allocated before the native constructor, because the native
-                // constructor builds the object in place in caller-owned memory.
-                __Instance = Marshal.AllocHGlobal(512);
-                __ownsNativeInstance = true;
-                // The mapping is recorded before the native constructor runs, so a virtual call
-                // made during construction can find this wrapper through __GetInstance instead of
-                // throwing.
-                Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
                 // BRect is passed to the native side by value, so a null frame has no valid object
                 // to read from.
                 if (frame is null)
@@ -591,6 +583,14 @@ namespace Fentato
                 // A null message is passed on as a null pointer, which the native constructor
                 // receives as "no message".
                 var __arg2 = message is null ? global::System.IntPtr.Zero : message.__Instance;
+                // The buffer is allocated before the native constructor, because the native
+                // constructor builds the object in place in caller-owned memory.
+                __Instance = Marshal.AllocHGlobal(512);
+                __ownsNativeInstance = true;
+                // The mapping is recorded before the native constructor runs, so a virtual call
+                // made during construction can find this wrapper through __GetInstance instead of
+                // throwing.
+                Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
                 BSlider.__Internal.ctor(__Instance, __arg0, name, label, __arg2, minValue, maxValue, thumbType, resizingMode, flags);
                 // Only the exact BSlider type gets the destructor-only table. A subclass gets the
                 // full table, so native calls to overridable methods reach its managed overrides.
@@ -602,16 +602,16 @@ namespace Fentato
                 Fentato.Interface.ThumbStyle thumbType, uint resizingMode, uint flags = 637534208)
                 : this((void*) null)
             {
+                if (frame is null)
+                    throw new global::System.ArgumentNullException(nameof(frame), "Cannot be null because it is passed by value.");
+                var __arg0 = frame.__Instance;
+                var __arg2 = message is null ? global::System.IntPtr.Zero : message.__Instance;
                 // This follows the same allocate, map, construct and swap-table sequence as the
                 // constructor above. The added orientation argument selects the other native
                 // constructor.
                 __Instance = Marshal.AllocHGlobal(512);
                 __ownsNativeInstance = true;
                 Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
-                if (frame is null)
-                    throw new global::System.ArgumentNullException(nameof(frame), "Cannot be null because it is passed by value.");
-                var __arg0 = frame.__Instance;
-                var __arg2 = message is null ? global::System.IntPtr.Zero : message.__Instance;
                 BSlider.__Internal.ctor(__Instance, __arg0, name, label, __arg2, minValue, maxValue, posture, thumbType, resizingMode, flags);
                 SetupVTables(GetType().FullName == "Fentato.Interface.BSlider");
             }
@@ -2149,7 +2149,6 @@ namespace Fentato
                         {
                             if (!initialized)
                             {
-                                initialized = true;
                                 // The unpatched native table of the first instance is saved.
                                 // Virtual wrapper methods use it to reach native implementations,
                                 // and Dispose restores it.
@@ -2264,7 +2263,7 @@ namespace Fentato
                                 // This is the per-slot delegate cache for the 118 entries. It is
                                 // filled on demand by GetMethodDelegate.
                                 VTables.Methods[0] = new global::System.Delegate[118];
-
+                                initialized = true;
                             }
                         }
                     }

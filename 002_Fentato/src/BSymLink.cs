@@ -175,17 +175,13 @@ namespace Fentato
             public BSymLink(global::Fentato.Storage.BSymLink @other)
                 : this((void*) null)
             {
-                __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Storage.BSymLink.__Internal));
-                __ownsNativeInstance = true;
-                global::Fentato.Storage.BStatable.__RecordNativeToManagedMapping(__Instance, this);
-                // The null check comes after allocation and registration. If it throws, the buffer
-                // and the map entry stay behind until the finalizer runs Dispose, which frees the
-                // buffer without calling the native destructor on memory that was never
-                // constructed, and removes the entry.
                 if (ReferenceEquals(@other, null))
                     throw new global::System.ArgumentNullException("other", "Cannot be null because it is a C++ reference (&).");
                 // other cannot be null by this point, so only the __Instance branch is ever taken.
                 var __arg0 = ReferenceEquals(@other, null) ? global::System.IntPtr.Zero : @other.__Instance;
+                __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Storage.BSymLink.__Internal));
+                __ownsNativeInstance = true;
+                global::Fentato.Storage.BStatable.__RecordNativeToManagedMapping(__Instance, this);
                 global::Fentato.Storage.BSymLink.__Internal.cctor((__Instance), __arg0);
                 SetupVTables(GetType().FullName == "Fentato.Storage.BSymLink");
             }
@@ -377,11 +373,6 @@ namespace Fentato
                         {
                             if (!initialized)
                             {
-                                // The flag is set inside the lock, before the tables are filled
-                                // in. Because it is volatile, a second thread that sees it false
-                                // waits on the lock and does not clone the tables again.
-                                initialized = true;
-
                                 // The shared table list records the first instance's original
                                 // native vtable. Every instance set up afterwards gets this same
                                 // VTables value, so the original table is assumed to be identical
@@ -400,6 +391,7 @@ namespace Fentato
                                 ManagedVTables[0] = CppSharp.Runtime.VTables.CloneTable(SafeHandles, instance, 0, 22, offsetRTTI: 2);
                                 ManagedVTables[0][1] = Thunks[0];
                                 VTables.Methods[0] = new Delegate[22];
+                                initialized = true;
                             }
                         }
                     }

@@ -1570,10 +1570,6 @@ namespace Fentato
             public BTextView(global::Fentato.Interface.BRect frame, string name, global::Fentato.Interface.BRect textRect, uint resizeMask, uint flags = 805306368)
                 : this((void*) null)
             {
-                // Allocates exactly the 512 bytes that the native constructor fills in.
-                __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BTextView.__Internal));
-                __ownsNativeInstance = true;
-                global::Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
                 // Both rectangles are passed by value, so a null argument has no native meaning
                 // and is rejected.
                 if (frame is null)
@@ -1582,6 +1578,10 @@ namespace Fentato
                 if (textRect is null)
                     throw new global::System.ArgumentNullException("textRect", "Cannot be null because it is passed by value.");
                 var __arg2 = textRect.__Instance;
+                // Allocates exactly the 512 bytes that the native constructor fills in.
+                __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BTextView.__Internal));
+                __ownsNativeInstance = true;
+                global::Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
                 __Internal.ctor((__Instance), __arg0, name, __arg2, resizeMask, flags);
                 // An exact BTextView gets the destructor-only table. A subclass gets the full
                 // table, so native virtual calls reach its managed overrides.
@@ -1591,9 +1591,6 @@ namespace Fentato
             public BTextView(global::Fentato.Interface.BRect frame, string name, global::Fentato.Interface.BRect textRect, global::Fentato.Interface.BFont initialFont, RgbColor initialColor, uint resizeMask, uint flags)
                 : this((void*) null)
             {
-                __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BTextView.__Internal));
-                __ownsNativeInstance = true;
-                global::Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
                 if (frame is null)
                     throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
                 var __arg0 = frame.__Instance;
@@ -1604,6 +1601,9 @@ namespace Fentato
                 // instead of an error.
                 var __arg3 = initialFont is null ? global::System.IntPtr.Zero : initialFont.__Instance;
                 var __arg4 = initialColor is null ? global::System.IntPtr.Zero : initialColor.__Instance;
+                __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BTextView.__Internal));
+                __ownsNativeInstance = true;
+                global::Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
                 __Internal.ctor((__Instance), __arg0, name, __arg2, __arg3, __arg4, resizeMask, flags);
                 SetupVTables(GetType().FullName == "Fentato.Interface.BTextView");
             }
@@ -2794,7 +2794,6 @@ namespace Fentato
                         {
                             if (!initialized)
                             {
-                                initialized = true;
                                 // The first instance's vtable pointer is kept as the original
                                 // table that Dispose restores.
                                 VTables.Tables = new IntPtr[] { *(IntPtr*) (instance + 0) };
@@ -2826,6 +2825,7 @@ namespace Fentato
                                 // Delegate cache sized to the 89 slots so GetMethodDelegate can
                                 // index any slot.
                                 VTables.Methods[0] = new Delegate[89];
+                                initialized = true;
                             }
                         }
                     }

@@ -287,16 +287,13 @@ namespace Fentato
 
             public BVolume(global::Fentato.Storage.BVolume volume)
             {
-                __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Storage.BVolume.__Internal));
-                __ownsNativeInstance = true;
-                // The memory is allocated and registered before the null check. If the check
-                // throws, the instance still owns memory that only the finalizer will release.
-                __RecordNativeToManagedMapping(__Instance, this);
-
                 if (volume is null)
                     throw new global::System.ArgumentNullException("volume",
                         "Cannot be null because it is a C++ reference (&).");
                 var __arg0 = volume.__Instance;
+                __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Storage.BVolume.__Internal));
+                __ownsNativeInstance = true;
+                __RecordNativeToManagedMapping(__Instance, this);
                 global::Fentato.Storage.BVolume.__Internal.cctor(__Instance, __arg0);
                 SetupVTables(this.GetType().FullName == "Fentato.Storage.BVolume");
             }
@@ -565,10 +562,6 @@ namespace Fentato
                         {
                             if (!initialized)
                             {
-                                // The flag is set before the cloning finishes. Other threads are
-                                // held off by the lock, so only a thread that gets the flag first
-                                // and sees it set skips the block.
-                                initialized = true;
                                 VTables.Tables = new IntPtr[] { *(IntPtr*) (instance + 0) };
                                 VTables.Methods = new global::System.Delegate[1][];
                                 // Copies the native vtable into unmanaged memory kept alive by
@@ -585,6 +578,7 @@ namespace Fentato
                                 ManagedVTables[0] = CppSharp.Runtime.VTables.CloneTable(SafeHandles, instance, 0, 12, 2);
                                 ManagedVTables[0][1] = Thunks[0];
                                 VTables.Methods[0] = new global::System.Delegate[12];
+                                initialized = true;
                             }
                         }
 

@@ -214,14 +214,12 @@ namespace Fentato
             /// </param>
             public BVolumeRoster(global::Fentato.Storage.BVolumeRoster  _0)
             {
-                __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Storage.BVolumeRoster.__Internal));
-                __ownsNativeInstance = true;
-                __RecordNativeToManagedMapping(__Instance, this);
-                // The null check comes after allocation and registration, so a null argument
-                // throws while leaving that block and its map entry in place.
                 if (ReferenceEquals(_0, null))
                     throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
                 var __arg0 = _0.__Instance;
+                __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Storage.BVolumeRoster.__Internal));
+                __ownsNativeInstance = true;
+                __RecordNativeToManagedMapping(__Instance, this);
                 global::Fentato.Storage.BVolumeRoster.__Internal.cctor(__Instance, __arg0);
                 SetupVTables(GetType().FullName == "Fentato.Storage.BVolumeRoster");
             }
@@ -413,7 +411,6 @@ namespace Fentato
                         {
                             if (!initialized)
                             {
-                                initialized = true;
                                 VTables.Tables = new IntPtr[] { *(IntPtr*)(instance + 0) };
                                 VTables.Methods = new Delegate[1][];
                                 // Copies 6 entries of the native vtable with a 2-entry prefix;
@@ -423,6 +420,7 @@ namespace Fentato
                                 ManagedVTables[0] = CppSharp.Runtime.VTables.CloneTable(SafeHandles, instance, 0, 6, 2);
                                 ManagedVTables[0][1] = Thunks[0];
                                 VTables.Methods[0] = new Delegate[6];
+                                initialized = true;
                             }
                         }
                     }

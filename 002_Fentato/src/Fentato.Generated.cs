@@ -129,18 +129,17 @@ namespace Fentato
             }
 
             /// <summary>
-            /// The copy constructor rejects null because the native parameter is a reference. The
-            /// memory is already allocated and mapped by the time it throws.
+            /// The copy constructor rejects null because the native parameter is a reference.
             /// </summary>
             public BDirectory(global::Fentato.Storage.BDirectory dir)
                 : this((void*) null)
             {
-                __Instance = Marshal.AllocHGlobal(sizeof(BDirectory.__Internal));
-                __ownsNativeInstance = true;
-                Fentato.Storage.BStatable.__RecordNativeToManagedMapping(__Instance, this);
                 if (ReferenceEquals(dir, null))
                     throw new global::System.ArgumentNullException("dir", "Cannot be null because it is a C++ reference (&).");
                 var __arg0 = dir.__Instance;
+                __Instance = Marshal.AllocHGlobal(sizeof(BDirectory.__Internal));
+                __ownsNativeInstance = true;
+                Fentato.Storage.BStatable.__RecordNativeToManagedMapping(__Instance, this);
                 __Internal.cctor((global::System.IntPtr) __Instance, __arg0);
                 SetupVTables(GetType().FullName == "Fentato.Storage.BDirectory");
             }
@@ -544,8 +543,6 @@ namespace Fentato
                         {
                             if (!initialized)
                             {
-                                initialized = true;
-
                                 // The instance's original vtable is kept so that Dispose can
                                 // restore it and call the real native destructor.
                                 VTables.Tables = new global::System.IntPtr[] { *(IntPtr*) ((byte*) instance + 0) };
@@ -574,6 +571,7 @@ namespace Fentato
                             // This is sized to match the 44-entry tables, so that method delegates
                             // can be cached by slot index.
                             VTables.Methods[0] = new System.Delegate[44];
+                                initialized = true;
                             }
                         }
                     }

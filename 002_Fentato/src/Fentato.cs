@@ -139,16 +139,14 @@ namespace Fentato
 
             protected BFlattenable(global::Fentato.Support.BFlattenable _0)
             {
-                __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
-                __ownsNativeInstance = true;
-                // Recorded before the null check, so a null argument leaves a mapping and an
-                // allocated buffer behind the thrown exception.
-                __RecordNativeToManagedMapping(__Instance, this);
                 // A C++ reference cannot be null, so null is rejected instead of passed as a zero
                 // pointer.
                 if (ReferenceEquals(_0, null))
                     throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
                 var __arg0 = _0.__Instance;
+                __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
+                __ownsNativeInstance = true;
+                __RecordNativeToManagedMapping(__Instance, this);
                 __Internal.cctor((__Instance), __arg0);
                 SetupVTables(GetType().FullName == "Fentato.Support.BFlattenable");
             }
@@ -200,11 +198,6 @@ namespace Fentato
                             // calls skip the lock entirely.
                             if (!initialized)
                             {
-                                // The flag is set before the tables are filled, but readers
-                                // outside the lock only see it as true once this block has run; a
-                                // second caller blocked on the lock waits for the whole block.
-                                initialized = true;
-
                                 // The first instance to arrive supplies the native vtable that
                                 // every later clone and every restore in Dispose is based on, so
                                 // all instances of this type are assumed to share one native
@@ -232,6 +225,7 @@ namespace Fentato
                                 ManagedVTables[0][5] = Thunks[5];
                                 ManagedVTables[0][7] = Thunks[6];
                                 VTables.Methods[0] = new global::System.Delegate[12];
+                                initialized = true;
                             }
                         }
                     }
@@ -703,8 +697,6 @@ namespace Fentato
                         {
                             if (!initialized)
                             {
-                                initialized = true;
-
                                 VTables.Tables = new IntPtr[] { *(IntPtr*)instance };
                                 VTables.Methods = new global::System.Delegate[1][];
                                 // For BLocker only slot 1, the destructor, is redirected, and both
@@ -716,6 +708,7 @@ namespace Fentato
                                 ManagedVTables[0] = global::CppSharp.Runtime.VTables.CloneTable(SafeHandles, instance, 0, 4, 2);
                                 ManagedVTables[0][1] = Thunks[0];
                                 VTables.Methods[0] = new global::System.Delegate[4];
+                                initialized = true;
                             }
                         }
                     }

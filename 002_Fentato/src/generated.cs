@@ -111,15 +111,12 @@ namespace Fentato
 
             public TextRun(global::Fentato.Interface.TextRun _0)
             {
-                // The block is allocated and mapped before the null check, so a null argument
-                // throws with the block still registered and owned; only the finalizer's Dispose
-                // frees it.
-                __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.TextRun.__Internal));
-                __ownsNativeInstance = true;
-                __RecordNativeToManagedMapping(__Instance, this);
                 if (ReferenceEquals(_0, null))
                     throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
                 var __arg0 = _0.__Instance;
+                __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.TextRun.__Internal));
+                __ownsNativeInstance = true;
+                __RecordNativeToManagedMapping(__Instance, this);
                 global::Fentato.Interface.TextRun.__Internal.cctor(__Instance, __arg0);
             }
 
@@ -262,14 +259,14 @@ namespace Fentato
 
             public TextRunArray(global::Fentato.Interface.TextRunArray _0)
             {
+                if (ReferenceEquals(_0, null))
+                    throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+                var __arg0 = _0.__Instance;
                 // As in the run class, allocation and mapping precede the null check, so a null
                 // source throws with the block still registered and owned until finalisation.
                 __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.TextRunArray.__Internal));
                 __ownsNativeInstance = true;
                 __RecordNativeToManagedMapping(__Instance, this);
-                if (ReferenceEquals(_0, null))
-                    throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
-                var __arg0 = _0.__Instance;
                 global::Fentato.Interface.TextRunArray.__Internal.cctor(__Instance, __arg0);
             }
 

@@ -505,10 +505,6 @@ namespace Fentato.App
                     {
                         if (!initialized)
                         {
-                            // The flag is set before the tables are filled. A second thread that
-                            // reads true without taking the lock can see ManagedVTables[0] still
-                            // null, and it would write that into its instance.
-                            initialized = true;
                             // Slot 0 of the managed table set records the native vtable pointer
                             // read from the instance. Dispose writes it back before the native
                             // destructor runs, so the destructor dispatches through native code
@@ -561,6 +557,7 @@ namespace Fentato.App
                             ManagedVTables[0][38] = Thunks[25];
 
                             VTables.Methods[0] = new Delegate[50];
+                            initialized = true;
                         }
                     }
                 }

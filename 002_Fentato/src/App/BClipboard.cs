@@ -427,10 +427,6 @@ namespace Fentato.App
                     {
                         if (!initialized)
                         {
-                            // Double-checked initialisation: the volatile flag is tested outside
-                            // and again inside the lock, so the tables are cloned once per process
-                            // and shared by all instances.
-                            initialized = true;
                             VTables.Tables = new global::System.IntPtr[] { ((global::System.IntPtr*) instance)[0] };
                             VTables.Methods = new global::System.Delegate[1][];
                             ManagedVTablesDtorOnly[0] = CppSharp.Runtime.VTables.CloneTable(SafeHandles, instance, 0, 7, 2);
@@ -443,6 +439,7 @@ namespace Fentato.App
                             // route native destruction through managed code.
                             ManagedVTables[0][1] = Thunks[0];
                             VTables.Methods[0] = new global::System.Delegate[7];
+                            initialized = true;
                         }
                     }
                 }

@@ -736,7 +736,6 @@ namespace Fentato.App
                     {
                         if (!initialized)
                         {
-                            initialized = true;
                             // Captures the native vtable pointer from whichever instance first
                             // reaches this point; every later caller receives this same table, so
                             // calls through the base slots reach the original native
@@ -773,6 +772,7 @@ namespace Fentato.App
                             // the cloned tables, so GetMethodDelegate can index any slot number
                             // used in this class.
                             VTables.Methods[0] = new Delegate[20];
+                            initialized = true;
                         }
                     }
                 }

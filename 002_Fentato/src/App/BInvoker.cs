@@ -245,15 +245,15 @@ namespace Fentato.App
         public BInvoker(global::Fentato.App.BMessage message, global::Fentato.App.BMessenger target)
             : this((global::Fentato.App.BInvoker.__Internal*) null)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.App.BInvoker.__Internal));
-            __ownsNativeInstance = true;
-            __RecordNativeToManagedMapping(__Instance, this);
             var __arg0 = ReferenceEquals(message, null) ? global::System.IntPtr.Zero : message.__Instance;
             // BMessenger goes to the native constructor by value, so a null target cannot be
             // passed as a zero pointer and throws instead.
             if (ReferenceEquals(target, null))
                 throw new global::System.ArgumentNullException("target", "Cannot be null because it is passed by value.");
             var __arg1 = target.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.App.BInvoker.__Internal));
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(__Instance, this);
             __Internal.ctor(__Instance, __arg0, __arg1);
             SetupVTables(GetType().FullName == "Fentato.App.BInvoker");
         }
@@ -562,10 +562,6 @@ namespace Fentato.App
                     {
                         if (!initialized)
                         {
-                            // The flag is set before the tables are built. Every caller after the
-                            // first sees it true and skips straight to patching, so the tables are
-                            // built once per process from whichever instance arrives first.
-                            initialized = true;
                             VTables.Tables = new global::System.IntPtr[] { *(global::System.IntPtr*)(instance + 0) };
                             VTables.Methods = new global::System.Delegate[1][];
                             // The destructor-only table is a copy of the instance's native vtable
@@ -587,6 +583,7 @@ namespace Fentato.App
                             ManagedVTables[0][5] = Thunks[4];
                             ManagedVTables[0][6] = Thunks[5];
                             VTables.Methods[0] = new global::System.Delegate[12];
+                            initialized = true;
                         }
                     }
                 }

@@ -948,11 +948,6 @@ namespace Fentato.App
                     {
                         if (!initialized)
                         {
-                            // The flag is set before the tables are filled, so a second thread
-                            // that reads it without the lock can reach the slot write below while
-                            // ManagedVTables[0] is still being built.
-                            initialized = true;
-
                             VTables.Tables = new IntPtr[]
                             {
                                 *(IntPtr*)(instance + 0)
@@ -999,6 +994,7 @@ namespace Fentato.App
                             // the method cache matches those 35 slots; both counts must change
                             // together with the native class layout.
                             VTables.Methods[0] = new Delegate[35];
+                            initialized = true;
                         }
                     }
                 }

@@ -1220,8 +1220,6 @@ namespace Fentato.App
                     {
                         if (!initialized)
                         {
-                            initialized = true;
-                            
 
                             // Class: BMessage
                             VTables.Tables = new IntPtr[] { *(IntPtr*)(instance + 0) };
@@ -1244,6 +1242,7 @@ namespace Fentato.App
 
                             // Length 7 matches the entry count passed to CloneTable above.
                             VTables.Methods[0] = new Delegate[7];
+                            initialized = true;
                         }
                     }
                 }

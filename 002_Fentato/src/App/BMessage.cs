@@ -173,17 +173,14 @@ namespace Fentato.App
 
         public BMessage(BMessage other)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
-            __ownsNativeInstance = true;
-            // The mapping is recorded before the null check. If other is null, the entry stays in
-            // the map, pointing at allocated memory that was never constructed, while the
-            // exception propagates.
-            __RecordNativeToManagedMapping(__Instance, this);
             // other stands for a C++ reference, so zero cannot be passed for it, and null is
             // rejected in managed code before any native call.
             if (other == null)
                 throw new ArgumentNullException("other", "Cannot be null because it is a C++ reference (&).");
             var otherPtr = other.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(__Instance, this);
             // The native copy constructor builds a separate native message from other, so later
             // changes to either message do not show in the other.
             __Internal.cctor(__Instance, otherPtr);

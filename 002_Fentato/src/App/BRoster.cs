@@ -310,16 +310,16 @@ namespace Fentato.App
 
         public BRoster(global::Fentato.App.BRoster _0)
         {
-            // This allocates the same 60-byte block as the default constructor. The native copy
-            // constructor then fills it from the source object.
-            __Instance = Marshal.AllocHGlobal(60);
-            __ownsNativeInstance = true;
-            __RecordNativeToManagedMapping(__Instance, this);
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             // The source wrapper's native pointer is used as the C++ reference argument. The
             // source keeps ownership of its own object.
             var __arg0 = _0.__Instance;
+            // This allocates the same 60-byte block as the default constructor. The native copy
+            // constructor then fills it from the source object.
+            __Instance = Marshal.AllocHGlobal(60);
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(__Instance, this);
             // The native copy constructor does the copying, not a byte copy, matching __CopyValue.
             global::Fentato.App.BRoster.__Internal.cctor((__Instance), __arg0);
         }

@@ -155,17 +155,15 @@ namespace Fentato.App
 
         public BMessageRunner(global::Fentato.App.BMessenger target, global::Fentato.App.BMessage message, long interval, int count = -1)
         {
-            // The buffer is allocated and mapped before the arguments are checked. A null argument
-            // throws after allocation.
-            __Instance = Marshal.AllocHGlobal(40);
-            __ownsNativeInstance = true;
-            __RecordNativeToManagedMapping(__Instance, this);
             if (ReferenceEquals(target, null))
                 throw new global::System.ArgumentNullException("target", "Cannot be null because it is passed by value.");
             var __arg0 = target.__Instance;
             if (ReferenceEquals(message, null))
                 throw new global::System.ArgumentNullException("message", "Cannot be null because it is a C++ reference (&).");
             var __arg1 = message.__Instance;
+            __Instance = Marshal.AllocHGlobal(40);
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(__Instance, this);
             // The native constructor builds the object in place inside the 40-byte buffer
             // allocated above. This includes writing its own table pointer, which SetupVTables
             // then reads.
@@ -177,9 +175,6 @@ namespace Fentato.App
 
         public BMessageRunner(global::Fentato.App.BMessenger target, global::Fentato.App.BMessage message, long interval, int count, global::Fentato.App.BMessenger replyTo)
         {
-            __Instance = Marshal.AllocHGlobal(40);
-            __ownsNativeInstance = true;
-            __RecordNativeToManagedMapping(__Instance, this);
             if (ReferenceEquals(target, null))
                 throw new global::System.ArgumentNullException("target", "Cannot be null because it is passed by value.");
             var __arg0 = target.__Instance;
@@ -189,6 +184,9 @@ namespace Fentato.App
             if (ReferenceEquals(replyTo, null))
                 throw new global::System.ArgumentNullException("replyTo", "Cannot be null because it is passed by value.");
             var __arg4 = replyTo.__Instance;
+            __Instance = Marshal.AllocHGlobal(40);
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(__Instance, this);
             // The reply target is passed the same way as the target, as its native instance
             // pointer.
             __Internal.ctor((__Instance + 0), __arg0, __arg1, interval, count, __arg4);
@@ -369,7 +367,6 @@ namespace Fentato.App
                     {
                         if (!initialized)
                         {
-                            initialized = true;
                             // The first instance's table pointer is captured once and shared by
                             // every later instance. All BMessageRunner objects are assumed to
                             // start with the same native table.
@@ -387,6 +384,7 @@ namespace Fentato.App
                             // they differ only in which array holds them.
                             ManagedVTables[0][1] = Thunks[0];
                             VTables.Methods[0] = new global::System.Delegate[10];
+                            initialized = true;
                         }
                     }
                 }

@@ -550,19 +550,17 @@ namespace Fentato.Interface
         }
 
         /// <summary>
-        /// This constructor copies copyFrom's native state into a new owned block. The null check
-        /// runs after allocation and mapping, so a null argument throws with that block already
-        /// registered.
+        /// This constructor copies copyFrom's native state into a new owned block.
         /// </summary>
         public BAffineTransform(global::Fentato.Interface.BAffineTransform copyFrom)
             : this((void*) null)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BAffineTransform.__Internal));
-            __ownsNativeInstance = true;
-            __RecordNativeToManagedMapping(__Instance, this);
             if (copyFrom is null)
                 throw new global::System.ArgumentNullException("copyFrom", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = copyFrom.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BAffineTransform.__Internal));
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(__Instance, this);
             __Internal.cctor(__Instance, __arg0);
             SetupVTables(GetType().FullName == "Fentato.Interface.BAffineTransform");
         }
@@ -1426,7 +1424,7 @@ namespace Fentato.Interface
                 bool destructorOnly = false)
             {
                 // Double-checked locking over a volatile flag builds the shared tables once.
-                // initialized is set inside the lock, before the tables are filled. The first
+                // initialized is set inside the lock, after the tables are filled. The first
                 // instance to arrive supplies the native table that is cloned, and every later
                 // instance shares the result.
                 if (!initialized)
@@ -1435,8 +1433,6 @@ namespace Fentato.Interface
                     {
                         if (!initialized)
                         {
-                            initialized = true;
-
                             VTables.Tables = new[] {*(global::System.IntPtr*) (instance + 0)};
                             VTables.Methods = new Delegate[1][];
 
@@ -1459,6 +1455,7 @@ namespace Fentato.Interface
                             // The method-delegate cache gets one slot per cloned entry, 12 in all,
                             // which matches the clone size above.
                             VTables.Methods[0] = new Delegate[12];
+                            initialized = true;
                         }
                     }
                 }

@@ -351,16 +351,16 @@ namespace Fentato.Interface
             Fentato.Interface.BorderStyle border = Fentato.Interface.BorderStyle.FancyBorder)
             : this((void*) null, false)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(BBox.__Internal));
-            __ownsNativeInstance = true;
-            // The mapping is recorded before the native constructor runs. Any hook reached during
-            // construction then resolves through __GetInstance instead of throwing.
-            Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
             if (ReferenceEquals(frame, null))
                 throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
             // The frame is passed by pointer to its native memory, so frame must stay alive for
             // the duration of the call.
             var __arg0 = frame.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(BBox.__Internal));
+            __ownsNativeInstance = true;
+            // The mapping is recorded before the native constructor runs. Any hook reached during
+            // construction then resolves through __GetInstance instead of throwing.
+            Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
             __Internal.ctor(__Instance, __arg0, name, resizingMode, flags, border);
             // An exact BBox only needs the destructor hook. A subclass gets the full managed table
             // so that its overrides are reached from native calls.
@@ -1257,7 +1257,6 @@ namespace Fentato.Interface
                     {
                         if (!initialized)
                         {
-                            initialized = true;
                             // The original native table is captured from the first instance seen.
                             // Dispose restores it, and native calls go through it.
                             VTables.Tables = new System.IntPtr[]
@@ -1332,6 +1331,7 @@ namespace Fentato.Interface
                             ManagedVTables[0][64] = Thunks[55];
                             // Sized to match the 69 cloned slots.
                             VTables.Methods[0] = new System.Delegate[69];
+                            initialized = true;
                         }
                     }
                 }

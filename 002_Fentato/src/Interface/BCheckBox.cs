@@ -172,6 +172,10 @@ namespace Fentato.Interface
         public BCheckBox(Fentato.Interface.BRect frame, string name, string label, Fentato.App.BMessage message, uint resizingMode, uint flags = (uint) 570425344)
             : this((void*) null)
         {
+            // A null frame is rejected here because BRect is passed to native code by value. Null
+            // messages are passed on as a zero pointer instead.
+            var __arg0 = ReferenceEquals(frame, null) ? throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.") : frame.__Instance;
+            var __arg3 = ReferenceEquals(message, null) ? global::System.IntPtr.Zero : message.__Instance;
             // The native object's memory is allocated here, at the size of __Internal (384 bytes),
             // and the native constructor is then run in place. The mapping is recorded before the
             // constructor runs because the constructor may already call virtuals that go through
@@ -181,11 +185,6 @@ namespace Fentato.Interface
             // This mapping must exist before any hook fires. Without it, __GetInstance throws "No
             // managed instance was found".
             Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
-            
-            // A null frame is rejected here because BRect is passed to native code by value. Null
-            // messages are passed on as a zero pointer instead.
-            var __arg0 = ReferenceEquals(frame, null) ? throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.") : frame.__Instance;
-            var __arg3 = ReferenceEquals(message, null) ? global::System.IntPtr.Zero : message.__Instance;
             BCheckBox.__Internal.ctor((__Instance), __arg0, name, label, __arg3, resizingMode, flags);
             // The full managed table is installed only for subclasses. When the runtime type is
             // exactly BCheckBox, only the destructor is redirected, since no managed override can

@@ -109,6 +109,12 @@ namespace Fentato.Interface
         public BColorControl(Fentato.Interface.BPoint start, Fentato.Interface.ColorControlLayout layout, float cellSize, string name, Fentato.App.BMessage message = null, bool useOffscreen = false)
             : this((void*) null)
         {
+            // BPoint is passed by value to native code, so a null point cannot be represented.
+            if (ReferenceEquals(start, null))
+                throw new global::System.ArgumentNullException("start", "Cannot be null because it is passed by value.");
+            var __arg0 = start.__Instance;
+            // A null message is passed to native code as a null pointer.
+            var __arg2 = message == null ? global::System.IntPtr.Zero : message.__Instance;
             // The native object lives in memory this wrapper allocates and later frees. Its size
             // comes from __Internal, which must equal the native object size.
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
@@ -116,12 +122,6 @@ namespace Fentato.Interface
             // The mapping is recorded before the native constructor runs, so the pointer already
             // resolves to this wrapper.
             Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
-            // BPoint is passed by value to native code, so a null point cannot be represented.
-            if (ReferenceEquals(start, null))
-                throw new global::System.ArgumentNullException("start", "Cannot be null because it is passed by value.");
-            var __arg0 = start.__Instance;
-            // A null message is passed to native code as a null pointer.
-            var __arg2 = message == null ? global::System.IntPtr.Zero : message.__Instance;
             // The native constructor runs on memory this wrapper allocated. Its vtable pointer is
             // replaced only afterwards, in SetupVTables.
             __Internal.ctor(__Instance, __arg0, layout, cellSize, name, __arg2, useOffscreen);
@@ -1204,7 +1204,6 @@ namespace Fentato.Interface
                     {
                         if (!initialized)
                         {
-                            initialized = true;
                             // The original native vtable pointer is kept here. Dispose writes it
                             // back, and SetCellSize and SetLayout call through it, so the native
                             // implementations stay reachable after the object's own pointer has
@@ -1297,6 +1296,7 @@ namespace Fentato.Interface
                             // One slot per vtable entry, 92 in all, matching the count passed to
                             // CloneTable.
                             VTables.Methods[0] = new global::System.Delegate[92];
+                            initialized = true;
                         }
                     }
                 }

@@ -366,6 +366,12 @@ namespace Fentato.Interface
         public BDragger(global::Fentato.Interface.BRect frame, global::Fentato.Interface.BView target, uint resizingMode, uint flags)
             : this((void*) null)
         {
+            if (ReferenceEquals(frame, null))
+                throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
+            var __arg0 = frame.__Instance;
+            // A null target is passed as a zero pointer; what the native constructor does with it
+            // is up to native code.
+            var __arg1 = ReferenceEquals(target, null) ? global::System.IntPtr.Zero : target.__Instance;
             // The mapping is recorded before the native constructor runs because the constructor
             // may make virtual calls that come back through the hooks, and the hooks find their
             // target through this map. If the frame check below throws, the allocation and its
@@ -373,12 +379,6 @@ namespace Fentato.Interface
             __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BDragger.__Internal));
             __ownsNativeInstance = true;
             BArchivable.__RecordNativeToManagedMapping(__Instance, this);
-            if (ReferenceEquals(frame, null))
-                throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
-            var __arg0 = frame.__Instance;
-            // A null target is passed as a zero pointer; what the native constructor does with it
-            // is up to native code.
-            var __arg1 = ReferenceEquals(target, null) ? global::System.IntPtr.Zero : target.__Instance;
             __Internal.ctor(__Instance, __arg0, __arg1, resizingMode, flags);
             // Only the exact BDragger type gets the destructor-only table. A managed subclass gets
             // the full table so that its overrides receive native virtual calls. Renaming the
@@ -1159,14 +1159,11 @@ namespace Fentato.Interface
                         // Double-checked initialization: the volatile flag is tested once without
                         // the lock and again inside it, so the shared tables are built exactly
                         // once even when several instances are constructed on different threads at
-                        // the same time. The flag is set before the tables are filled, which means
-                        // a second thread that reads the flag as true outside the lock may proceed
-                        // while the first thread is still writing slots.
+                        // the same time. The flag is set only after the tables are filled.
                         lock (ManagedVTables)
                         {
                             if (!initialized)
                             {
-                                initialized = true;
                                 // The original native table pointer is captured from the first
                                 // instance that reaches this point; every later instance is
                                 // patched from tables cloned off that same first instance, so all
@@ -1247,6 +1244,7 @@ namespace Fentato.Interface
                                 // the cloned table, because the dispose path looks up entries by
                                 // slot index.
                                 VTables.Methods[0] = new global::System.Delegate[70];
+                                initialized = true;
                             }
                         }
                     }

@@ -394,12 +394,12 @@ namespace Fentato.Interface
             /// </summary>
             public ColorStop(global::Fentato.Interface.RgbColor c, float o)
             {
-                __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BGradient.ColorStop.__Internal));
-                __ownsNativeInstance = true;
-                __RecordNativeToManagedMapping(__Instance, this);
                 if (ReferenceEquals(c, null))
                     throw new global::System.ArgumentNullException("c", "Cannot be null because it is passed by value.");
                 var __arg0 = c.__Instance;
+                __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BGradient.ColorStop.__Internal));
+                __ownsNativeInstance = true;
+                __RecordNativeToManagedMapping(__Instance, this);
                 __Internal.ctor(__Instance, *(global::Fentato.Interface.RgbColor.__Internal*) __arg0, o);
             }
 
@@ -413,12 +413,12 @@ namespace Fentato.Interface
 
             public ColorStop(global::Fentato.Interface.BGradient.ColorStop other)
             {
-                __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BGradient.ColorStop.__Internal));
-                __ownsNativeInstance = true;
-                __RecordNativeToManagedMapping(__Instance, this);
                 if (ReferenceEquals(other, null))
                     throw new global::System.ArgumentNullException("other", "Cannot be null because it is a C++ reference (&).");
                 var __arg0 = other.__Instance;
+                __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BGradient.ColorStop.__Internal));
+                __ownsNativeInstance = true;
+                __RecordNativeToManagedMapping(__Instance, this);
                 __Internal.cctor(__Instance, __arg0);
             }
 
@@ -527,9 +527,6 @@ namespace Fentato.Interface
                     {
                         if (!initialized)
                         {
-                            // The flag is set inside the lock, so only the first caller builds the
-                            // tables; later callers skip straight to installing a table.
-                            initialized = true;
                             VTables.Tables = new global::System.IntPtr[1];
                             // The first instance set up supplies the native vtable pointer from
                             // its first word; every later instance shares the tables built from
@@ -552,6 +549,7 @@ namespace Fentato.Interface
                             *((global::System.IntPtr*) ManagedVTables[0] + 4) = Thunks[3];
                             *((global::System.IntPtr*) ManagedVTables[0] + 5) = Thunks[4];
                             VTables.Methods[0] = new global::System.Delegate[9];
+                            initialized = true;
                         }
                     }
                 }
@@ -712,12 +710,12 @@ namespace Fentato.Interface
         public BGradient(global::Fentato.Interface.BGradient other)
              : this((void*) null, false)
         {
-            __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(88);
-            __ownsNativeInstance = true;
-            __RecordNativeToManagedMapping(__Instance, this);
             if (ReferenceEquals(other, null))
                 throw new global::System.ArgumentNullException("other", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = other.__Instance;
+            __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(88);
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(__Instance, this);
             __Internal.cctor(__Instance, __arg0);
             SetupVTables(base.GetType().FullName == "Fentato.Interface.BGradient");
         }

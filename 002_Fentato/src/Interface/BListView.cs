@@ -173,15 +173,15 @@ public partial class BListView : BView, IBInvoker, IDisposable
     public unsafe BListView(BRect frame, string name, ListViewType type, uint resizeMask, uint flags = 637534208u)
         : this((void*)null, false)
     {
+        if (frame is null)
+            throw new ArgumentNullException("frame", "Cannot be null because it is passed by value.");
+        nint framePtr = frame.__Instance;
         // The native object lives in unmanaged memory this wrapper owns. It is registered in the
         // map before the native constructor runs, so virtual callbacks made during construction
         // can find the wrapper through __GetInstance.
         __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
         __ownsNativeInstance = true;
         BArchivable.__RecordNativeToManagedMapping(__Instance, this);
-        if (frame is null)
-            throw new ArgumentNullException("frame", "Cannot be null because it is passed by value.");
-        nint framePtr = frame.__Instance;
         // The frame is passed by pointer to its native storage, and the native constructor takes a
         // BRect by value. A null frame is rejected above.
         __Internal.ctor(__Instance, framePtr, name, type, resizeMask, flags);

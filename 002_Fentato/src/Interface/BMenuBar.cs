@@ -468,6 +468,9 @@ namespace Fentato.Interface
         public BMenuBar(Fentato.Interface.BRect frame, string name, uint resizingMode = 4628U, Fentato.Interface.MenuLayout layout = Fentato.Interface.MenuLayout.ItemsInRow, bool resizeToFit = true)
             : this((void*) null)
         {
+            if (ReferenceEquals(frame, null))
+                throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
+            var __arg0 = frame.__Instance;
             // The native storage is allocated with the size of __Internal before the native
             // constructor runs in it. If that size is smaller than the real object, the
             // constructor writes past the allocation.
@@ -476,9 +479,6 @@ namespace Fentato.Interface
             // The mapping is recorded before the native constructor runs, so hooks can resolve
             // this object as soon as its override table is installed.
             global::Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
-            if (ReferenceEquals(frame, null))
-                throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
-            var __arg0 = frame.__Instance;
             __Internal.ctor(__Instance, __arg0, name, resizingMode, layout, resizeToFit);
             // destructorOnly is true only when the exact type is BMenuBar. Subclasses get the full
             // override table, so their overrides are reached from native code.
@@ -1407,7 +1407,6 @@ namespace Fentato.Interface
                 {
                     if (!initialized)
                     {
-                        initialized = true;
                         // The original native table pointer is taken from the first instance that
                         // gets here. Dispose writes it back before destruction.
                         VTables.Tables = new IntPtr[]{ *(IntPtr*) (instance + 0) };
@@ -1497,6 +1496,7 @@ namespace Fentato.Interface
                         // Slot 77 must match the index SetBorder uses when it dispatches through
                         // the table.
                         ManagedVTables[0][77] = Thunks[64];
+                        initialized = true;
                     }
                 }
                 // Installing a table is done for every instance, even after the shared tables

@@ -102,15 +102,13 @@ namespace Fentato.Interface
         public BPicture(global::Fentato.Interface.BPicture other)
             : this((void*) null)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BPicture.__Internal));
-            __ownsNativeInstance = true;
-            // The mapping is recorded before the null check, so a null argument throws with this
-            // wrapper already mapped and its memory allocated.
-            __RecordNativeToManagedMapping(__Instance, this);
             if (ReferenceEquals(other, null))
                 throw new global::System.ArgumentNullException("other", "Cannot be null because it is a C++ reference (&).");
 
             var __arg0 = other.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BPicture.__Internal));
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(__Instance, this);
             __Internal.cctor(__Instance, __arg0);
             SetupVTables(this.GetType().FullName == "Fentato.Interface.BPicture");
         }
@@ -287,10 +285,6 @@ namespace Fentato.Interface
                     {
                         if (!initialized)
                         {
-                            // Set before the tables are filled; another thread that skips the lock
-                            // while this one is still inside could install a table that is not
-                            // complete yet.
-                            initialized = true;
                             VTables.Tables = new IntPtr[] { ((IntPtr*) instance)[0] };
                             VTables.Methods = new Delegate[1][];
                             // Both clones copy 12 slots of the native table starting at the first
@@ -307,6 +301,7 @@ namespace Fentato.Interface
                             ManagedVTables[0][4] = Thunks[3];
                             ManagedVTables[0][5] = Thunks[4];
                             VTables.Methods[0] = new Delegate[12];
+                            initialized = true;
                         }
                     }
                 }

@@ -177,18 +177,16 @@ namespace Fentato.Interface
         /// </summary>
         public BPictureButton(global::Fentato.Interface.BRect frame, string name, global::Fentato.Interface.BPicture off, global::Fentato.Interface.BPicture on, global::Fentato.App.BMessage message, uint behavior, uint resizingMode, uint flgs = 570425344) : this((global::Fentato.Interface.BPictureButton.__Internal*) null)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BPictureButton.__Internal));
-            __ownsNativeInstance = true;
-            global::Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
-            // frame is passed by value to native code, so there is no null form of it. The check
-            // comes after allocation, so a throw here leaves the allocated memory and the map
-            // entry behind.
+            // frame is passed by value to native code, so there is no null form of it.
             if (ReferenceEquals(frame, null))
                 throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
             var __arg0 = ReferenceEquals(frame, null) ? global::System.IntPtr.Zero : frame.__Instance;
             var __arg1 = off is null ? global::System.IntPtr.Zero : off.__Instance;
             var __arg2 = on is null ? global::System.IntPtr.Zero : on.__Instance;
             var __arg3 = message is null ? global::System.IntPtr.Zero : message.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BPictureButton.__Internal));
+            __ownsNativeInstance = true;
+            global::Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
             global::Fentato.Interface.BPictureButton.__Internal.ctor(__Instance, __arg0, name, __arg1, __arg2, __arg3, behavior, resizingMode, flgs);
             // Only an exact BPictureButton gets destructor-only hooks. A subclass gets every
             // managed override routed from native code.
@@ -1165,7 +1163,6 @@ namespace Fentato.Interface
                     {
                         if (!initialized)
                         {
-                            initialized = true;
                             // The source vtable pointer is taken from the first instance that
                             // reaches here. Every instance is assumed to share the same native
                             // vtable.
@@ -1255,6 +1252,7 @@ namespace Fentato.Interface
                             // 67.
                             ManagedVTables[0][88] = Thunks[58];
                             VTables.Methods[0] = new global::System.Delegate[94];
+                            initialized = true;
                         }
                     }
                 }

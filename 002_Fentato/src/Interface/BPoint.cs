@@ -164,14 +164,12 @@ namespace Fentato.Interface
 
         public BPoint(global::Fentato.Interface.BPoint p)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BPoint.__Internal));
-            __ownsNativeInstance = true;
-            __RecordNativeToManagedMapping(__Instance, this);
-            // The null check comes after allocation and mapping, so a null argument leaves an
-            // allocated block that only the finalizer frees.
             if (p is null)
                 throw new global::System.ArgumentNullException("p", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = p.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BPoint.__Internal));
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(__Instance, this);
             global::Fentato.Interface.BPoint.__Internal.cctor(__Instance, __arg0);
         }
 

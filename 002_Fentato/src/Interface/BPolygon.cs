@@ -307,8 +307,6 @@ namespace Fentato.Interface
                     {
                         if (!initialized)
                         {
-                            initialized = true;
-
                             VTables.Tables = new IntPtr[1];
                             // The first instance's vtable pointer is saved as the original table;
                             // Dispose writes it back before destruction.
@@ -327,6 +325,7 @@ namespace Fentato.Interface
                             ManagedVTables[0][1] = Thunks[0];
 
                             VTables.Methods[0] = new Delegate[4];
+                            initialized = true;
                         }
                     }
                 }

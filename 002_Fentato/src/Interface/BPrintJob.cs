@@ -492,10 +492,6 @@ namespace Fentato.Interface
                     {
                         if (!initialized)
                         {
-                            // The flag is set before the tables are filled. Another thread that
-                            // sees it early skips the lock and can read a table that is not yet
-                            // ready.
-                            initialized = true;
                             VTables.Tables = new global::System.IntPtr[] { *(global::System.IntPtr*) instance };
                             VTables.Methods = new Delegate[1][];
 
@@ -507,6 +503,7 @@ namespace Fentato.Interface
                             ManagedVTables[0][2] = Thunks[1];
 
                             VTables.Methods[0] = new Delegate[9];
+                            initialized = true;
                         }
                     }
                 }

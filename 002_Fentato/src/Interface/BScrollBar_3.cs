@@ -112,15 +112,13 @@ namespace Fentato.Interface
         public BScrollBar(Fentato.Interface.BRect frame, string name, Fentato.Interface.BView target, float min, float max, Orientation direction)
             : this((void*) null)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BScrollBar.__Internal));
-            __ownsNativeInstance = true;
-            Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
-            // The null check on frame comes after allocation and mapping. If it throws, the
-            // allocated block stays in the map.
             if (ReferenceEquals(frame, null))
                 throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
             var __arg0 = frame.__Instance;
             var __arg2 = ReferenceEquals(target, null) ? global::System.IntPtr.Zero : target.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BScrollBar.__Internal));
+            __ownsNativeInstance = true;
+            Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
             Fentato.Interface.BScrollBar.__Internal.ctor(__Instance, __arg0, name, __arg2, min, max, direction);
             // A plain BScrollBar gets only the destructor hook. A subclass gets the full table, so
             // its overrides are reached from native calls. The check is against the exact type
@@ -719,10 +717,6 @@ namespace Fentato.Interface
                     {
                         if (!initialized)
                         {
-                            // The flag is raised before the tables are filled. Another thread that
-                            // reads it true outside the lock could install tables that are not yet
-                            // complete.
-                            initialized = true;
                             VTables.Tables = new global::System.IntPtr[1];
                             // Saves the native vtable pointer of the first instance. Dispose
                             // restores it and GetMethodDelegate calls through it, so every
@@ -800,6 +794,7 @@ namespace Fentato.Interface
                             // An empty cache of 71 entries that GetMethodDelegate fills as native
                             // slots are first called.
                             VTables.Methods[0] = new global::System.Delegate[71];
+                            initialized = true;
                         }
                     }
                 }

@@ -1278,7 +1278,6 @@ namespace Fentato.Interface
                     {
                         if (!initialized)
                         {
-                            initialized = true;
                             VTables.Tables = new System.IntPtr[1];
                             // The vtable of the first instance set up becomes the template and the
                             // native table for all instances. This assumes every BScrollView
@@ -1358,6 +1357,7 @@ namespace Fentato.Interface
                                 // demand by GetMethodDelegate.
                                 VTables.Methods[0] = new System.Delegate[72];
                             }
+                            initialized = true;
                         }
                     }
                 }

@@ -531,11 +531,6 @@ namespace Fentato.Interface
                     {
                         if (!initialized)
                         {
-                            // The flag is set before the tables below are built. A caller that
-                            // sees it true skips the lock and goes straight to the store at line
-                            // 513, which reads whatever ManagedVTables[0] and
-                            // ManagedVTablesDtorOnly[0] hold at that moment.
-                            initialized = true;
                             // The tables are cloned from whichever instance reaches this point
                             // first. Every later instance of this class then receives the same
                             // shared managed table, built from that first instance's native
@@ -587,6 +582,7 @@ namespace Fentato.Interface
                             // Slot storage for delegates fetched by GetMethodDelegate, sized to
                             // the cloned 38 entries.
                             VTables.Methods[0] = new global::System.Delegate[38];
+                            initialized = true;
                         }
                     }
                 }

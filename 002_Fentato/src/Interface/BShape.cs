@@ -218,14 +218,12 @@ namespace Fentato.Interface
         public BShape(global::Fentato.Interface.BShape other)
             : this((void*) null)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BShape.__Internal));
-            __ownsNativeInstance = true;
-            __RecordNativeToManagedMapping(__Instance, this);
-            // The null check comes after allocation, so a null argument leaves the allocated block
-            // to be freed by the finalizer.
             if (ReferenceEquals(other, null))
                 throw new global::System.ArgumentNullException("other", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = other.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BShape.__Internal));
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(__Instance, this);
             global::Fentato.Interface.BShape.__Internal.cctor(__Instance, __arg0);
             SetupVTables(GetType().FullName == "Fentato.Interface.BShape");
         }
@@ -551,8 +549,6 @@ namespace Fentato.Interface
                     {
                         if (!initialized)
                         {
-                            initialized = true;
-
                             VTables.Tables = new[]
                             {
                                 *(IntPtr*)((instance).ToPointer())
@@ -572,6 +568,7 @@ namespace Fentato.Interface
                             ManagedVTables[0][4] = Thunks[3];
                             ManagedVTables[0][5] = Thunks[4];
                             VTables.Methods[0] = new Delegate[13];
+                            initialized = true;
                         }
                     }
                 }

@@ -203,14 +203,12 @@ namespace Fentato.Interface
 
         public BSize(BSize other)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(Fentato.Interface.BSize.__Internal));
-            __ownsNativeInstance = true;
-            // The mapping is recorded before the null check, so a null argument still leaves a
-            // mapped, allocated instance behind the thrown exception.
-            __RecordNativeToManagedMapping(__Instance, this);
             if (ReferenceEquals(other, null))
                 throw new global::System.ArgumentNullException("other", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = other.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(Fentato.Interface.BSize.__Internal));
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(__Instance, this);
             Fentato.Interface.BSize.__Internal.cctor((__Instance), __arg0);
         }
 

@@ -398,6 +398,10 @@ namespace Fentato.Interface
         public BStatusBar(global::Fentato.Interface.BRect frame, string name, string label = null, string trailingLabel = null)
             : this((global::Fentato.Interface.BStatusBar.__Internal*) null)
         {
+            // frame is copied by value into the native call, so it cannot be null.
+            if (frame is null)
+                throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
+            var __arg0 = frame.__Instance;
             // The 352 bytes must equal the native object size declared on __Internal. A smaller
             // block would let the native constructor write past its end. The mapping is recorded
             // before the native constructor runs, so any virtual call made during construction can
@@ -405,10 +409,6 @@ namespace Fentato.Interface
             __Instance = Marshal.AllocHGlobal(352);
             __ownsNativeInstance = true;
             global::Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
-            // frame is copied by value into the native call, so it cannot be null.
-            if (frame is null)
-                throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
-            var __arg0 = frame.__Instance;
             global::Fentato.Interface.BStatusBar.__Internal.ctor((__Instance), __arg0, name, label, trailingLabel);
             // Only the exact wrapper type gets the destructor-only table. A derived managed type
             // gets every hook, so its overrides are reached from native code.
@@ -1457,7 +1457,6 @@ namespace Fentato.Interface
                     {
                         if (!initialized)
                         {
-                            initialized = true;
                             // Keeps the original native vtable pointer. The slot calls in
                             // SetBarColor, Update and the rest go through it, and so does Dispose
                             // when it restores the object before the native destructor runs.
@@ -1547,6 +1546,7 @@ namespace Fentato.Interface
                             // One delegate cache entry per table slot, 77 in all, matching the
                             // size passed to CloneTable.
                             VTables.Methods[0] = new global::System.Delegate[77];
+                            initialized = true;
                         }
                     }
                 // Every instance of this class shares the same two managed tables, so the swap

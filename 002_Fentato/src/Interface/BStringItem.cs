@@ -479,7 +479,6 @@ namespace Fentato.Interface
                     {
                         if (!initialized)
                         {
-                            initialized = true;
                             VTables.Tables = new IntPtr[] { *(IntPtr*)(instance + 0) };
                             VTables.Methods = new Delegate[1][];
 
@@ -500,6 +499,7 @@ namespace Fentato.Interface
                             ManagedVTables[0][9] = Thunks[7];
                             ManagedVTables[0][12] = Thunks[8];
                             VTables.Methods[0] = new Delegate[17];
+                            initialized = true;
                         }
                     }
                 }

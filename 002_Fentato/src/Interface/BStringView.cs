@@ -370,8 +370,6 @@ namespace Fentato.Interface
                     {
                         if (!initialized)
                         {
-                            initialized = true;
-
                             // Keeps the first instance's original vtable pointer so the native
                             // implementations stay reachable.
                             VTables.Tables = new IntPtr[] {
@@ -451,6 +449,7 @@ namespace Fentato.Interface
                             ManagedVTables[0][59] = Thunks[54];
                             // Per-slot delegate cache, sized to match the 69 cloned entries.
                             VTables.Methods[0] = new Delegate[69];
+                            initialized = true;
                         }
                     }
                 }
@@ -1057,6 +1056,10 @@ namespace Fentato.Interface
         public BStringView(BRect frame, string name, string text, uint resizingMode, uint flags)
             : this((global::Fentato.Interface.BStringView.__Internal*) null)
         {
+            // BRect is passed by value to native code, so there is nothing to pass for null.
+            if (ReferenceEquals(frame, null))
+                throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
+            var __arg0 = frame.__Instance;
             // Allocates raw memory for the full native layout. The native constructor below
             // initialises it in place.
             __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BStringView.__Internal));
@@ -1064,10 +1067,6 @@ namespace Fentato.Interface
             // The mapping is recorded before the native constructor runs, so the pointer can be
             // resolved to this wrapper from then on.
             BArchivable.__RecordNativeToManagedMapping(__Instance, this);
-            // BRect is passed by value to native code, so there is nothing to pass for null.
-            if (ReferenceEquals(frame, null))
-                throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
-            var __arg0 = frame.__Instance;
             global::Fentato.Interface.BStringView.__Internal.ctor((__Instance + 0), __arg0, name, text, resizingMode, flags);
             // true for the exact type, which routes only the destructor; false for subclasses,
             // which route every hooked virtual.

@@ -266,8 +266,6 @@ namespace Fentato.Interface
                         // first check clone only once.
                         if (!initialized)
                         {
-                            initialized = true;
-
                             VTables.Tables = new IntPtr[1];
                             VTables.Methods = new Delegate[1][];
                             // The native table pointer is kept so Dispose can restore it and the
@@ -298,6 +296,7 @@ namespace Fentato.Interface
                             // There are 29 cached delegate slots, matching the 29 entries cloned
                             // from the native table.
                             VTables.Methods[0] = new Delegate[29];
+                            initialized = true;
                         }
                     }
                 }
@@ -456,13 +455,13 @@ namespace Fentato.Interface
         public BTab(global::Fentato.Interface.BTab _0)
             : this((void*) null)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BTab.__Internal));
-            __ownsNativeInstance = true;
-            __RecordNativeToManagedMapping(this.__Instance, this);
             // Null is rejected because the native side takes a reference.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __1 = _0.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BTab.__Internal));
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(this.__Instance, this);
             global::Fentato.Interface.BTab.__Internal.cctor_2(__Instance, __1);
             SetupVTables((this.GetType().FullName == "Fentato.Interface.BTab"));
         }

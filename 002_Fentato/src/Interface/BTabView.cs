@@ -375,17 +375,17 @@ public unsafe partial class BTabView : BView, global::System.IDisposable
 
     /// <summary>
     /// A null frame is rejected because the rectangle is passed to native code by value. The check
-    /// comes after the memory is allocated and the mapping is recorded.
+    /// comes before the memory is allocated and the mapping is recorded.
     /// </summary>
     public BTabView(BRect frame, string name, ButtonWidth width, uint resizeMask, uint flags = ((uint) 0xae000000UL))
         : this((void*) 0)
     {
-        __Instance = Marshal.AllocHGlobal(sizeof(BTabView.__Internal));
-        __ownsNativeInstance = true;
-        BArchivable.__RecordNativeToManagedMapping(__Instance, this);
         if (ReferenceEquals(frame, null))
             throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
         var __arg0 = frame.__Instance;
+        __Instance = Marshal.AllocHGlobal(sizeof(BTabView.__Internal));
+        __ownsNativeInstance = true;
+        BArchivable.__RecordNativeToManagedMapping(__Instance, this);
         __Internal.ctor((__Instance), __arg0, name, width, resizeMask, flags);
         SetupVTables(GetType().FullName == "Fentato.Interface.BTabView");
     }
@@ -1391,7 +1391,6 @@ public unsafe partial class BTabView : BView, global::System.IDisposable
                 {
                     if (!initialized)
                     {
-                    initialized = true;
                         // The native vtable pointer kept here is what Dispose restores before
                         // destruction, and what the public virtual methods call through, so
                         // overridden methods can still reach the native base behaviour.
@@ -1486,6 +1485,7 @@ public unsafe partial class BTabView : BView, global::System.IDisposable
                         // The delegate cache has one entry per method slot (88). GetMethodDelegate
                         // indexes into it by the slot numbers used in the public methods.
                         VTables.Methods[0] = new Delegate[88];
+                    initialized = true;
                     }
                 }
             }

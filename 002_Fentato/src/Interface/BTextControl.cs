@@ -391,16 +391,16 @@ namespace Fentato.Interface
         public BTextControl(global::Fentato.Interface.BRect frame, string name, string label, string initialText, global::Fentato.App.BMessage message, uint resizeMask, uint flags = (uint)570425344U)
             : this((global::Fentato.Interface.BTextControl.__Internal*) null)
         {
-            // Allocate, map, then construct. The mapping exists before the native constructor
-            // runs, so any virtual callback made during construction can find this wrapper.
-            __Instance = Marshal.AllocHGlobal(440);
-            __ownsNativeInstance = true;
-            global::Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
             // The frame is passed by value to native code, so a null frame cannot be marshalled
             // and throws.
             var __arg0 = ReferenceEquals(frame, null) ? throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.") : frame.__Instance;
             // A null message is passed as a null pointer rather than rejected.
             var __arg4 = ReferenceEquals(message, null) ? global::System.IntPtr.Zero : message.__Instance;
+            // Allocate, map, then construct. The mapping exists before the native constructor
+            // runs, so any virtual callback made during construction can find this wrapper.
+            __Instance = Marshal.AllocHGlobal(440);
+            __ownsNativeInstance = true;
+            global::Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
             __Internal.ctor((__IntPtr) __Instance, __arg0, name,
                 label, initialText, __arg4, resizeMask, flags);
             // A plain BTextControl patches only the destructor. Subclasses get the full table so
@@ -1436,11 +1436,6 @@ namespace Fentato.Interface
                     {
                         if (initialized == false)
                         {
-                            // The flag is set before the tables are filled. A second thread that
-                            // reads it as true outside the lock could patch an instance with a
-                            // table that is still empty, so this assignment must not move earlier
-                            // than it is.
-                            initialized = true;
                             // Captures the native vtable from the first instance seen; every later
                             // instance shares the same cloned tables, so this assumes all
                             // instances start with the same native vtable.
@@ -1541,6 +1536,7 @@ namespace Fentato.Interface
                             // The delegate cache is sized to the 94 slots of the cloned table, the
                             // same count passed to CloneTable above.
                             VTables.Methods[0] = new Delegate[94];
+                            initialized = true;
                         }
                     }
                 

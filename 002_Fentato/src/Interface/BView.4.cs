@@ -179,8 +179,6 @@ namespace Fentato.Interface
                     {
                         if (!initialized)
                         {
-                            initialized = true;
-
                             // Keeps the native vtable pointer read from the first instance's first
                             // pointer-sized field. Later instances are patched without reading
                             // their own pointer, so a differently typed instance would still get
@@ -263,6 +261,7 @@ namespace Fentato.Interface
                             // Sized to the same 66 slots as the cloned tables, so a slot number
                             // can index this array directly.
                             VTables.Methods[0] = new System.Delegate[66];
+                            initialized = true;
                         }
                     }
                 }

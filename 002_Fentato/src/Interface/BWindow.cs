@@ -607,7 +607,6 @@ namespace Fentato
                         {
                             if (!initialized)
                             {
-                                initialized = true;
                                 VTables.Tables = new System.IntPtr[] { *(global::System.IntPtr*) (instance + 0) };
                                 VTables.Methods = new global::System.Delegate[1][];
                                 // The window's table has 58 slots, as BAlert's: BLooper's 33, then
@@ -649,6 +648,7 @@ namespace Fentato
                                 ManagedVTables[0][44] = Thunks[31];
                                 ManagedVTables[0][45] = Thunks[32];
                                 VTables.Methods[0] = new global::System.Delegate[58];
+                                initialized = true;
                             }
                         }
                     }

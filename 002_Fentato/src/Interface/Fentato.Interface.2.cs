@@ -446,6 +446,11 @@ namespace Fentato.Interface
         public BOutlineListView(global::Fentato.Interface.BRect frame, string name, global::Fentato.Interface.ListViewType type, uint resizingMode, uint flags = 637534208u)
             : this((void*) null)
         {
+            // The rectangle is passed by value to native code, so a missing one cannot be
+            // represented.
+            if (ReferenceEquals(frame, null))
+                throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
+            var framePtr = frame.__Instance;
             // The unmanaged block is sized from __Internal, 480 bytes, which must match the native
             // object's size for the native constructor to write into it.
             __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Interface.BOutlineListView.__Internal));
@@ -453,11 +458,6 @@ namespace Fentato.Interface
             // The mapping is recorded before the native constructor runs, so virtual calls made
             // during construction can resolve this wrapper.
             global::Fentato.Support.BArchivable.__RecordNativeToManagedMapping(__Instance, this);
-            // The rectangle is passed by value to native code, so a missing one cannot be
-            // represented.
-            if (ReferenceEquals(frame, null))
-                throw new global::System.ArgumentNullException("frame", "Cannot be null because it is passed by value.");
-            var framePtr = frame.__Instance;
             __Internal.ctor(__Instance, framePtr, name, type, resizingMode, flags);
             // destructorOnly is true only for the exact type. Subclasses need every hook so their
             // overrides are called from native code.
@@ -1627,7 +1627,6 @@ namespace Fentato.Interface
                     {
                         if (!initialized)
                         {
-                            initialized = true;
                             // The first instance's current table pointer is kept as the table to
                             // copy from. Dispose writes it back, and GetMethodDelegate reads
                             // native entries from it.
@@ -1660,6 +1659,7 @@ namespace Fentato.Interface
                             // Each slot has room for one cached delegate, indexed the same way as
                             // the native table.
                             VTables.Methods[0] = new global::System.Delegate[105];
+                            initialized = true;
                         }
                     }
                 }

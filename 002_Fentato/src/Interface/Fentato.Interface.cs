@@ -204,12 +204,12 @@ namespace Fentato.Interface
         /// </summary>
         public BAlignment(Fentato.Interface.BAlignment other)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(Interface.BAlignment.__Internal));
-            __ownsNativeInstance = true;
-            __RecordNativeToManagedMapping(__Instance, this);
             if (ReferenceEquals(other, null))
                 throw new global::System.ArgumentNullException("other", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = other.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(Interface.BAlignment.__Internal));
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(__Instance, this);
             // Copies the native content of other. The two wrappers never share memory afterwards.
             Interface.BAlignment.__Internal.cctor((global::System.IntPtr) __Instance, __arg0);
         }

@@ -471,7 +471,6 @@ namespace Fentato.Storage
                     {
                         if (!initialized)
                         {
-                            initialized = true;
                             // The first instance to reach this point supplies the native vtable
                             // that every managed copy is cloned from; later instances reuse those
                             // clones, so all instances of this class share one pair of patched
@@ -496,6 +495,7 @@ namespace Fentato.Storage
                             ManagedVTables[0][4] = BAppFileInfo.VTableLoader.Thunks[3];
                             ManagedVTables[0][5] = BAppFileInfo.VTableLoader.Thunks[4];
                             VTables.Methods[0] = new global::System.Delegate[14];
+                            initialized = true;
                         }
                     }
                 }

@@ -224,11 +224,6 @@ namespace Fentato.Storage
                     {
                         if (!initialized)
                         {
-                            // The flag is set before the tables are built, but any other thread
-                            // that sees it still has to get past the lock, which is released only
-                            // after the build finishes.
-                            initialized = true;
-
                             // The native object's own vtable pointer is captured before any slot
                             // is replaced, so Dispose can put it back and the native destructor
                             // runs through the original table.
@@ -245,6 +240,7 @@ namespace Fentato.Storage
                             ManagedVTables[0] = CppSharp.Runtime.VTables.CloneTable(SafeHandles, instance, 0, 15, 2);
                             ManagedVTables[0][1] = Thunks[0];
                             VTables.Methods[0] = new System.Delegate[15];
+                            initialized = true;
                         }
                     }
                 }
@@ -344,15 +340,13 @@ namespace Fentato.Storage
         public BEntry(global::Fentato.Storage.BEntry entry)
             : this((void*) 0, false)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Storage.BEntry.__Internal));
-            __ownsNativeInstance = true;
-            __RecordNativeToManagedMapping(__Instance, this);
-            // The check runs after allocation and registration, so a null argument leaves a
-            // registered block whose contents were never initialised.
             if (ReferenceEquals(entry, null))
                 throw new global::System.ArgumentNullException("entry", "Cannot be null because it is a C++ reference (&).");
 
             var __arg0 = entry.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Storage.BEntry.__Internal));
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(__Instance, this);
             __Internal.cctor((__Instance), __arg0);
             SetupVTables(GetType().FullName == "Fentato.Storage.BEntry");
         }

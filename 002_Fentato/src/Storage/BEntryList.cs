@@ -172,7 +172,6 @@ namespace Fentato.Storage
                     {
                         if (!initialized)
                         {
-                            initialized = true;
                             // The original native vtable is saved before the pointer is
                             // overwritten, so Dispose can restore it later.
                             VTables.Tables = new[]
@@ -191,6 +190,7 @@ namespace Fentato.Storage
                             ManagedVTables[0][5] = Thunks[3];
                             ManagedVTables[0][6] = Thunks[4];
                             VTables.Methods[0] = new Delegate[17];
+                            initialized = true;
                         }
                     }
                 }
@@ -297,14 +297,12 @@ namespace Fentato.Storage
         protected unsafe BEntryList(global::Fentato.Storage.IBEntryList _0)
             : this(null, false)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(BEntryList.__Internal));
-            __ownsNativeInstance = true;
-            __RecordNativeToManagedMapping(__Instance, this);
-            // The null check comes after allocation and mapping, so a throw here leaves the
-            // allocated block and its map entry behind.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__PointerToBEntryList;
+            __Instance = Marshal.AllocHGlobal(sizeof(BEntryList.__Internal));
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(__Instance, this);
             __Internal.cctor((__Instance), __arg0);
             SetupVTables(GetType().FullName == "Fentato.Storage.BEntryList");
         }

@@ -189,14 +189,12 @@ namespace Fentato.Storage
         public BFile(global::Fentato.Storage.BFile @file)
             : this((void*) null)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Storage.BFile.__Internal));
-            __ownsNativeInstance = true;
-            __RecordNativeToManagedMapping(__Instance, this);
-            // The null check comes after allocation and mapping. If it throws, the allocated block
-            // stays registered until the finalizer disposes it.
             if (@file is null)
                 throw new global::System.ArgumentNullException("file", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = @file.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Storage.BFile.__Internal));
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(__Instance, this);
             global::Fentato.Storage.BFile.__Internal.cctor((global::System.IntPtr) __Instance, __arg0);
             SetupVTables(GetType().FullName == "Fentato.Storage.BFile");
         }

@@ -265,18 +265,14 @@ namespace Fentato.Storage
             SetupVTables(GetType().FullName == "Fentato.Storage.BFilePanel");
         }
 
-        /// <summary>
-        /// The wrapper is mapped before the null check, so a null argument throws with the buffer
-        /// already allocated and recorded.
-        /// </summary>
         public BFilePanel(global::Fentato.Storage.BFilePanel _0)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Storage.BFilePanel.__Internal));
-            __ownsNativeInstance = true;
-            __RecordNativeToManagedMapping(__Instance, this);
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Storage.BFilePanel.__Internal));
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(__Instance, this);
             global::Fentato.Storage.BFilePanel.__Internal.cctor((__Instance), __arg0);
             SetupVTables(GetType().FullName == "Fentato.Storage.BFilePanel");
         }
@@ -356,10 +352,8 @@ namespace Fentato.Storage
                     {
                         if (!initialized)
                         {
-                            initialized = true;
                             // The first instance ever set up supplies the native vtable that every
-                            // managed copy is cloned from; the flag is set before cloning so a
-                            // re-entrant call inside this lock does not rebuild the tables.
+                            // managed copy is cloned from.
                             VTables.Tables = new global::System.IntPtr[] { new global::System.IntPtr(*(void**)(instance + 0)) };
                             VTables.Methods = new global::System.Delegate[1][]{
                                 new System.Delegate[15]};
@@ -377,6 +371,7 @@ namespace Fentato.Storage
                             ManagedVTables[0][2] = Thunks[1];
                             ManagedVTables[0][3] = Thunks[2];
                             ManagedVTables[0][4] = Thunks[3];
+                            initialized = true;
                         }
                     }
                 }

@@ -964,16 +964,14 @@ namespace Fentato.Storage
     
             public static CppSharp.Runtime.VTables SetupVTables(IntPtr instance, bool destructorOnly = false)
             {
-                // This is a double-checked lock. The flag is volatile so other threads see it set,
-                // but it is set before the tables are filled. A second thread can skip the lock
-                // and read ManagedVTables while it is still null.
+                // This is a double-checked lock. The flag is volatile and set only after the tables
+                // are filled, so a thread that skips the lock sees complete tables.
                 if (!initialized)
                 {
                     lock (ManagedVTables)
                     {
                         if (!initialized)
                         {
-                            initialized = true;
                             // The original native table of the first instance seen is kept as the
                             // table that Dispose restores for all instances.
                             VTables.Tables = new IntPtr[]
@@ -993,6 +991,7 @@ namespace Fentato.Storage
                                 instance, 0, 7, 2);
                             ManagedVTables[0][1] = Thunks[0];
                             VTables.Methods[0] = new System.Delegate[7];
+                            initialized = true;
                         }
                     }
                 }

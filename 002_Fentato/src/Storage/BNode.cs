@@ -53,7 +53,6 @@ namespace Fentato.Storage
                     {
                         if (!VTableLoader.initialized)
                         {
-                            VTableLoader.initialized = true;
                             VTables.Tables = new IntPtr[1];
 
                             // Saves the original native table pointer taken from the first
@@ -79,6 +78,7 @@ namespace Fentato.Storage
                             VTableLoader.ManagedVTables[0][1] = VTableLoader.Thunks[0];
 
                             VTables.Methods[0] = new Delegate[16];
+                            VTableLoader.initialized = true;
                         }
                     }
                 }
@@ -245,14 +245,14 @@ namespace Fentato.Storage
         public BNode(Fentato.Storage.BNode node)
             : this(native: null)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(BNode.__Internal));
-            __ownsNativeInstance = true;
-            BStatable.__RecordNativeToManagedMapping(__Instance, this);
-            // Throws after the memory is allocated and mapped, because the native copy constructor
-            // takes a reference and cannot accept null.
+            // Throws before the memory is allocated, because the native copy constructor takes a
+            // reference and cannot accept null.
             if (ReferenceEquals(node, null))
                 throw new global::System.ArgumentNullException("node", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = node.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(BNode.__Internal));
+            __ownsNativeInstance = true;
+            BStatable.__RecordNativeToManagedMapping(__Instance, this);
             BNode.__Internal.cctor_2(__Instance, __arg0);
             SetupVTables(GetType().FullName == "Fentato.Storage.BNode");
         }

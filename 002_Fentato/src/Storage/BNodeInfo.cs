@@ -254,10 +254,6 @@ namespace Fentato.Storage
                     {
                         if (!initialized)
                         {
-                            // The flag is checked again under the lock so only one thread builds
-                            // the tables. Later calls only swap the instance's vtable pointer
-                            // below.
-                            initialized = true;
                             // The vtable pointer of whichever instance first reaches this point is
                             // kept as the native table. Every clone below copies from it, so later
                             // instances must share that same native class layout.
@@ -279,6 +275,7 @@ namespace Fentato.Storage
                             ManagedVTables[0][4] = Thunks[3];
                             ManagedVTables[0][5] = Thunks[4];
                             VTables.Methods[0] = new Delegate[11];
+                            initialized = true;
                         }
                     }
                 }

@@ -238,14 +238,12 @@ public unsafe class BQuery : Fentato.Storage.BEntryList, System.IDisposable
     public BQuery(Fentato.Storage.BQuery _0)
         : this((void*) null)
     {
-        __Instance = Marshal.AllocHGlobal(sizeof(Fentato.Storage.BQuery.__Internal));
-        __ownsNativeInstance = true;
-        global::Fentato.Storage.BEntryList.__RecordNativeToManagedMapping(__Instance, this);
-        // The allocation and mapping happen before the null check, so a null argument throws after
-        // memory has already been reserved.
         if (ReferenceEquals(_0, null))
             throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
         var __arg0 = _0.__Instance;
+        __Instance = Marshal.AllocHGlobal(sizeof(Fentato.Storage.BQuery.__Internal));
+        __ownsNativeInstance = true;
+        global::Fentato.Storage.BEntryList.__RecordNativeToManagedMapping(__Instance, this);
         global::Fentato.Storage.BQuery.__Internal.cctor(__Instance, __arg0);
         SetupVTables(GetType().FullName == "Fentato.Storage.BQuery");
     }
@@ -552,10 +550,6 @@ public unsafe class BQuery : Fentato.Storage.BEntryList, System.IDisposable
                 {
                     if (!initialized)
                     {
-                        // The flag is set before the tables are filled, but readers outside the
-                        // lock only check it once, so a second thread can see true while
-                        // ManagedVTables[0] is still being built.
-                        initialized = true;
                         // The first instance's native vtable pointer is captured once and shared
                         // by every BQuery; later instances reuse these cloned tables rather than
                         // cloning their own.
@@ -576,6 +570,7 @@ public unsafe class BQuery : Fentato.Storage.BEntryList, System.IDisposable
                     ManagedVTables[0][5] = Thunks[3];
                     ManagedVTables[0][6] = Thunks[4];
                         VTables.Methods[0] = new Delegate[23];
+                        initialized = true;
                     }
                 }
             }

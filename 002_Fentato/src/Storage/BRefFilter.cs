@@ -130,7 +130,6 @@ namespace Fentato.Storage
                     {
                         if (!initialized)
                         {
-                            initialized = true;
                             // Keeps the native vtable so Dispose can put it back.
                             VTables.Tables = new[]
                                 {*(global::System.IntPtr*) (instance + 0)};
@@ -143,6 +142,7 @@ namespace Fentato.Storage
                             ManagedVTables[0][1] = Thunks[0];
                             ManagedVTables[0][2] = Thunks[1];
                             VTables.Methods[0] = new Delegate[5];
+                            initialized = true;
                         }
                     }
                 }
@@ -237,14 +237,14 @@ namespace Fentato.Storage
 
         protected unsafe BRefFilter(global::Fentato.Storage.BRefFilter _0)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(BRefFilter.__Internal));
-            __ownsNativeInstance = true;
-            __RecordNativeToManagedMapping(__Instance, this);
             // The null check follows allocation and mapping, so throwing here leaves that block
             // behind.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(BRefFilter.__Internal));
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(__Instance, this);
             __Internal.cctor((__Instance), __arg0);
             SetupVTables(GetType().FullName == "Fentato.Storage.BRefFilter");
         }

@@ -155,14 +155,12 @@ namespace Fentato.Storage
 
         public BResourceStrings(EntryRef @ref)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(BResourceStrings.__Internal));
-            __ownsNativeInstance = true;
-            __RecordNativeToManagedMapping(__Instance, this);
-            // The null check comes after allocation and registration. When it throws, the
-            // allocated block and the map entry stay behind until finalization.
             if (@ref is null)
                 throw new global::System.ArgumentNullException("@ref", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = @ref.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(BResourceStrings.__Internal));
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(__Instance, this);
             __Internal.ctor(__Instance, __arg0);
             SetupVTables((GetType().FullName == "Fentato.Storage.BResourceStrings"));
         }
@@ -539,12 +537,6 @@ namespace Fentato.Storage
                     {
                         if (!initialized)
                         {
-                            // The flag is set before the tables are built, but the build runs
-                            // inside the lock. Another thread that sees the flag early can still
-                            // read ManagedVTables before it is filled, so the order of these steps
-                            // matters.
-                            initialized = true;
-
                         // The original native table pointer is captured from the first instance
                         // set up. Every later call to __VTables.GetMethodDelegate in this class
                         // reads native entries through it.
@@ -574,6 +566,7 @@ namespace Fentato.Storage
 
 
                             VTables.Methods[0] = new System.Delegate[14];
+                            initialized = true;
                         }
                     }
                 }

@@ -334,20 +334,16 @@ namespace Fentato.Storage
             SetupVTables(GetType().FullName == "Fentato.Storage.BStatable");
         }
 
-        /// <summary>
-        /// Allocation and registration happen before the null check, so a null argument throws with
-        /// the block already allocated and mapped.
-        /// </summary>
         protected BStatable(global::Fentato.Storage.BStatable _0)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Storage.BStatable.__Internal));
-            __ownsNativeInstance = true;
-
-            __RecordNativeToManagedMapping(__Instance, this);
             // The native copy constructor takes a reference, so null cannot be forwarded.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Storage.BStatable.__Internal));
+            __ownsNativeInstance = true;
+
+            __RecordNativeToManagedMapping(__Instance, this);
             global::Fentato.Storage.BStatable.__Internal.cctor(__Instance, __arg0);
             SetupVTables(GetType().FullName == "Fentato.Storage.BStatable");
         }
@@ -513,7 +509,6 @@ namespace Fentato.Storage
                     {
                         if (!initialized)
                         {
-                            initialized = true;
                             VTables.Tables = new IntPtr[] { *(IntPtr*) (instance + 0) };
                             VTables.Methods = new Delegate[1][];
 
@@ -527,6 +522,7 @@ namespace Fentato.Storage
                             ManagedVTables[0] = global::CppSharp.Runtime.VTables.CloneTable(SafeHandles, instance, 0, 9, 2);
                             ManagedVTables[0][1] = Thunks[0];
                             VTables.Methods[0] = new Delegate[9];
+                            initialized = true;
                         }
                     }
                 }

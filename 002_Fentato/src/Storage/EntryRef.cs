@@ -159,19 +159,15 @@ namespace Fentato.Storage
             global::Fentato.Storage.EntryRef.__Internal.ctor(__Instance, dev, dir, name);
         }
 
-        /// <summary>
-        /// Allocation and registration happen before the null check, so a null argument throws with
-        /// the block already allocated and mapped.
-        /// </summary>
         public EntryRef(Fentato.Storage.EntryRef @ref)
         {
+            if (ReferenceEquals(@ref, null))
+                throw new global::System.ArgumentNullException("@ref", "Cannot be null because it is a C++ reference (&).");
+            var __arg0 = @ref.__Instance;
             __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Storage.EntryRef.__Internal));
             __ownsNativeInstance = true;
 
             __RecordNativeToManagedMapping(__Instance, this);
-            if (ReferenceEquals(@ref, null))
-                throw new global::System.ArgumentNullException("@ref", "Cannot be null because it is a C++ reference (&).");
-            var __arg0 = @ref.__Instance;
             global::Fentato.Storage.EntryRef.__Internal.cctor(__Instance, __arg0);
         }
 

@@ -153,15 +153,13 @@ namespace Fentato.Storage
 
         public NodeRef(global::Fentato.Storage.NodeRef other)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Storage.NodeRef.__Internal));
-            __ownsNativeInstance = true;
-            __RecordNativeToManagedMapping(__Instance, this);
-            // Allocation and registration happen before this check, so a null argument still
-            // leaves a registered, uninitialised block.
             if (ReferenceEquals(other, null))
                 throw new global::System.ArgumentNullException("other", "Cannot be null because it is a C++ reference (&).");
 
             var __arg0 = other.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Storage.NodeRef.__Internal));
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(__Instance, this);
             __Internal.cctor((__Instance), __arg0);
         }
 

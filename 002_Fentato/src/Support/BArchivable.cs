@@ -156,15 +156,13 @@ namespace Fentato.Support
 
         public BArchivable(global::Fentato.Support.BArchivable _0)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Support.BArchivable.__Internal));
-            __ownsNativeInstance = true;
-            __RecordNativeToManagedMapping(__Instance, this);
-            // The check runs after allocation and mapping, so a null argument leaves allocated
-            // native memory and a map entry behind.
             if (ReferenceEquals(_0, null))
                 throw new global
 				::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Support.BArchivable.__Internal));
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(__Instance, this);
             __Internal.cctor_1((__Instance), __arg0);
             SetupVTables(GetType().FullName == "Fentato.Support.BArchivable");
         }
@@ -308,7 +306,6 @@ namespace Fentato.Support
                     {
                         if (!initialized)
                         {
-                            initialized = true;
                             // Keeps the original native vtable so overridden calls can still reach
                             // the native implementation.
                             VTables.Tables = new IntPtr[]{ *(IntPtr*) (instance + 0) };
@@ -330,6 +327,7 @@ namespace Fentato.Support
                             ManagedVTables[0][4] = Thunks[3];
                             ManagedVTables[0][5] = Thunks[4];
                             VTables.Methods[0] = new Delegate[9];
+                            initialized = true;
                         }
                     }
                 }

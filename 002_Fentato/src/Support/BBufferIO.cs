@@ -509,7 +509,6 @@ namespace Fentato.Support
                     {
                         if (!initialized)
                         {
-                            initialized = true;
                             // Records the original native vtable from the first instance seen;
                             // every later instance is assumed to share it.
                             VTables.Tables = new global::System.IntPtr[] {((global::System.IntPtr*) ((global::System.IntPtr) instance + 0))[0] + 0};
@@ -533,6 +532,7 @@ namespace Fentato.Support
                             ManagedVTables[0][20] = Thunks[8];
                             ManagedVTables[0][21] = Thunks[9];
                             VTables.Methods[0] = new global::System.Delegate[40];
+                            initialized = true;
                         }
                     }
 

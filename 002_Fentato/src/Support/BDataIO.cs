@@ -350,7 +350,6 @@ public unsafe partial class BDataIO : IBDataIO, IDisposable
                 {
                     if (!initialized)
                     {
-                        initialized = true;
                         // The original table is captured once, from the first instance set up. All
                         // later instances share it, so they are expected to carry the same native
                         // vtable.
@@ -371,6 +370,7 @@ public unsafe partial class BDataIO : IBDataIO, IDisposable
                         // The method cache is sized to the 18 cloned slots, so GetMethodDelegate
                         // indices must stay below 18.
                         VTables.Methods[0] = new Delegate[18];
+                        initialized = true;
                     }
                 }
             }

@@ -298,15 +298,12 @@ namespace Fentato.Support
 
         public BList(global::Fentato.Support.BList other)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Support.BList.__Internal));
-            __ownsNativeInstance = true;
-            __RecordNativeToManagedMapping(__Instance, this);
-            // The native memory is already allocated and mapped when this throws; the finalizer
-            // later frees it, which means the destructor runs on an object that was never
-            // constructed.
             if (ReferenceEquals(other, null))
                 throw new global::System.ArgumentNullException("other", "Cannot be null because it is a C++ reference (&).");
             var __other0 = other.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Support.BList.__Internal));
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(__Instance, this);
             __Internal.cctor((__Instance), __other0);
             SetupVTables(GetType().FullName == "Fentato.Support.BList");
         }
@@ -573,11 +570,6 @@ namespace Fentato.Support
                     {
                         if (!initialized)
                         {
-                            // The flag is set before the tables are built; the second check inside
-                            // the lock keeps two threads from both cloning the tables, and
-                            // volatile lets the unlocked first check see the write.
-                            initialized = true;
-
                             // The original table pointer is read from the first instance ever set
                             // up and kept for every later instance, so all native BList objects
                             // are assumed to share one vtable.
@@ -597,6 +589,7 @@ namespace Fentato.Support
                             ManagedVTablesDtorOnly[0][1] = Thunks[0];
                             ManagedVTables[0] = CppSharp.Runtime.VTables.CloneTable(SafeHandles, instance, 0, 6, 2);
                             ManagedVTables[0][1] = Thunks[0];
+                            initialized = true;
                         }
                     }
                 }

@@ -430,7 +430,6 @@ namespace Fentato.Support
                     {
                         if (!initialized)
                         {
-                            initialized = true;
                             VTables.Tables = new[] { ((__Internal*) instance)->vptr_BDataIO };
                             VTables.Methods = new global::System.Delegate[1][];
 
@@ -453,6 +452,7 @@ namespace Fentato.Support
                             ManagedVTables[0][20] = Thunks[8];
                             ManagedVTables[0][21] = Thunks[9];
                             VTables.Methods[0] = new global::System.Delegate[37];
+                            initialized = true;
                         }
                     }
                 }

@@ -179,14 +179,12 @@ namespace Fentato.Support
 
         public BStopWatch(global::Fentato.Support.BStopWatch _0)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Support.BStopWatch.__Internal));
-            __ownsNativeInstance = true;
-            __RecordNativeToManagedMapping(__Instance, this);
-            // The check runs after allocation and mapping, so the allocated block is left recorded
-            // when the argument is null.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = ReferenceEquals(_0, null) ? global::System.IntPtr.Zero : _0.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Support.BStopWatch.__Internal));
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(__Instance, this);
             __Internal.cctor(__Instance, __arg0);
             SetupVTables(GetType().FullName == "Fentato.Support.BStopWatch");
         }
@@ -317,7 +315,6 @@ namespace Fentato.Support
                     {
                         if (!initialized)
                         {
-                            initialized = true;
                             VTables.Tables = new global::System.IntPtr[] {((global::System.IntPtr*) ((global::System.IntPtr) instance + 0))[0] + 0};
                             VTables.Methods = new global::System.Delegate[1][];
                             // Only six slots are cloned, and just the destructor in slot 1 is
@@ -327,6 +324,7 @@ namespace Fentato.Support
                             ManagedVTables[0] = VTables.CloneTable(SafeHandles, instance + 0, 0, 6, 2);
                             ManagedVTables[0][1] = Thunks[0];
                             VTables.Methods[0] = new global::System.Delegate[6];
+                            initialized = true;
                         }
                     }
 

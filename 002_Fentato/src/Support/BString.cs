@@ -120,12 +120,12 @@ namespace Fentato.Support
 
         public BString(BString @string)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(BString.__Internal));
-            __ownsNativeInstance = true;
-            __RecordNativeToManagedMapping(__Instance, this);
             if (ReferenceEquals(@string, null))
                 throw new global::System.ArgumentNullException("@string", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = @string.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(BString.__Internal));
+            __ownsNativeInstance = true;
+            __RecordNativeToManagedMapping(__Instance, this);
             // The native copy constructor gives this instance its own copy of the source's
             // content. Later edits to either string do not affect the other.
             __Internal.cctor(__Instance, __arg0);

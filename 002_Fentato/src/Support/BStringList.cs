@@ -311,19 +311,15 @@ namespace Fentato.Support
             SetupVTables(this.GetType().FullName == "Fentato.Support.BStringList");
         }
         
-        /// <summary>
-        /// Memory is allocated and mapped before the null check, so a null argument throws after
-        /// the block is allocated.
-        /// </summary>
         public BStringList(global::Fentato.Support.BStringList other)
             : this((void*) null, false)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Support.BStringList.__Internal));
-            __ownsNativeInstance = true;
-            global::Fentato.Support.BFlattenable.__RecordNativeToManagedMapping(__Instance, this);
             if (ReferenceEquals(other, null))
                 throw new global::System.ArgumentNullException("other", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = other.__Instance;
+            __Instance = Marshal.AllocHGlobal(sizeof(global::Fentato.Support.BStringList.__Internal));
+            __ownsNativeInstance = true;
+            global::Fentato.Support.BFlattenable.__RecordNativeToManagedMapping(__Instance, this);
             global::Fentato.Support.BStringList.__Internal.cctor(__Instance, __arg0);
             SetupVTables(this.GetType().FullName == "Fentato.Support.BStringList");
         }
@@ -777,10 +773,6 @@ namespace Fentato.Support
                     {
                         if (!initialized)
                         {
-                            // The flag is set before the tables are filled, so a second thread
-                            // that reads it outside the lock may see tables that are still being
-                            // built.
-                            initialized = true;
                             // The original table of the first instance to reach this point is
                             // saved, and every later instance uses it to call native code.
                             VTables.Tables = new[]
@@ -806,6 +798,7 @@ namespace Fentato.Support
                             ManagedVTables[0][5] = Thunks[5];
                             ManagedVTables[0][7] = Thunks[6];
                             VTables.Methods[0] = new System.Delegate[12];
+                            initialized = true;
                         }
                     }
                 }
