@@ -64,6 +64,21 @@ namespace Fentato.Dwergheim.Audio.Tests
         }
 
         [Fact]
+        public void DelayedRestoreAfterANewDayKeepsOneSeasonLoop()
+        {
+            Host.StopAllSounds();
+            Player.Initialize(new Size(64, 64, 16), new Location(0, 0, 8), new Location(0, 0, 0), new Size(20, 15, 1), 32, 16, 32);
+            Player.PlayStartingAudio(TimeOfDay.Morning, Season.Summer);
+            Player.ReplaceMusic("Music/festival");
+            Player.RestoreMusic(1f);
+
+            Player.UpdateForTime(new DwergheimAudioTimeUpdate(TimeOfDay.Night, TimeOfDay.Dawn, true, Season.Summer, Season.Summer, 1f, 100f));
+            Frames(3);
+
+            Assert.Equal(new[] { "InGame/AMB/ambSummerDay", "InGame/AMB/waterStream", "Music/summerTheme" }, Host.Looping.Values.OrderBy(name => name));
+        }
+
+        [Fact]
         public void FadeReachesItsTargetAndComesBack()
         {
             Options.Audio = Stored(1);

@@ -24,6 +24,15 @@ namespace Fentato.Tests
             Assert.Equal(FixedPoint.FromFloat(expected), FixedPoint.Sqrt(FixedPoint.FromFloat(value)));
         }
 
+        [Theory]
+        [InlineData(-1, 1, -1)]
+        [InlineData(-3, 2, -6)]
+        [InlineData(4, -5, -20)]
+        public void MultipliesNegativeProductsExactly(int lhs, int rhs, int expected)
+        {
+            Assert.Equal(FixedPoint.FromInt(expected), FixedPoint.FromInt(lhs) * FixedPoint.FromInt(rhs));
+        }
+
         [Fact]
         public void RoundsAndTruncatesAsDocumented()
         {
