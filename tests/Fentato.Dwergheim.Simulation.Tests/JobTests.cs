@@ -155,5 +155,30 @@ namespace Fentato.Dwergheim.Simulation.Tests
             Assert.True(colony.RunUntil(() => movers.All(Arrived), 600));
             Assert.NotEqual(movers[0].Location, movers[1].Location);
         }
+
+        [Fact]
+        public void TheSecondOfTwoMembersSentToOneSpotArrivesFirstAndHasNoOrderLeft()
+        {
+            var colony = Colony.Found(new ThingId[0]);
+            var movers = colony.World.AllAgents.Take(2).ToList();
+            var segment = colony.World.RegionContaining(movers[1].Location).Segment;
+            // A free spot a few steps from the second member and farther from the first, so the
+            // one sent second arrives first.
+            var destination = segment.Regions.SelectMany(region => region.Locations)
+                .Where(at => at.Z == movers[1].Location.Z && colony.World.AgentsAt(at).Count == 0 && Location.EuclidDistanceSquared(at, movers[1].Location) >= 4)
+                .OrderBy(at => Location.EuclidDistanceSquared(at, movers[1].Location) - Location.EuclidDistanceSquared(at, movers[0].Location)).First();
+
+            colony.Command(JobCommandId.Move, UserToolId.Move, destination, destination, Provision.ForItem(movers[0].Id));
+            colony.Command(JobCommandId.Move, UserToolId.Move, destination, destination, Provision.ForItem(movers[1].Id));
+
+            // The orders as the move job provider keeps them, one per member.
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var jobs = typeof(World).GetField("jobProvider", flags).GetValue(colony.World);
+            var moveJobs = typeof(Jobs.JobProviders).GetField("moveJobProvider", flags).GetValue(jobs);
+            var orders = (System.Collections.IDictionary)typeof(Jobs.MoveJobProvider).GetField("moveJobProxies", flags).GetValue(moveJobs);
+            Assert.True(colony.RunUntil(() => movers[1].Location == destination, 300));
+            colony.Run(5);
+            Assert.False(orders.Contains(movers[1].Id));
+        }
     }
 }

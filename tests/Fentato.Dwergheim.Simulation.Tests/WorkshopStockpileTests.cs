@@ -77,6 +77,49 @@ namespace Fentato.Dwergheim.Simulation.Tests
         }
 
         [Fact]
+        public void APileWithAllButOneItemCheckedTakesAllButThatOne()
+        {
+            var colony = Colony.Found(new[] { ThingId.Hauler });
+            var (near, _) = PileSpots(colony);
+            ToolJobTests.Supply(colony, ThingId.Rubble, ThingId.Granite, 2);
+            ToolJobTests.Supply(colony, ThingId.Bar, ThingId.Iron, 2);
+            Designate(colony, "pile", near);
+            // As the filter tree sends them: the root unchecked, then every leaf but rubble checked.
+            var none = new JobCommand { Cmd = JobCommandId.UpdateStockpileProvisions, Tool = UserToolId.Stockpile, TribeId = Colony.Peer, Stockpile = new StockpileState { Guid = "pile" } };
+            none.Provisions.Add(Provision.ForItem(ThingId.Nothing));
+            none.Provisions.Add(Provision.ForItem(ThingId.ItemStockingAll));
+            colony.Sim.HandleJobCommand(none, true, null);
+            var some = new JobCommand { Cmd = JobCommandId.UpdateStockpileProvisions, Tool = UserToolId.Stockpile, TribeId = Colony.Peer, Stockpile = new StockpileState { Guid = "pile" } };
+            some.Provisions.Add(Provision.ForItem(ThingId.On));
+            for (var id = ThingId.ItemStocking; id <= ThingId.ItemStockingEnd; ++id)
+            {
+                if (id != ThingId.Rubble)
+                {
+                    some.Provisions.Add(Provision.ForItem(id));
+                }
+            }
+            colony.Sim.HandleJobCommand(some, true, null);
+
+            Assert.True(colony.RunUntil(() => Loose(colony, ThingId.Bar, ThingId.Iron).All(item => item.Location == near), 900));
+            colony.Run(200);
+            Assert.All(Loose(colony, ThingId.Rubble, ThingId.Granite), item => Assert.NotEqual(near, item.Location));
+        }
+
+        [Fact]
+        public void APileIsMadeWhereTheToolShowedItAfterADragOverRock()
+        {
+            var colony = Colony.Found(new[] { ThingId.Hauler });
+            var (near, _) = PileSpots(colony);
+            var rock = colony.MinableCellNearTribe();
+            // As the renderer asks while the box is dragged: the pile's cell, over rock, then back.
+            Assert.True(colony.World.ToolCanBeUsed(UserToolId.Stockpile, near, ThingId.None, near, near));
+            Assert.False(colony.World.ToolCanBeUsed(UserToolId.Stockpile, rock, ThingId.None, rock, rock));
+            Assert.True(colony.World.ToolCanBeUsed(UserToolId.Stockpile, near, ThingId.None, near, near));
+            Designate(colony, "pile", near);
+            Assert.NotNull(colony.World.StockpileAt(near));
+        }
+
+        [Fact]
         public void APastedPileTakesOnTheCopiedFilter()
         {
             var colony = Colony.Found(new[] { ThingId.Hauler });
