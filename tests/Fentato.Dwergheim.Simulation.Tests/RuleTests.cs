@@ -58,6 +58,118 @@ namespace Fentato.Dwergheim.Simulation.Tests
             Assert.True(colony.RunUntil(() => asked.Location != spot, 300));
         }
 
+        /// <summary>
+        /// A check for dangers that passed and was reset waits its whole span again before it
+        /// passes.
+        /// </summary>
+        [Fact]
+        public void ACheckForDangersWaitsItsWholeSpanAgainAfterAReset()
+        {
+            var colony = Colony.Found(new ThingId[0]);
+            var member = colony.World.AllAgents.First();
+            var check = new CheckForDangers(FixedPoint.FromFloat(1.5f), (at, world) => new List<Location>(), new NoOpActivity());
+            check.Update(FixedPoint.Two, member, colony.World);
+            Assert.True(check.IsComplete);
+
+            check.Reset();
+            check.Update(Colony.Tick, member, colony.World);
+
+            Assert.False(check.IsComplete);
+        }
+
+        /// <summary>
+        /// A job done from beside it is walked to on the first of the positions offered for it.
+        /// </summary>
+        [Fact]
+        public void ARouteToAJobDoneFromBesideItEndsOnTheFirstPositionOffered()
+        {
+            var colony = Colony.Found(new ThingId[0]);
+            var member = colony.World.AllAgents.First();
+            var job = colony.MinableCellNearTribe();
+            var positions = colony.World.FindPositionsForJobAdjacent(job, member, false);
+
+            var find = new FindFirstRouteToJob(true, job);
+            for (int i = 0; i < 100 && !find.IsComplete; i++)
+            {
+                find.Update(Colony.Tick, member, colony.World);
+            }
+
+            Assert.True(positions.Count > 1 && find.DidSucceed);
+            Assert.Equal(positions[0], find.Route.Last());
+        }
+
+        /// <summary>
+        /// A cave far larger than the call stack is deep is revealed whole from one opened cell.
+        /// </summary>
+        [Fact]
+        public void ALargeCaveOpenedAtOneCellIsRevealedWhole()
+        {
+            var size = new Size(400, 400, 1);
+            var cells = Enumerable.Range(0, size.Width * size.Height).Select(i => new ProtoLocation(new Location(i % size.Width, i / size.Width, 0))).ToList();
+            var caverns = new Caverns(cells, size);
+
+            var revealed = caverns.UpdateForNavigationChanges(new HashSet<Location> { Location.Zero }, new OpenCave());
+
+            Assert.Equal(cells.Count, revealed.Count);
+        }
+
+        private class OpenCave : TerrainFlagging
+        {
+            public TerrainFlags TerrainFlagsAt(Location location) => TerrainFlags.Navigable;
+        }
+
+        /// <summary>
+        /// Opening the one cell where three closed-off ways meet joins all three into one.
+        /// </summary>
+        [Fact]
+        public void OpeningTheCellWhereThreeWaysMeetJoinsAllThree()
+        {
+            var ground = new Ground();
+            ground.Open.UnionWith(Enumerable.Range(0, 15).Where(x => x != 7).Select(x => new Location(x, 7, 0)));
+            ground.Open.UnionWith(Enumerable.Range(0, 7).Select(y => new Location(7, y, 0)));
+            var network = new AI.NavigableNetwork(new Size(15, 15, 1), 5);
+            network.GenerateNavigationMesh(ground, new List<Location>());
+            var (west, east, north) = (new Location(0, 7, 0), new Location(14, 7, 0), new Location(7, 0, 0));
+            Assert.False(network.CanNavigate(west, east) || network.CanNavigate(west, north) || network.CanNavigate(east, north));
+
+            ground.Open.Add(new Location(7, 7, 0));
+            network.UpdateForChangedLocations(new[] { new Location(7, 7, 0) }, ground, new List<Location>());
+
+            Assert.True(network.CanNavigate(west, east) && network.CanNavigate(west, north) && network.CanNavigate(east, north));
+        }
+
+        /// <summary>
+        /// A stretch of ground beside two water sources still has water when one of them runs dry.
+        /// </summary>
+        [Fact]
+        public void GroundBesideTwoWaterSourcesKeepsWaterWhenOneRunsDry()
+        {
+            var ground = new Ground();
+            ground.Open.UnionWith(Enumerable.Range(0, 5).Select(x => new Location(x, 7, 0)));
+            ground.Water.UnionWith(new[] { new Location(2, 7, 0), new Location(3, 7, 0) });
+            var network = new AI.NavigableNetwork(new Size(15, 15, 1), 5);
+            network.GenerateNavigationMesh(ground, new List<Location>());
+            Assert.True(network.RegionContaining(new Location(0, 7, 0)).HasWaterSource);
+
+            network.UpdateWaterSources(new HashSet<Location> { new Location(2, 7, 0) }, new HashSet<Location>());
+
+            Assert.True(network.RegionContaining(new Location(0, 7, 0)).HasWaterSource);
+        }
+
+        private class Ground : NavigationFlagging
+        {
+            public readonly HashSet<Location> Open = new HashSet<Location>();
+            public readonly HashSet<Location> Water = new HashSet<Location>();
+
+            public TerrainFlags TerrainFlagsAt(Location location) => Open.Contains(location) ? TerrainFlags.GroundTraversable : TerrainFlags.Solid;
+
+            public void GetFluidStatus(Location location, out bool isBlocked, out bool isWaterSource)
+            {
+                isBlocked = false;
+                isWaterSource = Water.Contains(location);
+            }
+        }
+
         [Fact]
         public void AStoryReadsTheSameAfterASaveAndLoad()
         {
