@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
 using Fentato.Dwergheim.Network;
@@ -53,6 +54,38 @@ namespace Fentato.Dwergheim.Network.Tests
             {
                 client.Shutdown();
                 host.Shutdown();
+                SynchronizationContext.SetSynchronizationContext(previousContext);
+            }
+        }
+
+        /// <summary>
+        /// A client whose lobby port is taken on its address keeps updating; it just finds no host.
+        /// </summary>
+        [Fact]
+        public void ClientWhoseLobbyPortIsTakenKeepsUpdating()
+        {
+            var previousContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            using var taken = new UdpClient(new IPEndPoint(IPAddress.Parse("127.0.0.3"), LobbyPort));
+            Environment.SetEnvironmentVariable("LIDGREN_LOCAL_ADDRESS", "127.0.0.3");
+            var clientListener = new ClientListener();
+            var client = new ClientLobbyNetworker(new NetworkFactory("Fentato.Dwergheim.Tests"), LobbyPort, "client-peer") { Listener = clientListener };
+            client.SetupClient();
+            Environment.SetEnvironmentVariable("LIDGREN_LOCAL_ADDRESS", null);
+            try
+            {
+                var clock = Stopwatch.StartNew();
+                while (clock.Elapsed < TimeSpan.FromSeconds(1))
+                {
+                    client.Update(1.1f);
+                    Thread.Sleep(20);
+                }
+
+                Assert.Null(clientListener.HostAddress);
+            }
+            finally
+            {
+                client.Shutdown();
                 SynchronizationContext.SetSynchronizationContext(previousContext);
             }
         }
