@@ -93,9 +93,9 @@ namespace Fentato.Dwergheim.Scripted
 
             if (arguments.Length >= 2)
             {
-                if (Enum.TryParse(arguments[1], out ThingId materialToFromm))
+                if (Enum.TryParse(arguments[1], out ThingId materialToFind))
                 {
-                    material = materialToFromm;
+                    material = materialToFind;
                 }
             }
 

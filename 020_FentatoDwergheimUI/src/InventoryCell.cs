@@ -66,9 +66,9 @@ namespace Fentato.Dwergheim.UI
                 columns[4].AddChild(attack);
                 attack.CenterYInParent();
 
-                var defens = new Label(item.Defence < 0 ? "-" : item.Defence.ToString(), Layout.InformationFont);
-                columns[5].AddChild(defens);
-                defens.CenterYInParent();
+                var defence = new Label(item.Defence < 0 ? "-" : item.Defence.ToString(), Layout.InformationFont);
+                columns[5].AddChild(defence);
+                defence.CenterYInParent();
 
                 var speed = new Label(item.Speed < 0 ? "-" : item.Speed.ToString(), Layout.InformationFont);
                 columns[6].AddChild(speed);

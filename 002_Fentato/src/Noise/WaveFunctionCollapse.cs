@@ -84,7 +84,7 @@ namespace Fentato.Noise
 			output = new uint[outputSize.width * outputSize.height];
 			superpositions = new List<uint[]>[outputSize.width * outputSize.height];
 			resolved = new bool[outputSize.width * outputSize.height];
-			int tileStuff = tileSize / 2;
+			int halfTileSize = tileSize / 2;
 
 			for (int y = 0; y < outputSize.height; y++)
 			{
@@ -99,8 +99,8 @@ namespace Fentato.Noise
 				}
 			}
 
-			int stackX = random.Next(tileStuff, outputSize.width - tileStuff);
-			int stackY = random.Next(tileStuff, outputSize.height - tileStuff);
+			int stackX = random.Next(halfTileSize, outputSize.width - halfTileSize);
+			int stackY = random.Next(halfTileSize, outputSize.height - halfTileSize);
 			int index000 = stackX + (stackY * outputSize.width);
 			bool reducing = false;
 			// With no tiles, nothing is resolved and the output stays all zeros.
@@ -162,10 +162,10 @@ namespace Fentato.Noise
 			var chosenCard = universe[randomIndex];
 			universe.Clear();
 
-			int tileStuff = tileSize / 2;
-			int minX = stackX - tileStuff;
+			int halfTileSize = tileSize / 2;
+			int minX = stackX - halfTileSize;
 			int maxX = minX + tileSize;
-			int minY = stackY - tileStuff;
+			int minY = stackY - halfTileSize;
 			int maxY = minY + tileSize;
 			// The cell sits at offset tileSize/2 inside its window, the same placement
 			// GenerateTiles uses.

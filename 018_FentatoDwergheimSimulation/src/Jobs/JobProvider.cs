@@ -207,11 +207,11 @@ namespace Fentato.Dwergheim.Simulation.Jobs
 
 		public void AddJobSucceededListener(string tribeId, Location jobLocation, Action onSuccess)
 		{
-			if (!jobSucceededListeners.TryGetValue(tribeId, out var jullListeners)) {
-				jullListeners = new Dictionary<Location, Action>();
-				jobSucceededListeners.Add(tribeId, jullListeners);
+			if (!jobSucceededListeners.TryGetValue(tribeId, out var listenersForLocation)) {
+				listenersForLocation = new Dictionary<Location, Action>();
+				jobSucceededListeners.Add(tribeId, listenersForLocation);
 			}
-			jullListeners[jobLocation] = onSuccess;
+			listenersForLocation[jobLocation] = onSuccess;
 		}
 
 		public void AddExistingProxySuccessListener(string tribeId, UserToolId toolId, Func<List<LocatedJobProxy>, bool> listener)
@@ -280,10 +280,10 @@ namespace Fentato.Dwergheim.Simulation.Jobs
 			}
 			// Only one proxy may exist per location. An older proxy has its job cancelled and
 			// dequeued before it is replaced.
-			if (jobProxies.TryGetValue(at, out var existient)) {
-				if (existient.HasJob) {
-					existient.Job!.Cancel();
-					jobQueue.Remove(existient.Job);
+			if (jobProxies.TryGetValue(at, out var existing)) {
+				if (existing.HasJob) {
+					existing.Job!.Cancel();
+					jobQueue.Remove(existing.Job);
 				}
 				RemoveProxy(at);
 			}
@@ -356,9 +356,9 @@ namespace Fentato.Dwergheim.Simulation.Jobs
 			if (proxyHeightMap.TryGetValue(plainCoord, out var heightSet)) {
 				// The set is in descending order, so the first height at or below at.Z is the
 				// closest one. If that height is below bottom, or there is none, the result is 0.
-				foreach (var mupp in heightSet) {
-					if (mupp <= atHeight) {
-						return mupp < bottom ? (byte)0 : mupp;
+				foreach (var height in heightSet) {
+					if (height <= atHeight) {
+						return height < bottom ? (byte)0 : height;
 					}
 				}
 			}

@@ -81,11 +81,11 @@ namespace Fentato.Dwergheim.UI.Screens
             newSeedButton.SetDefaultBackgrounds(uiTextureAtlas);
 
             // The preview fills the space between the seed row and the Continue button.
-            int toppy = worldSizeDecorationLayout.Frame.Bottom + 8 + seedLayout.Frame.Bottom + 8;
-            int height = screenSize.Y - toppy - continueButton.Frame.Height - 16 - 8;
+            int top = worldSizeDecorationLayout.Frame.Bottom + 8 + seedLayout.Frame.Bottom + 8;
+            int height = screenSize.Y - top - continueButton.Frame.Height - 16 - 8;
             // The width keeps a 16:9 aspect; for example, a height of 450 gives a width of 800.
             int width = (int)(height * 1.77777777f);
-            Rectangle previewFrame = new Rectangle(0, toppy, width, height);
+            Rectangle previewFrame = new Rectangle(0, top, width, height);
             previewPanel = new Panel(previewFrame) { Visible = false };
 
             AddChildren(

@@ -2496,11 +2496,11 @@ namespace Fentato.Dwergheim.Simulation.Entities.Agents
                 result *= FixedPoint.FromInt(2);
             }
             FixedPoint relationship = RelationshipWith(other).Value / FixedPoint.FromInt(RateDenominator);
-            FixedPoint chariama = other.Charisma / FixedPoint.FromInt(RateDenominator);
+            FixedPoint charisma = other.Charisma / FixedPoint.FromInt(RateDenominator);
             FixedPoint otherUnderstanding = other.Understanding / FixedPoint.FromInt(RateDenominator);
             FixedPoint understanding = Empathy / FixedPoint.FromInt(RateDenominator);
             FixedPoint selfUnderstanding = Understanding / FixedPoint.FromInt(RateDenominator);
-            result *= relationship * chariama * otherUnderstanding * understanding * selfUnderstanding;
+            result *= relationship * charisma * otherUnderstanding * understanding * selfUnderstanding;
 
             return result;
         }
@@ -3952,9 +3952,9 @@ namespace Fentato.Dwergheim.Simulation.Entities.Agents
         /// </summary>
         private void AddStoryEventForConsuming(ThingId consumed, ThingId material, ThingId needId, string preferredDescription, string dislikedDescription)
         {
-            var consumedAttitiude = PreferenceFor(consumed);
+            var consumedAttitude = PreferenceFor(consumed);
             var materialAttitude = PreferenceFor(material);
-            var totalAttitude = consumedAttitiude + materialAttitude;
+            var totalAttitude = consumedAttitude + materialAttitude;
             var baseline = Preference.Indifferent * FixedPoint.FromInt(2);
             if (totalAttitude != baseline)
             {

@@ -26,7 +26,7 @@ namespace Fentato.Dwergheim.Audio
 
         private MathExtensions.RCurve pitchFadeCurve;
 
-        private MathExtensions.RCurve volumeFaceCurve;
+        private MathExtensions.RCurve volumeFadeCurve;
 
         private float fadeDirection;
 
@@ -49,7 +49,7 @@ namespace Fentato.Dwergheim.Audio
             this.fadeDuration = duration;
             fadeTimer = fadeDuration;
             pitchFadeCurve = pitchRate;
-            volumeFaceCurve = volumeRate;
+            volumeFadeCurve = volumeRate;
             // Direction -1 runs the fade from 0 up to 1; 1 runs it from 1 down to 0. The
             // destination only chooses the direction, not where the fade ends.
             fadeDirection = destination >= currentFade ? -1 : 1;
@@ -72,7 +72,7 @@ namespace Fentato.Dwergheim.Audio
 
             float pitchFade = (float)MathExtensions.RelationCurve.Fn[(int)pitchFadeCurve](timePortion);
 
-            float volumeFade = (float)MathExtensions.RelationCurve.Fn[(int)volumeFaceCurve](timePortion);
+            float volumeFade = (float)MathExtensions.RelationCurve.Fn[(int)volumeFadeCurve](timePortion);
 
             currentFade = timePortion;
 
