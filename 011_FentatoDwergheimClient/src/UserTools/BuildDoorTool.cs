@@ -7,7 +7,7 @@ namespace Fentato.Dwergheim.Client.UserTools
 {
     internal class BuildDoorTool : BuildTool
     {
-        public BuildDoorTool(ThingId material, DwergheimClient client, UIEventHandling ui) : base((UserToolId)Fentato.Dwergheim.Models.UserToolId.BuildDoor, material, (Tile)Fentato.Dwergheim.Models.Tile.Door, client, ui)
+        public BuildDoorTool(ThingId material, DwergheimClient client, UIEventHandling ui) : base(UserToolId.BuildDoor, material, Tile.Door, client, ui)
         { }
 
         internal override void HandleCursorMove(Location to, Point cursor)
@@ -27,7 +27,7 @@ namespace Fentato.Dwergheim.Client.UserTools
             // Over an existing door the press is only recorded here rather than passed to the
             // base, so a release on the same location can turn the door instead of starting a
             // build.
-            if (toolId == (UserToolId) Fentato.Dwergheim.Models.UserToolId.BuildDoor)
+            if (toolId == UserToolId.BuildDoor)
             {
                 base.HandleAltPress(at);
             }
@@ -49,29 +49,29 @@ namespace Fentato.Dwergheim.Client.UserTools
             // dragging off the door and releasing elsewhere never sends a job.
             if (isAltPressed && at == altPressLocation)
             {
-                if (toolId == (UserToolId)Fentato.Dwergheim.Models.UserToolId.BuildDoorLR || toolId == (UserToolId)Fentato.Dwergheim.Models.UserToolId.BuildDoorTB)
+                if (toolId == UserToolId.BuildDoorLR || toolId == UserToolId.BuildDoorTB)
                 {
                     // Update the underlying door state
 
                     var cmd = new JobCommand
                     {
-                        Tool = (UserToolId) Fentato.Dwergheim.Models.UserToolId.BuildDoor,
-                        Cmd = (JobCommandId) Fentato.Dwergheim.Models.JobCommandId.ChangeBuildingType,
+                        Tool = UserToolId.BuildDoor,
+                        Cmd = JobCommandId.ChangeBuildingType,
                         LocationFrom = new ProtoLocation(at),
                         LocationTo = new ProtoLocation(at)
                     };
-                    cmd.Materials.Add((ThingId)1004);
+                    cmd.Materials.Add(ThingId.Door);
 
-                    cmd.Materials.Add(toolId == (UserToolId)Fentato.Dwergheim.Models.UserToolId.BuildDoorLR
+                    cmd.Materials.Add(toolId == UserToolId.BuildDoorLR
                         ? (ThingId) 600
                         : (ThingId) 601);
                         
                     client.HandleJobCommand(cmd);
 
                     // Swivel the tool
-                    toolId = toolId == (UserToolId) Fentato.Dwergheim.Models.UserToolId.BuildDoorLR
-                        ? (UserToolId) Fentato.Dwergheim.Models.UserToolId.BuildDoorTB
-                        : (UserToolId) Fentato.Dwergheim.Models.UserToolId.BuildDoorLR;
+                    toolId = toolId == UserToolId.BuildDoorLR
+                        ? UserToolId.BuildDoorTB
+                        : UserToolId.BuildDoorLR;
                     ui.UpdateToolPointer(toolId);
                     
                     // Reset to be nice (because alt press changes tool silently)
@@ -88,9 +88,9 @@ namespace Fentato.Dwergheim.Client.UserTools
         {
             var prevToolId = toolId;
             // Only the three door tool ids are remapped; any other tool id is left unchanged.
-            if (toolId == (UserToolId)Fentato.Dwergheim.Models.UserToolId.BuildDoor
-                || toolId == (UserToolId)Fentato.Dwergheim.Models.UserToolId.BuildDoorLR
-                || toolId == (UserToolId)Fentato.Dwergheim.Models.UserToolId.BuildDoorTB)
+            if (toolId == UserToolId.BuildDoor
+                || toolId == UserToolId.BuildDoorLR
+                || toolId == UserToolId.BuildDoorTB)
             {
                 var doorState = ui.DoorStateAt(to);
                 switch ((int)doorState)
@@ -98,13 +98,13 @@ namespace Fentato.Dwergheim.Client.UserTools
                     // A door state of 921 at the location selects the TB pointer, and 922 selects
                     // LR; any other state falls back to the plain BuildDoor tool.
                     case 921:
-                        toolId = (UserToolId)Fentato.Dwergheim.Models.UserToolId.BuildDoorTB;
+                        toolId = UserToolId.BuildDoorTB;
                         break;
                     case 922:
-                        toolId = (UserToolId)Fentato.Dwergheim.Models.UserToolId.BuildDoorLR;
+                        toolId = UserToolId.BuildDoorLR;
                         break;
                     default:
-                        toolId = (UserToolId)Fentato.Dwergheim.Models.UserToolId.BuildDoor;
+                        toolId = UserToolId.BuildDoor;
                         break;
                 }
             }
