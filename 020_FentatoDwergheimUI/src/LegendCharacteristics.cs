@@ -68,8 +68,8 @@ namespace Fentato.Dwergheim.UI
             allButton.SetDefaultBackgrounds(uiTextureAtlas);
             displayFilter.AddChild(exceptionalButton);
             displayFilter.AddChild(allButton);
-            // Index 1 is taken to be the Exceptional button as the second child, which also
-            // explains the Exceptional default above.
+            // Buttons are selected by tag: 1 is AbilityFilter.Exceptional, the default filter
+            // above.
             displayFilter.SelectButton(1);
 
             var scrollFrame = new Rectangle(Margin, buttonFrame.Bottom + TitleSpacing,

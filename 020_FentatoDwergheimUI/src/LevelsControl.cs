@@ -81,8 +81,9 @@ namespace Fentato.Dwergheim.UI
                 var flags = viewModel.Flags;
                 for (int s = 0; s < viewModel.Count; s++)
                 {
-                    // Tiles and colors hold one byte per column, flags two bits per column,
-                    // consumed lowest first and shifted after each column.
+                    // Tiles and colors hold one byte per layer, flags two bits per layer,
+                    // consumed lowest first and shifted after each layer; the layers of one cell
+                    // are drawn on the same spot.
                     var tileIndex = (int)(tiles & 0xff);
                     var sourceX = (tileIndex % tilesPerRow) * sourceTileSize;
                     var sourceY = (tileIndex / tilesPerRow) * sourceTileSize;

@@ -85,15 +85,15 @@ namespace Fentato.Dwergheim.UI.Screens
 			if (command.Cmd == JobCommandId.Select)
 			{
 				ThingId agentId = command.Provisions[0].Item;
-				ThingId bodyPartId = command.Provisions[1].Item;
-				ThingId responsibilityId = command.Provisions[2].Item;
-				tribeCreator.ToggleAgentResponsibility(agentId, bodyPartId, responsibilityId);
+				ThingId responsibilityId = command.Provisions[1].Item;
+				ThingId toggle = command.Provisions[2].Item;
+				tribeCreator.ToggleAgentResponsibility(agentId, responsibilityId, toggle);
 				legend.Update(tribeCreator.GetAgentLegend(agentId), this);
 				userIsInvestedInCurrentClan = true;
 
-				// Only the Dwerg responsibility is checked against the cap. The other toggles go
-				// through unchecked.
-				if (responsibilityId == ResponsibilityId.Dwerg)
+				// Dwerg switches the responsibility on and ChilledOut off, so only switching one
+				// on is checked against the cap.
+				if (toggle == ResponsibilityId.Dwerg)
 				{
 					int responsibilityCount = tribeCreator.ResponsibilityCount(agentId);
 					if (responsibilityCount > MaxResponsibilities)
@@ -103,11 +103,11 @@ namespace Fentato.Dwergheim.UI.Screens
 							+ $"{MaxResponsibilities} " + responsibilitiesText + ". "
 							+ "More responsibilities can be assigned in-game.";
 						ShowModalMessage(message);
-						// Undoes the over-cap assignment by toggling ChilledOut on the same body
-						// part, then refreshes the legend so it matches the reverted state.
+						// Undoes the over-cap assignment by toggling ChilledOut on the same
+						// responsibility, then refreshes the legend so it matches the reverted state.
 						tribeCreator.ToggleAgentResponsibility(
 							agentId,
-							bodyPartId,
+							responsibilityId,
 							ResponsibilityId.ChilledOut);
 						legend.Update(tribeCreator.GetAgentLegend(agentId), this);
 					}
