@@ -121,7 +121,7 @@ namespace Fentato.Dwergheim.Server
             // a connect; the host is expected to connect back and be approved in
             // ApproveValidPeerConnection.
             message.Write(LocalPeerId);
-            client?.SendDiscoveryResponse(message, endpoint);
+            client.SendDiscoveryResponse(message, endpoint);
         }
 
         bool didHostRespond;

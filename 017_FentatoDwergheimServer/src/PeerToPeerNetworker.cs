@@ -527,7 +527,7 @@ namespace Fentato.Dwergheim.Server
             var message = server?.CreateMessage(1);
             if (message == null) return;
             message.Write(LocalPeerId);
-            server?.SendUnconnectedMessage(message, lobbyNetworking.HostPeerIpAddress, port);
+            server.SendUnconnectedMessage(message, lobbyNetworking.HostPeerIpAddress, port);
         }
 
         internal void ProcessServerMessages()
