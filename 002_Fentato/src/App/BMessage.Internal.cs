@@ -329,13 +329,13 @@ namespace Fentato.App
             internal static extern int Flatten(global::System.IntPtr __instance, global::System.IntPtr stream, long* size);
 
             /// <summary>
-            /// The symbol takes a const char* buffer. Here it is routed through the UTF-8 string
-            /// marshaler rather than passed as a byte pointer.
+            /// The symbol takes a const char* buffer, the bytes Flatten wrote. It is passed as a
+            /// byte pointer, as Flatten's buffer is, so zero bytes inside it reach native code.
             /// </summary>
             [SuppressUnmanagedCodeSecurity]
             [DllImport("be", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                 EntryPoint="_ZN8BMessage9UnflattenEPKc")]
-            internal static extern int Unflatten(global::System.IntPtr __instance, [MarshalAs(UnmanagedType.CustomMarshaler, MarshalType = "CppSharp.Runtime.UTF8Marshaller")] string flatBuffer);
+            internal static extern int Unflatten(global::System.IntPtr __instance, sbyte* flatBuffer);
 
             /// <summary>
             /// Rebuilds the message from a BDataIO stream. The stream pointer must stay valid for

@@ -414,12 +414,12 @@ namespace Fentato.App
         }
 
         /// <summary>
-        /// The managed string is marshalled as a null-terminated ANSI string, so the content that
-        /// reaches native code ends at the first zero byte.
+        /// flatBuffer must point to the bytes Flatten wrote. Like Flatten's buffer, only the
+        /// address is passed on, so the flattened data reaches native code whole.
         /// </summary>
-        public int Unflatten(string flatBuffer)
+        public int Unflatten(char* flatBuffer)
         {
-            return __Internal.Unflatten(__Instance, flatBuffer);
+            return __Internal.Unflatten(__Instance, (sbyte*)flatBuffer);
         }
 
         /// <summary>
