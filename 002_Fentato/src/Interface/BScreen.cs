@@ -674,23 +674,24 @@ namespace Fentato.Interface
         }
 
         /// <summary>
-        /// <para>Writes the current display into the provided bitmap.</para>
+        /// <para>Writes the current display into a new bitmap, returned in _bitmap.</para>
         /// </summary>
         /// <remarks>
-        /// <para>Places the current graphics card contents into the provided RAM-based</para>
+        /// <para>Places the current graphics card contents into a new RAM-based</para>
         /// <para>bitmap. This method does the same thing as ReadBitmap(), but will</para>
         /// <para>optionally compose onto the screen grab the mouse cursor before returning.</para>
         /// </remarks>
-        public int GetBitmap(global::Fentato.Interface.BBitmap _bitmap, bool drawCursor = true, Fentato.Interface.BRect frame = null)
+        public int GetBitmap(out global::Fentato.Interface.BBitmap _bitmap, bool drawCursor = true, Fentato.Interface.BRect frame = null)
         {
-            // The bitmap pointer is copied into a local so that its address can be passed as the
-            // pointer-to-pointer the native side expects. A null bitmap becomes a zero pointer.
-            var __arg0 = _bitmap is null ? global::System.IntPtr.Zero : ((global::Fentato.Interface.BBitmap)_bitmap).__Instance;
+            // The native side allocates the bitmap and writes its pointer through the address of
+            // this local, the pointer-to-pointer it expects.
+            var __arg0 = global::System.IntPtr.Zero;
             // A null frame becomes a zero pointer, which passes no rectangle to the native call.
             var __arg2 = frame is null ? global::System.IntPtr.Zero : frame.__Instance;
             // The address of the local is taken while this frame is live, and the native call
             // finishes before the method returns.
             var __ret = __Internal.GetBitmap(__Instance, new IntPtr(&__arg0), drawCursor, __arg2);
+            _bitmap = global::Fentato.Interface.BBitmap.__GetOrCreateInstance(__arg0, false);
             return __ret;
         }
 

@@ -709,8 +709,8 @@ namespace Fentato.Interface
             public static CppSharp.Runtime.VTables SetupVTables(global::System.IntPtr instance,
                 bool destructorOnly = false)
             {
-                // Double-checked initialisation. initialized is volatile, and is set before the
-                // tables are filled, inside the lock.
+                // Double-checked initialisation. initialized is volatile, and is set inside the
+                // lock after the tables are filled.
                 if (!initialized)
                 {
                     lock (ManagedVTables)
