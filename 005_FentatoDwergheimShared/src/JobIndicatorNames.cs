@@ -22,7 +22,15 @@ namespace Fentato.Dwergheim.Shared
             "Eating",
             "Drinking",
             "Melee",
-            "Sleep"
+            "Sleep",
+            "Sowing Seeds",
+            "Crafting",
+            "Stoking",
+            "Building",
+            "Butchering",
+            "Insulting",
+            "Loving",
+            "Fleeing"
         };
     }
 }

@@ -57,7 +57,7 @@ namespace Fentato.Dwergheim.GameComponents {
             clientRenderer = new ClientRenderer();
         }
 
-        public async Task OnGenerateWorld(WorldSize worldSize, int seed) {
+        public async Task OnGenerateWorld(WorldSize worldSize, int seed, CancellationToken cancellationToken) {
             // This must run before generation starts. It drops queued preview actions and stops
             // the camera loop of the previous world, so an old preview cannot draw over the new
             // one.
@@ -65,7 +65,12 @@ namespace Fentato.Dwergheim.GameComponents {
 
             Size sizeDetail = WorldSizeConfiguration.Sizes[(int)worldSize];
             DwergDateTime storyDate = new DwergDateTime(parameters.StoryDate);
-            newWorldSimState = await GenerateWorld(sizeDetail, seed, storyDate);
+            SimState generated = await GenerateWorld(sizeDetail, seed, storyDate);
+            // A newer request cancelled this one, so its world must not replace the newer one.
+            if (cancellationToken.IsCancellationRequested) {
+                return;
+            }
+            newWorldSimState = generated;
 
             // show preview once generation is complete
             parameters.UpdateActioner.EnqueueUpdateAction(() => ShowPreviewWhenReady(worldSize));

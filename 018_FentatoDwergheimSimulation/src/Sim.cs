@@ -388,10 +388,10 @@ namespace Fentato.Dwergheim.Simulation
                 }
                 if (matches)
                 {
-                    // The callback runs before the listener is removed. If the callback registers
-                    // a new listener for the same tribe, this Remove deletes it.
-                    listenerTuple.Item2();
+                    // The listener is removed before its callback runs, so a listener that the
+                    // callback registers for the same tribe stays.
                     commandListeners.Remove(command.TribeId);
+                    listenerTuple.Item2();
                 }
             }
             return targets;

@@ -78,6 +78,26 @@ namespace Fentato.Dwergheim.Simulation.Tests
         }
 
         /// <summary>
+        /// A script step that waits for a command and, when it comes, waits for the next one: the
+        /// second wait is kept and ends with the next command.
+        /// </summary>
+        [Fact]
+        public void ACommandListenerAddedWhenTheLastOneFiredWaitsForTheNextCommand()
+        {
+            var colony = Colony.Found(new ThingId[0]);
+            var sim = (SimScriptable)colony.Sim;
+            var wait = new JobCommand { Cmd = JobCommandId.Remove, Tool = UserToolId.RemoveJobs };
+            var steps = 0;
+            sim.AddCommandListener(Colony.Peer, wait, () => { steps++; sim.AddCommandListener(Colony.Peer, wait, () => steps++); });
+            var at = colony.World.AllAgents.First().Location;
+
+            colony.Command(JobCommandId.Remove, UserToolId.RemoveJobs, at, at);
+            colony.Command(JobCommandId.Remove, UserToolId.RemoveJobs, at, at);
+
+            Assert.Equal(2, steps);
+        }
+
+        /// <summary>
         /// A job done from beside it is walked to on the first of the positions offered for it.
         /// </summary>
         [Fact]

@@ -120,9 +120,10 @@ namespace Fentato.Dwergheim.UI.Screens
             ShowBusy("Generating world...");
 
             cancelGenerationTokenSource = new CancellationTokenSource();
-            // The token only stops a task that has not started yet. A running OnGenerateWorld
-            // keeps going unless it checks the token itself.
-            Task.Factory.StartNew(() => handler.OnGenerateWorld(worldSize, seed), cancelGenerationTokenSource.Token);
+            // The token stops a task that has not started yet, and a running OnGenerateWorld
+            // drops its world and preview once it is cancelled.
+            var token = cancelGenerationTokenSource.Token;
+            Task.Factory.StartNew(() => handler.OnGenerateWorld(worldSize, seed, token), token);
         }
 
         public void ShowPreview(Texture2D previewTexture)

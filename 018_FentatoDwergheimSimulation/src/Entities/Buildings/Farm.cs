@@ -52,7 +52,7 @@ namespace Fentato.Dwergheim.Simulation.Entities.Buildings
         internal override List<ContextButton> ContextButtons(GameControlling controller, AgentInteractable world)
         {
             var buttons = new List<ContextButton>();
-            if (isEnabled)
+            if (!isEnabled)
                 buttons.Add(new ContextButton(EnableFarm, _ => OnEnable(controller), "Enable Farm"));
             else
                 buttons.Add(new ContextButton(DisableFarm, ui => OnDisable(controller), "Disable Farm"));
@@ -117,12 +117,12 @@ namespace Fentato.Dwergheim.Simulation.Entities.Buildings
 
         internal void OnDisabled()
         {
-            isEnabled = true;
+            isEnabled = false;
         }
 
         internal void OnEnabled()
         {
-            isEnabled = false;
+            isEnabled = true;
         }
     }
 }
