@@ -548,7 +548,8 @@ namespace Fentato.Dwergheim.Fluids
 
         /// <summary>
         /// The depth must be 1 to 15. Deeper fluid picks lower tile numbers, one step per two
-        /// depth, for example 70 for depth 1 or 2 and 63 for depth 15.
+        /// depth, for example 70 (WaterLevel1) for depth 1 to 3 and 64 (WaterLevel7) for depth 14
+        /// or 15.
         /// </summary>
         public ViewModelPart CreateViewModelForDepth(byte depth)
         {

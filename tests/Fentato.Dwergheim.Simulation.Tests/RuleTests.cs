@@ -59,6 +59,27 @@ namespace Fentato.Dwergheim.Simulation.Tests
         }
 
         /// <summary>
+        /// A sequence that finished and was reset runs again from its first step.
+        /// </summary>
+        [Fact]
+        public void ASequenceRunsAgainFromItsFirstStepAfterAReset()
+        {
+            var colony = Colony.Found(new ThingId[0]);
+            var member = colony.World.AllAgents.First();
+            var sequence = new CompositeActivity(new List<Activity> { new Idle(FixedPoint.One), new Idle(FixedPoint.One) });
+            sequence.Update(FixedPoint.Two, member, colony.World);
+            sequence.Update(FixedPoint.Two, member, colony.World);
+            Assert.True(sequence.DidSucceed);
+
+            sequence.Reset();
+            sequence.Update(FixedPoint.Two, member, colony.World);
+
+            Assert.False(sequence.IsComplete);
+            sequence.Update(FixedPoint.Two, member, colony.World);
+            Assert.True(sequence.DidSucceed);
+        }
+
+        /// <summary>
         /// A check for dangers that passed and was reset waits its whole span again before it
         /// passes.
         /// </summary>

@@ -964,16 +964,15 @@ namespace Fentato.Interface
             return __ret;
         }
 
-        public static int Unflatten(global::Fentato.Interface.BGradient output, global::Fentato.Support.IBDataIO stream)
+        public static int Unflatten(out global::Fentato.Interface.BGradient output, global::Fentato.Support.IBDataIO stream)
         {
-            if (ReferenceEquals(output, null))
-                throw new global::System.ArgumentNullException("output", "Cannot be null because it is a C++ reference (&).");
-            var __arg0 = output.__Instance;
-            // The native call takes a reference to a pointer, so this passes the address of a
-            // local copy of output's pointer.
+            var __arg0 = global::System.IntPtr.Zero;
+            // The native call takes a reference to a pointer: it writes the gradient it reads
+            // through the address of this local, and that gradient is handed back in output.
             var __arg0Ref = new global::System.IntPtr(&__arg0);
             var __arg1 = ReferenceEquals(stream, null) ? global::System.IntPtr.Zero : ((global::Fentato.Support.IBDataIO)stream).__PointerToBDataIO;
             var __ret = __Internal.Unflatten(__arg0Ref, __arg1);
+            output = global::Fentato.Interface.BGradient.__GetOrCreateInstance(__arg0, false);
             return __ret;
         }
     }

@@ -159,17 +159,20 @@ namespace Fentato.Dwergheim.GameComponents.User {
         
         private async Task DeleteAccount(AccountScreen accountScreen) {
             // The tribe is deleted before the account, because deleting it needs
-            // authenticatedUser.PeerId. No exception is caught here, so a failure leaves the busy
-            // overlay in place.
+            // authenticatedUser.PeerId. A failure hides the busy overlay and shows the error.
             accountScreen.ShowBusy("Deleting account...");
 
-            authenticationReceiving.ClearCloudContinue();
-            await authenticationReceiving.DeleteTribe(authenticatedUser.PeerId);
-            await authentication.DeleteAccount(authenticatedUser);
-            authenticatedUser = null;
+            try {
+                authenticationReceiving.ClearCloudContinue();
+                await authenticationReceiving.DeleteTribe(authenticatedUser.PeerId);
+                await authentication.DeleteAccount(authenticatedUser);
+                authenticatedUser = null;
 
-            userInterface.PopAllWindows();
-            authenticationReceiving.OnNoUserFound();
+                userInterface.PopAllWindows();
+                authenticationReceiving.OnNoUserFound();
+            } catch (Exception e) {
+                accountScreen.OnError("Unable to delete account. Error: " + e.Message);
+            }
         }
 
         protected override void LoadContent() {

@@ -30,6 +30,19 @@ namespace Fentato.Dwergheim.Simulation.Activities
             }
         }
 
+        /// <summary>
+        /// Starts the sequence again from its first step, with every step reset.
+        /// </summary>
+        public override void Reset()
+        {
+            foreach (var activity in activities)
+            {
+                activity.Reset();
+            }
+            this.progress = 0;
+            base.Reset();
+        }
+
         private void CheckProgress(Activity currentActivity)
         {
             if (currentActivity.IsComplete)
